@@ -135,6 +135,37 @@ namespace CommonUtilsLib
             public int Height;
         }
         #endregion
+        #region Option Constant
+        // Values as the options dialogs use them: capillary (10) and slab (1) scope modes, the
+        // capillary ruler mask bits, and the first entries of the orientation, quality and
+        // encoder lists.
+        public enum PrintLevel
+        {
+            SHOW_ALL_MSG
+        }
+        public enum ScopeMode
+        {
+            LABEL_COMPARE = 1,
+            CAP_TEMP_RANGE = 10
+        }
+        public enum RulerMask
+        {
+            BOTTOM = 1,
+            DISABLE = 2
+        }
+        public enum CapOrientation
+        {
+            ROTATE = 0
+        }
+        public enum RecQuality
+        {
+            NORMAL = 0
+        }
+        public enum RecEncoder
+        {
+            H264 = 0
+        }
+        #endregion
         #region Encoder Constant
         public static int iRecEncoder = 0;
         public static int iRecBitrate = DEF_REC_BITRATE;

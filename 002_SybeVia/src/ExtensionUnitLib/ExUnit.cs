@@ -9,7 +9,7 @@ namespace ExtensionUnitLib
     /// delegate field that only GTXU_LoadLibary assigns, so that method has to run first. All state
     /// here is process-wide and shared by every device instance.
     /// </summary>
-    class ExUnit
+    public class ExUnit
     {
         //
         // ExtensionUnitProc exports interface declaration

@@ -33,7 +33,6 @@ namespace SybeVia
     public static string MediaDirPath = Application.StartupPath + "\\" + CommonClass.MEDIADIR_NAME + "\\";
     public static string ImageDirPath = CommonClass.MediaDirPath + CommonClass.IMAGEDIR_NAME + "\\";
     public static string VideoDirPath = CommonClass.MediaDirPath + CommonClass.VIDEODIR_NAME + "\\";
-    public static string AppLogPath = Application.StartupPath + "\\" + CommonClass.PROGRAM_NAME + ".log";
     public static string BACKGROUND_IMAGE = "valmelin_bg.png";
     public static string REC_PROC_NAME = "Valmelin.exe";
     public static string TEXT_DISCONN = "Disconnected";
@@ -142,52 +141,6 @@ namespace SybeVia
     /// </summary>
     public const int MEDIA_NAME_TOKEN_MIN = 6;
     public const int MEDIA_NAME_TOKEN_MAX = 10;
-
-    [DllImport("kernel32.dll")]
-    private static extern long WritePrivateProfileString(
-      string section,
-      string key,
-      string val,
-      string filePath);
-
-    [DllImport("kernel32.dll")]
-    private static extern int GetPrivateProfileString(
-      string section,
-      string key,
-      string def,
-      StringBuilder retVal,
-      int size,
-      string filePath);
-
-    /// <summary>
-    /// Returns the marshalled layout of obj. Its size follows Marshal.SizeOf, not the managed size.
-    /// </summary>
-    public static byte[] StructToByte(object obj)
-    {
-      int size = Marshal.SizeOf(obj);
-      byte[] destination = new byte[size];
-      IntPtr buffer = Marshal.AllocHGlobal(size);
-      Marshal.StructureToPtr(obj, buffer, true);
-      Marshal.Copy(buffer, destination, 0, size);
-      Marshal.FreeHGlobal(buffer);
-      return destination;
-    }
-
-    /// <summary>
-    /// Throws when the buffer is shorter than the struct. Any extra bytes beyond the struct size
-    /// are ignored.
-    /// </summary>
-    public static T ByteToStruct<T>(byte[] buffer) where T : struct
-    {
-      int size = Marshal.SizeOf(typeof (T));
-      if (size > buffer.Length)
-        throw new Exception();
-      IntPtr memory = Marshal.AllocHGlobal(size);
-      Marshal.Copy(buffer, 0, memory, size);
-      T structure = (T) Marshal.PtrToStructure(memory, typeof (T));
-      Marshal.FreeHGlobal(memory);
-      return structure;
-    }
 
     /// <summary>
     /// Product ids 89 to 95 are EVA_PID_BASE plus 1 to 7, and map to models G1 to G7. Any other id
@@ -330,105 +283,6 @@ namespace SybeVia
     }
 
     /// <summary>
-    /// Values are lowercased before writing, so string settings always read back in lower case.
-    /// </summary>
-    public static void Write(string section, string key, string val)
-    {
-      string filePath = Application.StartupPath + "\\\\" + "config.ini";
-      CommonClass.WritePrivateProfileString(section, key, val.ToLower(), filePath);
-    }
-
-    /// <summary>
-    /// Values longer than 254 characters come back truncated, because the buffer holds 255
-    /// characters including the terminator.
-    /// </summary>
-    public static string Read(string section, string key, string def)
-    {
-      string filePath = Application.StartupPath + "\\\\" + "config.ini";
-      StringBuilder retVal = new StringBuilder(255);
-      CommonClass.GetPrivateProfileString(section, key, def, retVal, 255, filePath);
-      return retVal.ToString();
-    }
-
-    public static void Write(string section, string key, int val)
-    {
-      string filePath = Application.StartupPath + "\\\\" + "config.ini";
-      CommonClass.WritePrivateProfileString(section, key, val.ToString().ToLower(), filePath);
-    }
-
-    /// <summary>
-    /// A stored value that is not an integer makes Convert.ToInt32 throw FormatException. An empty
-    /// stored value throws as well.
-    /// </summary>
-    public static int Read(string section, string key, int def)
-    {
-      string filePath = Application.StartupPath + "\\\\" + "config.ini";
-      StringBuilder retVal = new StringBuilder(255);
-      CommonClass.GetPrivateProfileString(section, key, def.ToString(), retVal, 255, filePath);
-      return Convert.ToInt32(retVal.ToString());
-    }
-
-    public static void Write(string section, string key, bool val)
-    {
-      string filePath = Application.StartupPath + "\\\\" + "config.ini";
-      CommonClass.WritePrivateProfileString(section, key, Convert.ToInt32(val).ToString().ToLower(), filePath);
-    }
-
-    /// <summary>
-    /// Only a stored "1" reads as true. Any other integer reads as false, and non-numeric text
-    /// throws.
-    /// </summary>
-    public static bool Read(string section, string key, bool def)
-    {
-      string filePath = Application.StartupPath + "\\\\" + "config.ini";
-      StringBuilder retVal = new StringBuilder(255);
-      CommonClass.GetPrivateProfileString(section, key, Convert.ToInt32(def).ToString(), retVal, 255, filePath);
-      return Convert.ToInt32(retVal.ToString()) == 1;
-    }
-
-    public static void LogWriter(string logMessage) => CommonClass.LogWrite(logMessage);
-
-    /// <summary>
-    /// Keeps one log that is restarted when its last write is a day or more old. With no file
-    /// present, the one-day default forces creation with a header line. Every failure goes only to
-    /// Trace.
-    /// </summary>
-    public static void LogWrite(string logMessage)
-    {
-      try
-      {
-        TimeSpan timeSpan = new TimeSpan(1, 0, 0, 0);
-        if (File.Exists(CommonClass.AppLogPath))
-          timeSpan = DateTime.Now - File.GetLastWriteTime(CommonClass.AppLogPath);
-        if (timeSpan.Days >= 1)
-        {
-          File.Delete(CommonClass.AppLogPath);
-          Thread.Sleep(100);
-          using (StreamWriter text = File.CreateText(CommonClass.AppLogPath))
-            text.WriteLine("# File: " + CommonClass.AppLogPath + "\r\n");
-        }
-        using (StreamWriter streamWriter = File.AppendText(CommonClass.AppLogPath))
-          CommonClass.Log(logMessage, streamWriter);
-      }
-      catch (Exception ex)
-      {
-        Trace.WriteLine(ex.ToString());
-      }
-    }
-
-    public static void Log(string logMessage, TextWriter txtWriter)
-    {
-      try
-      {
-        txtWriter.WriteLine("[{0}] {1}", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), logMessage);
-      }
-      catch (Exception ex)
-      {
-        Trace.WriteLine(ex.ToString());
-      }
-    }
-
-    /// <summary>
     /// Appends to one file per day, named LOG followed by yyyyMMdd with a .LOG extension, in a
     /// fixed directory that is created on demand. The time stamp "hhmmss" uses a 12-hour clock with
     /// no AM or PM marker.
@@ -525,28 +379,6 @@ namespace SybeVia
       sVid = strArray[1].Substring(4, 4);
       sPid = strArray[1].Substring(13, 4);
       Trace.WriteLine(strArray[1] + "," + sVid + "," + sPid);
-    }
-
-    /// <summary>
-    /// Caller name and line are filled in by the compiler attributes. The message goes to the
-    /// console and the daily log.
-    /// </summary>
-    public static void PrintLine(
-      string message,
-      [CallerLineNumber] int lineNumber = 0,
-      [CallerMemberName] string caller = null)
-    {
-      string str = "> " + caller + "():" + lineNumber + ": " + message;
-      Console.WriteLine(str);
-      CommonClass.LogWriter(str);
-    }
-
-    public static void MessageShow(
-      string message,
-      [CallerLineNumber] int lineNumber = 0,
-      [CallerMemberName] string caller = null)
-    {
-      MessageBox.Show(caller + "():" + lineNumber + ": " + message);
     }
 
     /// <summary>
@@ -867,8 +699,6 @@ namespace SybeVia
       }
       return deviceStatus;
     }
-
-    public static void SendMailWithMailTo(string address, string subject, string body) => Process.Start(string.Format("mailto:{0}?Subject={1}&Body={2}", address, Uri.EscapeDataString(subject ?? ""), Uri.EscapeDataString(body ?? "")));
 
     public static string FilePathToFileUrl(string filePath)
     {

@@ -1,6 +1,6 @@
 using System;
 
-namespace SybeVia
+namespace CommonUtilsLib
 {
     /// <summary>
     /// Mutable struct, so assignment copies every field; editing a copy taken from an array element

@@ -1,0 +1,16 @@
+#!/usr/bin/env bash
+# Installs what the build, the programs and the tests need on Debian (the .NET SDK is taken as
+# present): Mono to run the net48 assemblies, Xvfb for the windows, gcc and make for the native
+# stand-ins.
+set -euo pipefail
+packages="mono-devel xvfb xauth gcc make"
+missing=""
+for p in $packages; do
+    dpkg-query -W -f='${Status}' "$p" 2>/dev/null | grep -q "install ok installed" || missing="$missing $p"
+done
+if [ -n "$missing" ]; then
+    sudo=""
+    [ "$(id -u)" = 0 ] || sudo=sudo
+    $sudo apt-get update
+    DEBIAN_FRONTEND=noninteractive $sudo apt-get install -y --no-install-recommends $missing
+fi
