@@ -1,8 +1,8 @@
 using System.Windows.Forms;
 
-namespace DranoLor
+namespace DoubleBufferControl
 {
-    class DoubleBufferPanel : Panel
+    public class DoubleBufferPanel : Panel
     {
         public DoubleBufferPanel()
         {

@@ -1,6 +1,6 @@
 using System;
 
-namespace DranoLor
+namespace SybeVia
 {
     /// <summary>
     /// label, button using language class
@@ -16,6 +16,12 @@ namespace DranoLor
         public static String[] MImageEffect { get; set; }
         public static String MMenuSize { get; set; }
         public static String MDeButton { get; set; }
+        /// <summary>
+        /// Caption of the Default button while Ctrl is held, when a click restores the camera's
+        /// factory values instead of the user's saved effect.
+        /// </summary>
+        public static String MDeFactButton { get; set; }
+        public static String MSaveButton { get; set; }
         public static String MInputsize { get; set; }
         public static String MMenuDelete { get; set; }
         public static String MMenuSaveAs { get; set; }
@@ -73,6 +79,8 @@ namespace DranoLor
                 MImageEffect = new string[] { "이미지 효과", "밝기(B)", "대비(C)", "색상(H)", "채도(S)", "선명도(P)", "감마(G)", "화이트 밸런스(W)", "후광보정(B)", "게인(G)" };
                 MMenuSize = "메인 스크린";
                 MDeButton = "기본값";
+                MDeFactButton = "공장 기본값";
+                MSaveButton = "저장";
                 MInputsize = "영상 입력 크기";
                 MMenuDelete = "삭제";
                 MMenuSaveAs = "새로 저장";
@@ -87,10 +95,10 @@ namespace DranoLor
 
                 MMenuDisCon = "접속끊기";
 
-                // Tooltip texts are matched by index, so both languages must keep the same 14
-                // entries in the same order. Index 9 is the temperature tooltip and index 13 is
-                // the program information one.
-                MTooltimLabel = new string[] { "켑쳐", "레코드", "자동 측정", "오토 포커스", "NEAR", "FAR", "하나의 프리뷰", "두개의 프리뷰", "화면 전체", "온도", "수동 측정", "네개의 프리뷰", "LED On", "프로그램 정보" };
+                // Tooltip texts are matched by index to the main form's toolbar array, so both
+                // languages must keep the same 16 entries in that order. Index 13 is the
+                // temperature tooltip and index 15 is the program information one.
+                MTooltimLabel = new string[] { "켑쳐", "레코드", "수동 측정", "자동 측정", "오토 포커스", "NEAR", "FAR", "하나의 프리뷰", "두개의 프리뷰", "네개의 프리뷰", "화면 전체", "눈금자", "회전", "온도", "LED On", "프로그램 정보" };
 
                 //Temperature
                 TTemp = "온도";
@@ -126,6 +134,8 @@ namespace DranoLor
                 MImageEffect = new string[] { "Image Effect", "Exposure(E)", "Contrast(C)", "HUE(H)", "Saturation(S)", "Sharpness(P)", "Gamma(G)", "White balance(W)", "Halocorrection(B)", "Gain(G)" };
                 MMenuSize = "Main Screen";
                 MDeButton = "Default";
+                MDeFactButton = "Factory Default";
+                MSaveButton = "Save";
                 MInputsize = "Image Format";
                 MMenuDelete = "Delete";
                 MMenuSaveAs = "Save As";
@@ -137,7 +147,7 @@ namespace DranoLor
 
                 MMenuDisCon = "Disconnect";
 
-                MTooltimLabel = new string[] { "Capture", "Record", "Auto Measurement", "Auto Focus", "NEAR", "FAR", "One Preview", "Two Preview", "Full Screen", "Temperature", "Manual Measurement", "Four Preview", "LED On", "About" };
+                MTooltimLabel = new string[] { "Capture", "Record", "Manual Measurement", "Auto Measurement", "Auto Focus", "NEAR", "FAR", "One Preview", "Two Preview", "Four Preview", "Full Screen", "Ruler", "Rotation", "Temperature", "LED On", "About" };
 
                 //Temperature
                 TTemp = "Temperature";
