@@ -69,7 +69,7 @@ namespace CommonUtilsLib
         public static string VIDEODIR_NAME = "Video";
         public static string DEF_IMAGE_EXT = ".png";
 
-        public static string ResourceDirPath = Application.StartupPath + "\\" + RESOURCEDIR_NAME + "\\";
+        public static string ResourceDirPath = Application.StartupPath + "/" + RESOURCEDIR_NAME + "/";
         public static string MediaDirPath = Application.StartupPath + "\\" + MEDIADIR_NAME + "\\";
         public static string ImageDirPath = MediaDirPath + IMAGEDIR_NAME + "\\";
         public static string VideoDirPath = MediaDirPath + VIDEODIR_NAME + "\\";

@@ -11,6 +11,12 @@ namespace SybeVia
         public static string[] CLabel { get; set; }
         public static string[] MTitleToolLabel { get; set; }
 
+        public enum Language
+        {
+            Korean = 1,
+            English = 2
+        }
+
         /// <summary>
         /// 1 selects Korean and 2 selects English. Any other value leaves the arrays as they were,
         /// which is null on the first call.

@@ -12,6 +12,7 @@ using SybeVia.Controller;
 using BlockingQueueLib;
 using CommonUtilsLib;
 using ExtensionUnitLib;
+using CaptureLibrary;
 using SybeVia.DrawObjects;
 using System.Collections.Generic;
 
@@ -186,7 +187,7 @@ namespace SybeVia
             // The values parsed from strMeasureImage seed deviceStat and the image counter. A
             // saved annotated copy then carries the same lens, mode and pixel data as the loaded
             // file.
-            if (strMeasureImage != null)
+            if (!string.IsNullOrEmpty(strMeasureImage))
             {
                 CommonClass.MediaNameParse(strMeasureImage, ref imageMeasure);
                 deviceStat.lensGroup = imageMeasure.type;
@@ -645,7 +646,7 @@ namespace SybeVia
         /// </summary>
         private Image GetCopyImage(string path)
         {
-            using (Image image = Image.FromFile(path))
+            using (Image image = Image.FromFile(path.Replace('\\', '/')))
             {
                 Bitmap bitmap = new Bitmap(image);
                 return bitmap;
@@ -663,107 +664,107 @@ namespace SybeVia
             iDrawIndex = iSelect;
             if (iDrawIndex == 0)
             {
-                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_n_4.bmp");
+                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_4.bmp");
                 btn_Measurement_Toolbar_1.BackgroundImage = iconBitmap;
-                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_n_5.bmp");
+                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_5.bmp");
                 btn_Measurement_Toolbar_2.BackgroundImage = iconBitmap;
-                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_n_7.bmp");
+                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_7.bmp");
                 btn_Measurement_Toolbar_3.BackgroundImage = iconBitmap;
-                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_n_8.bmp");
+                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_8.bmp");
                 btn_Measurement_Toolbar_4.BackgroundImage = iconBitmap;
-                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_n_9.bmp");
+                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_9.bmp");
                 btn_Measurement_Toolbar_5.BackgroundImage = iconBitmap;
-                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_n_1.bmp");
+                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_1.bmp");
                 btn_Measurement_Toolbar_9.BackgroundImage = iconBitmap;
             }
             else if (iDrawIndex == 1)
             {
-                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_o_4.bmp");
+                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_o_4.bmp");
                 btn_Measurement_Toolbar_1.BackgroundImage = iconBitmap;
-                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_n_5.bmp");
+                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_5.bmp");
                 btn_Measurement_Toolbar_2.BackgroundImage = iconBitmap;
-                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_n_7.bmp");
+                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_7.bmp");
                 btn_Measurement_Toolbar_3.BackgroundImage = iconBitmap;
-                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_n_8.bmp");
+                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_8.bmp");
                 btn_Measurement_Toolbar_4.BackgroundImage = iconBitmap;
-                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_n_9.bmp");
+                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_9.bmp");
                 btn_Measurement_Toolbar_5.BackgroundImage = iconBitmap;
-                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_n_1.bmp");
+                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_1.bmp");
                 btn_Measurement_Toolbar_9.BackgroundImage = iconBitmap;
             }
             else if (iDrawIndex == 2)
             {
-                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_n_4.bmp");
+                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_4.bmp");
                 btn_Measurement_Toolbar_1.BackgroundImage = iconBitmap;
-                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_o_5.bmp");
+                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_o_5.bmp");
                 btn_Measurement_Toolbar_2.BackgroundImage = iconBitmap;
-                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_n_7.bmp");
+                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_7.bmp");
                 btn_Measurement_Toolbar_3.BackgroundImage = iconBitmap;
-                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_n_8.bmp");
+                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_8.bmp");
                 btn_Measurement_Toolbar_4.BackgroundImage = iconBitmap;
-                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_n_9.bmp");
+                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_9.bmp");
                 btn_Measurement_Toolbar_5.BackgroundImage = iconBitmap;
-                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_n_1.bmp");
+                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_1.bmp");
                 btn_Measurement_Toolbar_9.BackgroundImage = iconBitmap;
             }
             else if (iDrawIndex == 3)
             {
-                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_n_4.bmp");
+                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_4.bmp");
                 btn_Measurement_Toolbar_1.BackgroundImage = iconBitmap;
-                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_n_5.bmp");
+                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_5.bmp");
                 btn_Measurement_Toolbar_2.BackgroundImage = iconBitmap;
-                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_o_7.bmp");
+                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_o_7.bmp");
                 btn_Measurement_Toolbar_3.BackgroundImage = iconBitmap;
-                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_n_8.bmp");
+                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_8.bmp");
                 btn_Measurement_Toolbar_4.BackgroundImage = iconBitmap;
-                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_n_9.bmp");
+                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_9.bmp");
                 btn_Measurement_Toolbar_5.BackgroundImage = iconBitmap;
-                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_n_1.bmp");
+                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_1.bmp");
                 btn_Measurement_Toolbar_9.BackgroundImage = iconBitmap;
             }
             else if (iDrawIndex == 4)
             {
-                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_n_4.bmp");
+                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_4.bmp");
                 btn_Measurement_Toolbar_1.BackgroundImage = iconBitmap;
-                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_n_5.bmp");
+                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_5.bmp");
                 btn_Measurement_Toolbar_2.BackgroundImage = iconBitmap;
-                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_n_7.bmp");
+                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_7.bmp");
                 btn_Measurement_Toolbar_3.BackgroundImage = iconBitmap;
-                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_o_8.bmp");
+                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_o_8.bmp");
                 btn_Measurement_Toolbar_4.BackgroundImage = iconBitmap;
-                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_n_9.bmp");
+                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_9.bmp");
                 btn_Measurement_Toolbar_5.BackgroundImage = iconBitmap;
-                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_n_1.bmp");
+                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_1.bmp");
                 btn_Measurement_Toolbar_9.BackgroundImage = iconBitmap;
             }
             else if (iDrawIndex == 5)
             {
-                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_n_4.bmp");
+                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_4.bmp");
                 btn_Measurement_Toolbar_1.BackgroundImage = iconBitmap;
-                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_n_5.bmp");
+                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_5.bmp");
                 btn_Measurement_Toolbar_2.BackgroundImage = iconBitmap;
-                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_n_7.bmp");
+                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_7.bmp");
                 btn_Measurement_Toolbar_3.BackgroundImage = iconBitmap;
-                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_n_8.bmp");
+                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_8.bmp");
                 btn_Measurement_Toolbar_4.BackgroundImage = iconBitmap;
-                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_o_9.bmp");
+                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_o_9.bmp");
                 btn_Measurement_Toolbar_5.BackgroundImage = iconBitmap;
-                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_n_1.bmp");
+                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_1.bmp");
                 btn_Measurement_Toolbar_9.BackgroundImage = iconBitmap;
             }
             else if (iDrawIndex == 6)
             {
-                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_n_4.bmp");
+                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_4.bmp");
                 btn_Measurement_Toolbar_1.BackgroundImage = iconBitmap;
-                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_n_5.bmp");
+                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_5.bmp");
                 btn_Measurement_Toolbar_2.BackgroundImage = iconBitmap;
-                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_n_7.bmp");
+                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_7.bmp");
                 btn_Measurement_Toolbar_3.BackgroundImage = iconBitmap;
-                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_n_8.bmp");
+                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_8.bmp");
                 btn_Measurement_Toolbar_4.BackgroundImage = iconBitmap;
-                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_n_9.bmp");
+                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_9.bmp");
                 btn_Measurement_Toolbar_5.BackgroundImage = iconBitmap;
-                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_o_1.bmp");
+                iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_o_1.bmp");
                 btn_Measurement_Toolbar_9.BackgroundImage = iconBitmap;
             }
         }
@@ -791,47 +792,47 @@ namespace SybeVia
             switch (ButtonName)
             {
                 case "btn_Measurement_Toolbar_1":
-                    iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_o_4.bmp");
+                    iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_o_4.bmp");
                     btn_Measurement_Toolbar_1.BackgroundImage = iconBitmap;
                     break;
 
                 case "btn_Measurement_Toolbar_2":
-                    iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_o_5.bmp");
+                    iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_o_5.bmp");
                     btn_Measurement_Toolbar_2.BackgroundImage = iconBitmap;
                     break;
 
                 case "btn_Measurement_Toolbar_3":
-                    iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_o_7.bmp");
+                    iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_o_7.bmp");
                     btn_Measurement_Toolbar_3.BackgroundImage = iconBitmap;
                     break;
 
                 case "btn_Measurement_Toolbar_4":
-                    iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_o_8.bmp");
+                    iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_o_8.bmp");
                     btn_Measurement_Toolbar_4.BackgroundImage = iconBitmap;
                     break;
 
                 case "btn_Measurement_Toolbar_5":
-                    iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_o_9.bmp");
+                    iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_o_9.bmp");
                     btn_Measurement_Toolbar_5.BackgroundImage = iconBitmap;
                     break;                
 
                 case "btn_Measurement_Toolbar_6":
-                    iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_o_10.bmp");
+                    iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_o_10.bmp");
                     btn_Measurement_Toolbar_6.BackgroundImage = iconBitmap;
                     break;
 
                 case "btn_Measurement_Toolbar_7":
-                    iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_o_2.bmp");
+                    iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_o_2.bmp");
                     btn_Measurement_Toolbar_7.BackgroundImage = iconBitmap;
                     break;
 
                 case "btn_Measurement_Toolbar_8":
-                    iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_o_12.bmp");
+                    iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_o_12.bmp");
                     btn_Measurement_Toolbar_8.BackgroundImage = iconBitmap;
                     break;
 
                 case "btn_Measurement_Toolbar_9":
-                    iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_o_1.bmp");
+                    iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_o_1.bmp");
                     btn_Measurement_Toolbar_9.BackgroundImage = iconBitmap;
                     break;
             }
@@ -851,7 +852,7 @@ namespace SybeVia
                 case "btn_Measurement_Toolbar_1":
                     if (iDrawIndex != 1)
                     {
-                        iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_n_4.bmp");
+                        iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_4.bmp");
                         btn_Measurement_Toolbar_1.BackgroundImage = iconBitmap;
                     }
                     break;
@@ -859,7 +860,7 @@ namespace SybeVia
                 case "btn_Measurement_Toolbar_2":
                     if (iDrawIndex != 2)
                     {
-                        iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_n_5.bmp");
+                        iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_5.bmp");
                         btn_Measurement_Toolbar_2.BackgroundImage = iconBitmap;
                     }
                     break;
@@ -867,7 +868,7 @@ namespace SybeVia
                 case "btn_Measurement_Toolbar_3":
                     if (iDrawIndex != 3)
                     {
-                        iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_n_7.bmp");
+                        iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_7.bmp");
                         btn_Measurement_Toolbar_3.BackgroundImage = iconBitmap;
                     }
                     break;
@@ -875,7 +876,7 @@ namespace SybeVia
                 case "btn_Measurement_Toolbar_4":
                     if (iDrawIndex != 4)
                     {
-                        iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_n_8.bmp");
+                        iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_8.bmp");
                         btn_Measurement_Toolbar_4.BackgroundImage = iconBitmap;
                     }
                     break;
@@ -883,30 +884,30 @@ namespace SybeVia
                 case "btn_Measurement_Toolbar_5":
                     if (iDrawIndex != 5)
                     {
-                        iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_n_9.bmp");
+                        iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_9.bmp");
                         btn_Measurement_Toolbar_5.BackgroundImage = iconBitmap;
                     }
                     break;
 
                 case "btn_Measurement_Toolbar_6":
-                    iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_n_10.bmp");
+                    iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_10.bmp");
                     btn_Measurement_Toolbar_6.BackgroundImage = iconBitmap;
                     break;
                 
                 case "btn_Measurement_Toolbar_7":
-                    iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_n_2.bmp");
+                    iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_2.bmp");
                     btn_Measurement_Toolbar_7.BackgroundImage = iconBitmap;
                     break;
 
                 case "btn_Measurement_Toolbar_8":
-                    iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_n_12.bmp");
+                    iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_12.bmp");
                     btn_Measurement_Toolbar_8.BackgroundImage = iconBitmap;
                     break;
 
                 case "btn_Measurement_Toolbar_9":
                     if (iDrawIndex != 6)
                     {
-                        iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_n_1.bmp");
+                        iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_1.bmp");
                         btn_Measurement_Toolbar_9.BackgroundImage = iconBitmap;
                     }
                     break;
@@ -1065,7 +1066,7 @@ namespace SybeVia
                     }
                     else
                     {
-                        bitmap = CommonClass.ImageAddMetadata(bitmap, DateTime.Now, codedCamera, codedUser);
+                        bitmap = (Bitmap)CommonClass.ImageAddMetadata(bitmap, DateTime.Now, codedCamera, codedUser);
                         OnMediaFileSave(bitmap, strConvert, ImageFormat.Jpeg);
                     }
                 }
@@ -1512,13 +1513,14 @@ namespace SybeVia
         #region General Function
 
         /// <summary>
-        /// Called from the capture side for every frame. While drawing is active (bNewDraw) or the
-        /// worker is not running, the frame is disposed at once. That way the background stays
+        /// Called from the capture side for every frame of every camera. Only the selected
+        /// channel's frames are shown. While drawing is active (bNewDraw), in image mode, or while
+        /// the worker is not running, the frame is disposed at once. That way the background stays
         /// frozen under the drawings and no bitmaps pile up.
         /// </summary>
         public void HandleFrame(int channel, Bitmap image)
         {
-            if (CommonClass.bNewDraw || !ImageFrameThreadRunning)
+            if (CommonClass.bNewDraw || IsMeasureForImage || channel != iWindowSelect || !ImageFrameThreadRunning)
             {
                 if(image != null) { image.Dispose(); image = null; }
                 return;

@@ -13,7 +13,7 @@ namespace SybeVia
         private static double G_RONI_HEIGHT = 720;
 
         public static double measureUnitMm = 1;
-        public static int measureUnitPx = 1;    //화면상 픽셀(1로 고정 내부계산용)
+        public static int measureUnitPx = 1;    //화면상 픽셀: pixel length of the calibration reference line (set by the line drawn while calibrating)
 
 private static void ShowArrayInfo(Array arr)
         {
@@ -60,9 +60,10 @@ private static void ShowArrayInfo(Array arr)
             sy = Math.Abs(enx - stx);
             n1y = Math.Sqrt((sy * sy + d2x * d2x));
 
-            // With measureUnitPx fixed at 1, this is pixels × MeasureUnitMm × 1000. For example,
-            // 100 px at 0.01 gives 1000. A MeasureUnitMm of 0 makes the divisor infinite and the
-            // result 0.
+            // This is pixels × MeasureUnitMm × 1000 / measureUnitPx: the reference line of
+            // measureUnitPx pixels measures MeasureUnitMm mm. For example, 100 px with a 200 px
+            // reference of 2 mm gives 1000. A MeasureUnitMm of 0 makes the divisor infinite and
+            // the result 0.
             n2y = (float)(n1y / (indPR / (measureUnitMm * 1000)));
             return n2y;
         }

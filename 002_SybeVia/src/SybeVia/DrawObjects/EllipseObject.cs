@@ -1,9 +1,9 @@
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using FenveTra.DrawBox;
+using CommonUtilsLib;
 
-namespace FenveTra.DrawObjects
+namespace SybeVia.DrawObjects
 {
     /// <summary>
     /// Ellipse inside the inherited bounding rectangle. It reuses that class's handles, hit test
@@ -78,26 +78,28 @@ namespace FenveTra.DrawObjects
                 g.DrawEllipse(pen, GetNormalizedRectangle(Rectangle));
                 g.DrawLine(pen, pointStart, pointEnd);
 
-                // bCMDe[0] false uses fAutoMeasurement, true uses fManualMeasurement. With a last
+                // Auto measurement uses fAutoMeasurement, manual fManualMeasurement. With a last
                 // argument of 0 the result is shown as text; with 1 it is parsed as a number
                 // unless it is "N/A".
-                if (MeasurementClass.bCMDe[0] == false)
+                if (CommonClass.IsManualMeasure == false)
                 {
                     // No labels are drawn when the text form comes back empty.
-                    if (MeasurementClass.fAutoMeasurement(pointStart.X, pointEnd.X, pointStart.Y, pointEnd.Y, 0).ToString() != "")
+                    if (Measurement.fAutoMeasurement(pointStart.X, pointStart.Y, pointEnd.X, pointEnd.Y, 0).ToString() != "")
                     {
-                        g.DrawString("r = " + MeasurementClass.fAutoMeasurement(pointStart.X, pointEnd.X, pointStart.Y, pointEnd.Y, 0).ToString(), drawFont, drawBrush, pointString_1);
-                        g.DrawString("πr² = " + fCWidth(MeasurementClass.fAutoMeasurement(pointStart.X, pointEnd.X, pointStart.Y, pointEnd.Y, 1)) + "²", drawFont, drawBrush, pointString_2);
-                        g.DrawString("2πr = " + fCWidth1(MeasurementClass.fAutoMeasurement(pointStart.X, pointEnd.X, pointStart.Y, pointEnd.Y, 1)), drawFont, drawBrush, pointString_3);
+                        Label = "r = " + Measurement.fAutoMeasurement(pointStart.X, pointStart.Y, pointEnd.X, pointEnd.Y, 0);
+                        g.DrawString("r = " + Measurement.fAutoMeasurement(pointStart.X, pointStart.Y, pointEnd.X, pointEnd.Y, 0).ToString(), drawFont, drawBrush, pointString_1);
+                        g.DrawString("πr² = " + fCWidth(Measurement.fAutoMeasurement(pointStart.X, pointStart.Y, pointEnd.X, pointEnd.Y, 1)) + "²", drawFont, drawBrush, pointString_2);
+                        g.DrawString("2πr = " + fCWidth1(Measurement.fAutoMeasurement(pointStart.X, pointStart.Y, pointEnd.X, pointEnd.Y, 1)), drawFont, drawBrush, pointString_3);
                     }
                 }
                 else
                 {
-                    if (MeasurementClass.fManualMeasurement(pointStart.X, pointEnd.X, pointStart.Y, pointEnd.Y, 0, 0).ToString() != "")
+                    if (Measurement.fManualMeasurement(pointStart.X, pointStart.Y, pointEnd.X, pointEnd.Y, 0).ToString() != "")
                     {
-                        g.DrawString("r = " + MeasurementClass.fManualMeasurement(pointStart.X, pointEnd.X, pointStart.Y, pointEnd.Y, 0, 0).ToString(), drawFont, drawBrush, pointString_1);
-                        g.DrawString("πr² = " + fCWidth(MeasurementClass.fManualMeasurement(pointStart.X, pointEnd.X, pointStart.Y, pointEnd.Y, 0, 1)) + "²", drawFont, drawBrush, pointString_2);
-                        g.DrawString("2πr = " + fCWidth1(MeasurementClass.fManualMeasurement(pointStart.X, pointEnd.X, pointStart.Y, pointEnd.Y, 0, 1)), drawFont, drawBrush, pointString_3);
+                        Label = "r = " + Measurement.fManualMeasurement(pointStart.X, pointStart.Y, pointEnd.X, pointEnd.Y, 0);
+                        g.DrawString("r = " + Measurement.fManualMeasurement(pointStart.X, pointStart.Y, pointEnd.X, pointEnd.Y, 0).ToString(), drawFont, drawBrush, pointString_1);
+                        g.DrawString("πr² = " + fCWidth(Measurement.fManualMeasurement(pointStart.X, pointStart.Y, pointEnd.X, pointEnd.Y, 1)) + "²", drawFont, drawBrush, pointString_2);
+                        g.DrawString("2πr = " + fCWidth1(Measurement.fManualMeasurement(pointStart.X, pointStart.Y, pointEnd.X, pointEnd.Y, 1)), drawFont, drawBrush, pointString_3);
                     }
                 }
 

@@ -2,9 +2,9 @@ using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
-using FenveTra.DrawBox;
+using CommonUtilsLib;
 
-namespace FenveTra.DrawObjects
+namespace SybeVia.DrawObjects
 {
     /// <summary>
     /// Axis-aligned measured rectangle with eight resize handles. Width or height may be negative
@@ -111,17 +111,17 @@ namespace FenveTra.DrawObjects
 
             using (Pen pen = new Pen(Color, PenWidth))
             {
-                // bCMDe[0] false uses fAutoMeasurement, true uses fManualMeasurement. With a last
+                // Auto measurement uses fAutoMeasurement, manual fManualMeasurement. With a last
                 // argument of 0 the result is shown as text; with 1 it is parsed as a number.
-                if (MeasurementClass.bCMDe[0] == false)
+                if (CommonClass.IsManualMeasure == false)
                 {
-                    if (MeasurementClass.fAutoMeasurement(pointString_4.X, pointString_5.X, pointString_4.Y, pointString_5.Y, 1) != "N/A")
+                    if (Measurement.fAutoMeasurement(pointString_4.X, pointString_4.Y, pointString_5.X, pointString_5.Y, 1) != "N/A")
                     {
                         // a and b are the numeric width and height. Their product picks the unit
                         // by the same thresholds as the ellipse area. Example: 1500 by 2000 gives
                         // 3000000, shown as "3.00 mm", and "²" is appended when drawn.
-                        double a = Convert.ToDouble(MeasurementClass.fAutoMeasurement(pointString_4.X, pointString_5.X, pointString_4.Y, pointString_5.Y, 1));
-                        double b = Convert.ToDouble(MeasurementClass.fAutoMeasurement(pointString_4.X, pointString_6.X, pointString_4.Y, pointString_6.Y, 1));
+                        double a = Convert.ToDouble(Measurement.fAutoMeasurement(pointString_4.X, pointString_4.Y, pointString_5.X, pointString_5.Y, 1));
+                        double b = Convert.ToDouble(Measurement.fAutoMeasurement(pointString_4.X, pointString_4.Y, pointString_6.X, pointString_6.Y, 1));
 
                         // Math.Abs keeps the area positive when one side measures negative.
                         s = Math.Abs(a * b).ToString();
@@ -143,19 +143,19 @@ namespace FenveTra.DrawObjects
                     g.SmoothingMode = SmoothingMode.AntiAlias;
                     g.DrawRectangle(pen, GetNormalizedRectangle(Rectangle));
 
-                    if (MeasurementClass.fAutoMeasurement(pointString_4.X, pointString_5.X, pointString_4.Y, pointString_5.Y, 0).ToString() != "")
+                    if (Measurement.fAutoMeasurement(pointString_4.X, pointString_4.Y, pointString_5.X, pointString_5.Y, 0).ToString() != "")
                     {       
-                        g.DrawString(MeasurementClass.fAutoMeasurement(pointString_4.X, pointString_5.X, pointString_4.Y, pointString_5.Y, 0) + "W", drawFont, drawBrush, pointString_1);
-                        g.DrawString(MeasurementClass.fAutoMeasurement(pointString_4.X, pointString_6.X, pointString_4.Y, pointString_6.Y, 0) + "H", drawFont, drawBrush, pointString_2);
+                        g.DrawString(Measurement.fAutoMeasurement(pointString_4.X, pointString_4.Y, pointString_5.X, pointString_5.Y, 0) + "W", drawFont, drawBrush, pointString_1);
+                        g.DrawString(Measurement.fAutoMeasurement(pointString_4.X, pointString_4.Y, pointString_6.X, pointString_6.Y, 0) + "H", drawFont, drawBrush, pointString_2);
                         g.DrawString(s + "²", drawFont, drawBrush, pointString_3);
                     }
                 }
                 else
                 {
-                    if (MeasurementClass.fManualMeasurement(pointString_4.X, pointString_5.X, pointString_4.Y, pointString_5.Y, 1, 0) != "N/A")
+                    if (Measurement.fManualMeasurement(pointString_4.X, pointString_4.Y, pointString_5.X, pointString_5.Y, 0) != "N/A")
                     {
-                        double a = Convert.ToDouble(MeasurementClass.fManualMeasurement(pointString_4.X, pointString_5.X, pointString_4.Y, pointString_5.Y, 0, 1));
-                        double b = Convert.ToDouble(MeasurementClass.fManualMeasurement(pointString_4.X, pointString_6.X, pointString_4.Y, pointString_6.Y, 0, 1));
+                        double a = Convert.ToDouble(Measurement.fManualMeasurement(pointString_4.X, pointString_4.Y, pointString_5.X, pointString_5.Y, 1));
+                        double b = Convert.ToDouble(Measurement.fManualMeasurement(pointString_4.X, pointString_4.Y, pointString_6.X, pointString_6.Y, 1));
 
                         s = Math.Abs(a * b).ToString();
                         if ((Convert.ToDouble(s) / 1000000) < 1)
@@ -176,13 +176,14 @@ namespace FenveTra.DrawObjects
                     g.SmoothingMode = SmoothingMode.AntiAlias;
                     g.DrawRectangle(pen, GetNormalizedRectangle(Rectangle));
 
-                    if (MeasurementClass.fManualMeasurement(pointString_4.X, pointString_5.X, pointString_4.Y, pointString_5.Y, 0, 0).ToString() != "")
+                    if (Measurement.fManualMeasurement(pointString_4.X, pointString_4.Y, pointString_5.X, pointString_5.Y, 0).ToString() != "")
                     {
-                        g.DrawString(MeasurementClass.fManualMeasurement(pointString_4.X, pointString_5.X, pointString_4.Y, pointString_5.Y, 0, 0) + "W", drawFont, drawBrush, pointString_1);
-                        g.DrawString(MeasurementClass.fManualMeasurement(pointString_4.X, pointString_6.X, pointString_4.Y, pointString_6.Y, 0, 0) + "H", drawFont, drawBrush, pointString_2);
+                        g.DrawString(Measurement.fManualMeasurement(pointString_4.X, pointString_4.Y, pointString_5.X, pointString_5.Y, 0) + "W", drawFont, drawBrush, pointString_1);
+                        g.DrawString(Measurement.fManualMeasurement(pointString_4.X, pointString_4.Y, pointString_6.X, pointString_6.Y, 0) + "H", drawFont, drawBrush, pointString_2);
                         g.DrawString(s + "²", drawFont, drawBrush, pointString_3);
                     }
                 }
+                Label = s + "²";
 
                 // The fill is drawn last, so an opaque BackColor covers the outline and labels
                 // inside the rectangle.

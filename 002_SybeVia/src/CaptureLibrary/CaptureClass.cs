@@ -3,9 +3,9 @@ using System.Runtime.InteropServices;
 using System.Drawing.Imaging;
 using System.Drawing;
 
-namespace FenveTra
+namespace CaptureLibrary
 {
-    class CaptureClass
+    public class CaptureClass
     {
         /// <summary>
         /// 듀얼모니터 포함 전체화면 Captuer
