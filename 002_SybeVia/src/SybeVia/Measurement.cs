@@ -13,7 +13,7 @@ namespace SybeVia
         private static double G_RONI_HEIGHT = 720;
 
         public static double measureUnitMm = 1;
-        public static int measureUnitPx = 1;    //화면상 픽셀: pixel length of the calibration reference line (set by the line drawn while calibrating)
+        public static int measureUnitPx = 1;    //화면상 픽셀: the calibration reference line's length
 
 private static void ShowArrayInfo(Array arr)
         {
