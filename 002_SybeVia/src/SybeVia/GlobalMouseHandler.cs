@@ -2,6 +2,8 @@ using System.Windows.Forms;
 
 namespace SybeVia
 {
+    public delegate void MouseMovedEvent();
+
     public class GlobalMouseHandler : IMessageFilter
     {
         private const int WM_MOUSEMOVE = 0x0200;

@@ -169,8 +169,8 @@ namespace SybeVia
             ImgBackground   = new Bitmap(CommonClass.ResourceDirPath + CommonClass.BACKGROUND_IMAGE);
 
             // Indicator Lamps
-            ImgCapturing        = new Bitmap(CommonClass.ResourceDirPath + "Capture.png");
-            ImgPaused           = new Bitmap(CommonClass.ResourceDirPath + "Pause.png");
+            ImgCapturing        = new Bitmap(CommonClass.ResourceDirPath + "capture.png");
+            ImgPaused           = new Bitmap(CommonClass.ResourceDirPath + "pause.png");
             // Device Status
             ImgUsbActive        = new Bitmap(CommonClass.ResourceDirPath + "USB_Active.png");
             ImgUsbConnected     = new Bitmap(CommonClass.ResourceDirPath + "USB_Connected.png");

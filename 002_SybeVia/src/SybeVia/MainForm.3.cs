@@ -37,55 +37,55 @@ namespace SybeVia
             switch (senderButton.Name)
             {
                 case "btnMainToolbarTemp":
-                    back_img = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_o_16.bmp");
+                    back_img = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_o_16.bmp");
                     btnMainToolbarTemp.BackgroundImage = back_img;
                     break;
                 case "btnMainToolbarManualMeasure":
-                    back_img = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_o_11.bmp");
+                    back_img = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_o_11.bmp");
                     btnMainToolbarManualMeasure.BackgroundImage = back_img;
                     break;
                 case "btnMainToolbarAutoMeasure":
-                    back_img = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_o_18.bmp");
+                    back_img = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_o_18.bmp");
                     btnMainToolbarAutoMeasure.BackgroundImage = back_img;
                     break;
                 case "btnMainToolbarCapture":
-                    back_img = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_o_2.bmp");
+                    back_img = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_o_2.bmp");
                     btnMainToolbarCapture.BackgroundImage = back_img;
                     break;
                 case "btnMainToolbarRecord":
-                    back_img = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_o_3.bmp");
+                    back_img = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_o_3.bmp");
                     btnMainToolbarRecord.BackgroundImage = back_img;
                     break;
                 case "btnMainToolbarAutoFocus":
-                    back_img = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_o_12.bmp");
+                    back_img = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_o_12.bmp");
                     btnMainToolbarAutoFocus.BackgroundImage = back_img;
                     break;
                 case "btnMainToolbarNearFocus":
-                    back_img = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_o_13.bmp");
+                    back_img = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_o_13.bmp");
                     btnMainToolbarNearFocus.BackgroundImage = back_img;
                     break;
                 case "btnMainToolbarFarFocus":
-                    back_img = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_o_14.bmp");
+                    back_img = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_o_14.bmp");
                     btnMainToolbarFarFocus.BackgroundImage = back_img;
                     break;
                 case "btnMainToolbarOneChannel":
-                    back_img = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_o_19.bmp");
+                    back_img = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_o_19.bmp");
                     btnMainToolbarOneChannel.BackgroundImage = back_img;
                     break;
                 case "btnMainToolbarTwoChannel":
-                    back_img = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_o_20.bmp");
+                    back_img = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_o_20.bmp");
                     btnMainToolbarTwoChannel.BackgroundImage = back_img;
                     break;
                 case "btnMainToolbarFourChannel":
-                    back_img = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_o_21.bmp");
+                    back_img = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_o_21.bmp");
                     btnMainToolbarFourChannel.BackgroundImage = back_img;
                     break;
                 case "btnMainToolbarFullScreen":
-                    back_img = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_o_22.bmp");
+                    back_img = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_o_22.bmp");
                     btnMainToolbarFullScreen.BackgroundImage = back_img;
                     break;
                 case "btnMainToolbarRuler":
-                    back_img = new Bitmap(CommonClass.ResourceDirPath + "top\\btn_o_ruler_cross.png");
+                    back_img = new Bitmap(CommonClass.ResourceDirPath + "top/btn_o_ruler_cross.png");
                     btnMainToolbarRuler.BackgroundImage = back_img;
                     break;
                 case "btnMainToolbarRotation":
@@ -93,7 +93,7 @@ namespace SybeVia
                 case "btnMainToolbarLed":
                     break;
                 case "btnMainToolbarInfo":
-                    back_img = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_o_24.bmp");
+                    back_img = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_o_24.bmp");
                     btnMainToolbarInfo.BackgroundImage = back_img;
                     break;
             }
@@ -112,35 +112,35 @@ namespace SybeVia
             switch (senderButton.Name)
             {
                 case "btnMainToolbarTemp":
-                    back_img = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_n_16.bmp");
+                    back_img = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_16.bmp");
                     btnMainToolbarTemp.BackgroundImage = back_img;
                     break;
                 case "btnMainToolbarManualMeasure":
-                    back_img = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_n_11.bmp");
+                    back_img = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_11.bmp");
                     btnMainToolbarManualMeasure.BackgroundImage = back_img;
                     break;
                 case "btnMainToolbarAutoMeasure":
-                    back_img = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_n_18.bmp");
+                    back_img = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_18.bmp");
                     btnMainToolbarAutoMeasure.BackgroundImage = back_img;
                     break;
                 case "btnMainToolbarCapture":
-                    back_img = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_n_2.bmp");
+                    back_img = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_2.bmp");
                     btnMainToolbarCapture.BackgroundImage = back_img;
                     break;
                 case "btnMainToolbarRecord":
-                    back_img = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_n_3.bmp");
+                    back_img = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_3.bmp");
                     btnMainToolbarRecord.BackgroundImage = back_img;
                     break;
                 case "btnMainToolbarAutoFocus":
-                    back_img = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_n_12.bmp");
+                    back_img = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_12.bmp");
                     btnMainToolbarAutoFocus.BackgroundImage = back_img;
                     break;
                 case "btnMainToolbarNearFocus":
-                    back_img = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_n_13.bmp");
+                    back_img = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_13.bmp");
                     btnMainToolbarNearFocus.BackgroundImage = back_img;
                     break;
                 case "btnMainToolbarFarFocus":
-                    back_img = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_n_14.bmp");
+                    back_img = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_14.bmp");
                     btnMainToolbarFarFocus.BackgroundImage = back_img;
                     break;
                 case "btnMainToolbarOneChannel":
@@ -148,35 +148,35 @@ namespace SybeVia
                     // layout. Only the other layout buttons fall back to the normal image.
                     if (iOneTwoFour != 1)
                     {
-                        back_img = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_n_19.bmp");
+                        back_img = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_19.bmp");
                         btnMainToolbarOneChannel.BackgroundImage = back_img;
                     }
                     break;
                 case "btnMainToolbarTwoChannel":
                     if (iOneTwoFour != 2)
                     {
-                        back_img = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_n_20.bmp");
+                        back_img = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_20.bmp");
                         btnMainToolbarTwoChannel.BackgroundImage = back_img;
                     }
                     break;
                 case "btnMainToolbarFourChannel":
                     if (iOneTwoFour != 4)
                     {
-                        back_img = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_n_21.bmp");
+                        back_img = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_21.bmp");
                         btnMainToolbarFourChannel.BackgroundImage = back_img;
                     }
                     break;
                 case "btnMainToolbarFullScreen":
-                    back_img = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_n_22.bmp");
+                    back_img = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_22.bmp");
                     btnMainToolbarFullScreen.BackgroundImage = back_img;
                     break;
                 case "btnMainToolbarRuler":
                     // The ruler button stays highlighted after the mouse leaves while the active
                     // channel's ruler mode is on. It returns to normal only when the mode is 0.
                     if (videoChannel[iChannel].rulerMode == 0)
-                        back_img = new Bitmap(CommonClass.ResourceDirPath + "top\\btn_n_ruler_cross.png");
+                        back_img = new Bitmap(CommonClass.ResourceDirPath + "top/btn_n_ruler_cross.png");
                     else
-                        back_img = new Bitmap(CommonClass.ResourceDirPath + "top\\btn_o_ruler_cross.png");
+                        back_img = new Bitmap(CommonClass.ResourceDirPath + "top/btn_o_ruler_cross.png");
                     btnMainToolbarRuler.BackgroundImage = back_img;
                     break;
                 case "btnMainToolbarRotation":
@@ -184,7 +184,7 @@ namespace SybeVia
                 case "btnMainToolbarLed":
                     break;
                 case "btnMainToolbarInfo":
-                    back_img = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_n_24.bmp");
+                    back_img = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_24.bmp");
                     btnMainToolbarInfo.BackgroundImage = back_img;
                     break;
             }
@@ -509,19 +509,19 @@ namespace SybeVia
 
             // All three layout buttons are reset to the normal image and only the selected one is
             // swapped to highlighted. This undoes a highlight left by the previous layout.
-            Bitmap back_img_one = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_n_19.bmp");
-            Bitmap back_img_two = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_n_20.bmp");
-            Bitmap back_img_four = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_n_21.bmp");
+            Bitmap back_img_one = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_19.bmp");
+            Bitmap back_img_two = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_20.bmp");
+            Bitmap back_img_four = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_21.bmp");
             switch (chnum)
             {
                 case 1:
-                    back_img_one = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_o_19.bmp");
+                    back_img_one = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_o_19.bmp");
                     break;
                 case 2:
-                    back_img_two = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_o_20.bmp");
+                    back_img_two = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_o_20.bmp");
                     break;
                 case 4:
-                    back_img_four = new Bitmap(CommonClass.ResourceDirPath + "top\\Btn_o_21.bmp");
+                    back_img_four = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_o_21.bmp");
                     break;
             }
             btnMainToolbarOneChannel.BackgroundImage = back_img_one;
