@@ -4,14 +4,22 @@
  *   file named (backslashes in the path are taken as '/').
  * - LoadLibrary / GetProcAddress / FreeLibrary: over dlopen/dlsym/dlclose. "Name.DLL" loads
  *   libName.so from the folder this library is in (beside the program).
+ * - CreateFile / SetFilePointerEx / CloseHandle: files over open/lseek/close (the handle is the
+ *   file descriptor).
+ * - GlobalMemoryStatusEx: memory figures from /proc/meminfo (and /proc/self/status).
+ * - FreeConsole: there is no console window to leave here; it answers success.
  */
 #define _GNU_SOURCE
 #include <ctype.h>
 #include <dlfcn.h>
+#include <errno.h>
+#include <fcntl.h>
+#include <stdint.h>
 #include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
 #include <strings.h>
+#include <unistd.h>
 
 static void unix_path(const char *in, char *out, size_t size)
 {
@@ -207,4 +215,99 @@ void *GetProcAddress(void *module, const char *name)
 int FreeLibrary(void *module)
 {
     return module && dlclose(module) == 0;
+}
+
+#define GENERIC_WRITE 0x40000000u
+#define GENERIC_READ 0x80000000u
+#define FILE_READ_DATA 0x1u
+#define FILE_WRITE_DATA 0x2u
+#define FILE_APPEND_DATA 0x4u
+
+/* dwCreationDisposition: 1 CREATE_NEW, 2 CREATE_ALWAYS, 3 OPEN_EXISTING, 4 OPEN_ALWAYS,
+ * 5 TRUNCATE_EXISTING. Answers INVALID_HANDLE_VALUE (-1) on failure, errno as the last error. */
+void *CreateFile(const char *name, unsigned access, unsigned share, void *security, unsigned disposition,
+                 unsigned flags, void *template_file)
+{
+    static const int create[] = { 0, O_CREAT | O_EXCL, O_CREAT | O_TRUNC, 0, O_CREAT, O_TRUNC };
+    char path[4096];
+    int rd = access & (GENERIC_READ | FILE_READ_DATA), wr = access & (GENERIC_WRITE | FILE_WRITE_DATA | FILE_APPEND_DATA);
+    int fd;
+    (void)share;
+    (void)security;
+    (void)flags;
+    (void)template_file;
+    if (!name || disposition < 1 || disposition > 5) {
+        errno = EINVAL;
+        return (void *)-1;
+    }
+    unix_path(name, path, sizeof path);
+    fd = open(path, (rd && wr ? O_RDWR : wr ? O_WRONLY : O_RDONLY) | create[disposition], 0666);
+    return fd < 0 ? (void *)-1 : (void *)(intptr_t)fd;
+}
+
+/* dwMoveMethod 0 FILE_BEGIN, 1 FILE_CURRENT, 2 FILE_END, as lseek's whence. */
+int SetFilePointerEx(void *file, int64_t distance, int64_t *new_pointer, unsigned method)
+{
+    off_t at = lseek((int)(intptr_t)file, (off_t)distance, (int)method);
+    if (at < 0)
+        return 0;
+    if (new_pointer)
+        *new_pointer = at;
+    return 1;
+}
+
+int CloseHandle(void *handle)
+{
+    return close((int)(intptr_t)handle) == 0;
+}
+
+int FreeConsole(void)
+{
+    return 1;
+}
+
+typedef struct {
+    uint32_t dwLength, dwMemoryLoad;
+    uint64_t ullTotalPhys, ullAvailPhys, ullTotalPageFile, ullAvailPageFile, ullTotalVirtual, ullAvailVirtual,
+             ullAvailExtendedVirtual;
+} MEMORYSTATUSEX;
+
+/* A "Key:   123 kB" figure of a /proc file in bytes, 0 when missing. */
+static uint64_t proc_kb(const char *file, const char *key)
+{
+    FILE *f = fopen(file, "r");
+    char line[256];
+    unsigned long long kb = 0;
+    size_t n = strlen(key);
+    while (f && fgets(line, sizeof line, f)) {
+        if (strncmp(line, key, n) == 0 && line[n] == ':') {
+            sscanf(line + n + 1, "%llu", &kb);
+            break;
+        }
+    }
+    if (f)
+        fclose(f);
+    return (uint64_t)kb * 1024;
+}
+
+int GlobalMemoryStatusEx(MEMORYSTATUSEX *status)
+{
+    uint64_t swap_total, swap_free, used;
+    if (!status || status->dwLength != sizeof *status) {
+        errno = EINVAL;
+        return 0;
+    }
+    status->ullTotalPhys = proc_kb("/proc/meminfo", "MemTotal");
+    status->ullAvailPhys = proc_kb("/proc/meminfo", "MemAvailable");
+    swap_total = proc_kb("/proc/meminfo", "SwapTotal");
+    swap_free = proc_kb("/proc/meminfo", "SwapFree");
+    status->ullTotalPageFile = status->ullTotalPhys + swap_total;
+    status->ullAvailPageFile = status->ullAvailPhys + swap_free;
+    used = status->ullTotalPhys - status->ullAvailPhys;
+    status->dwMemoryLoad = status->ullTotalPhys ? (uint32_t)(used * 100 / status->ullTotalPhys) : 0;
+    /* the user address space of a 64-bit process: 128 TiB */
+    status->ullTotalVirtual = (uint64_t)1 << 47;
+    status->ullAvailVirtual = status->ullTotalVirtual - proc_kb("/proc/self/status", "VmSize");
+    status->ullAvailExtendedVirtual = 0;
+    return 1;
 }

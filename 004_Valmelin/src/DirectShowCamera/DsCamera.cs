@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Runtime.InteropServices;
+using System.Runtime.InteropServices.ComTypes;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Text;
@@ -586,7 +587,7 @@ namespace DirectShowCamera
             // Free the capture filter if it exists
             if (_CaptureFilter != null)
             {
-                Marshal.ReleaseComObject(_CaptureFilter);
+                SafeReleaseComObject(_CaptureFilter);
                 _CaptureFilter = null;
             }
 
@@ -851,7 +852,12 @@ namespace DirectShowCamera
             }
 
             // Created from a fixed CLSID. If that class is not registered, CreateInstance throws
-            // and BuildGraph's catch fails the build.
+            // and BuildGraph's catch fails the build. Mono registers no COM class (creating one
+            // aborts the runtime), so there the filter is missing and the graph goes without it.
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                return -1;
+            }
             System.Type t = System.Type.GetTypeFromCLSID(new Guid("66888CFF-359B-414B-BC20-CFD6D811209B"));
             _RotateFilter = (IBaseFilter)Activator.CreateInstance(t);
             hr = _GraphBuilder.AddFilter(_RotateFilter, "Capture Rotate Filter");
@@ -1446,7 +1452,9 @@ namespace DirectShowCamera
         }
         private static void SafeReleaseComObject(object obj)
         {
-            if (obj != null)
+            // Only a COM object has a reference to release; a managed DirectShow object has none
+            // (and ReleaseComObject throws on it).
+            if (obj != null && Marshal.IsComObject(obj))
                 Marshal.ReleaseComObject(obj);
         }
 
@@ -3725,12 +3733,12 @@ namespace DirectShowCamera
                 {
                     if (m_FilterGraph != null)
                     {
-                        Marshal.ReleaseComObject(m_FilterGraph);
+                        SafeReleaseComObject(m_FilterGraph);
                     }
                     // Destroy Video Capturing Device instance if already added
                     if (m_VideoDeviceFilter != null)
                     {
-                        Marshal.ReleaseComObject(m_VideoDeviceFilter);
+                        SafeReleaseComObject(m_VideoDeviceFilter);
                     }
                     CommonUtils.PrintLine(DsError.GetErrorText(hr));
                     return null;
@@ -3745,12 +3753,12 @@ namespace DirectShowCamera
                 {
                     if (m_FilterGraph != null)
                     {
-                        Marshal.ReleaseComObject(m_FilterGraph);
+                        SafeReleaseComObject(m_FilterGraph);
                     }
                     // Destroy Video Capturing Device instance if already added
                     if (m_VideoDeviceFilter != null)
                     {
-                        Marshal.ReleaseComObject(m_VideoDeviceFilter);
+                        SafeReleaseComObject(m_VideoDeviceFilter);
                     }
                     CommonUtils.MessageShow(DsError.GetErrorText(hr));
                     return null;
@@ -3837,12 +3845,12 @@ namespace DirectShowCamera
 
                 if (m_FilterGraph != null)
                 {
-                    Marshal.ReleaseComObject(m_FilterGraph);
+                    SafeReleaseComObject(m_FilterGraph);
                 }
                 // Destroy Video Capturing Device instance if already added
                 if (m_VideoDeviceFilter != null)
                 {
-                    Marshal.ReleaseComObject(m_VideoDeviceFilter);
+                    SafeReleaseComObject(m_VideoDeviceFilter);
                 }
 
                 // Return the resolution array
@@ -3870,12 +3878,12 @@ namespace DirectShowCamera
                 // Release graph stuff
                 if (m_FilterGraph != null)
                 {
-                    Marshal.ReleaseComObject(m_FilterGraph);
+                    SafeReleaseComObject(m_FilterGraph);
                 }
                 // Destroy Video Capturing Device instance if already added
                 if (m_VideoDeviceFilter != null)
                 {
-                    Marshal.ReleaseComObject(m_VideoDeviceFilter);
+                    SafeReleaseComObject(m_VideoDeviceFilter);
                 }
             }
 
@@ -4214,18 +4222,18 @@ namespace DirectShowCamera
             }
             if(_DroppedFrameFilter!=null)
             {
-                Marshal.ReleaseComObject(this._DroppedFrameFilter); this._DroppedFrameFilter = null;
+                SafeReleaseComObject(this._DroppedFrameFilter); this._DroppedFrameFilter = null;
             }
             if(_VideoRenderer!=null)
             {
-                Marshal.ReleaseComObject(_VideoRenderer);
+                SafeReleaseComObject(_VideoRenderer);
                 _VideoRenderer = null;
                 this._WindowlessCtrl = null;
                 this._MixerBitmap = null;
             }
             if(_NullRenderer!=null)
             {
-                Marshal.ReleaseComObject(_NullRenderer);
+                SafeReleaseComObject(_NullRenderer);
                 _NullRenderer = null;
             }
 
@@ -4236,18 +4244,18 @@ namespace DirectShowCamera
             }
             if (_SampleGrabber != null)
             {
-                Marshal.ReleaseComObject(_SampleGrabber);
+                SafeReleaseComObject(_SampleGrabber);
                 _SampleGrabber = null;
                 _SampleGrabberFilter = null;
             }
             if (_RotateFilter != null)
             {
-                Marshal.ReleaseComObject(_RotateFilter);
+                SafeReleaseComObject(_RotateFilter);
                 _RotateFilter = null;
             }
             if (_SmartTee != null)
             {
-                Marshal.ReleaseComObject(_SmartTee);
+                SafeReleaseComObject(_SmartTee);
                 _SmartTee = null;
             }
             if (this._bHandlersAdded)
@@ -4264,7 +4272,7 @@ namespace DirectShowCamera
                 // longer draws into or sends messages to the control.
                 this._VideoWindow.put_Visible(OABool.False);
                 this._VideoWindow.put_Owner(IntPtr.Zero);
-                Marshal.ReleaseComObject(this._VideoWindow);
+                SafeReleaseComObject(this._VideoWindow);
                 this._VideoWindow = null;
             }
 
@@ -4282,27 +4290,27 @@ namespace DirectShowCamera
 
             if (this._CaptureFilter != null)
             {
-                Marshal.ReleaseComObject(this._CaptureFilter); this._CaptureFilter = null;
+                SafeReleaseComObject(this._CaptureFilter); this._CaptureFilter = null;
             }
 
             if (this._MediaControl != null)
             {
-                Marshal.ReleaseComObject(this._MediaControl); this._MediaControl = null;
+                SafeReleaseComObject(this._MediaControl); this._MediaControl = null;
             }
 
             if (this._GraphBuilder != null)
             {
-                Marshal.ReleaseComObject(this._GraphBuilder); this._GraphBuilder = null;
+                SafeReleaseComObject(this._GraphBuilder); this._GraphBuilder = null;
             }
 
             if (this._CapGraphBuilder != null)
             {
-                Marshal.ReleaseComObject(this._CapGraphBuilder); this._CapGraphBuilder = null;
+                SafeReleaseComObject(this._CapGraphBuilder); this._CapGraphBuilder = null;
             }
 
             if (this._Crossbar != null)
             {
-                Marshal.ReleaseComObject(this._Crossbar); this._Crossbar = null;
+                SafeReleaseComObject(this._Crossbar); this._Crossbar = null;
             }
 
             // All overlay and rotate state returns to off. The next BuildGraph starts with no
@@ -4853,15 +4861,15 @@ namespace DirectShowCamera
                                 DsUtils.FreePinInfo(info);
                             }
 
-                            Marshal.ReleaseComObject(pPinIn);
+                            SafeReleaseComObject(pPinIn);
                         }
 
-                        Marshal.ReleaseComObject(pPinOut[0]);
+                        SafeReleaseComObject(pPinOut[0]);
                     }
                 }
 
                 if (pEnumPin != null)
-                    Marshal.ReleaseComObject(pEnumPin);
+                    SafeReleaseComObject(pEnumPin);
 
                 if (lpFetched != IntPtr.Zero)
                     Marshal.FreeCoTaskMem(lpFetched);
