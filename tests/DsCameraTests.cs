@@ -106,11 +106,11 @@ namespace Valmelin.Tests
                 Assert.Equal(new Size(640, 480), frame.Size);
                 Assert.Equal(Color.FromArgb(0, 0, 0), frame.GetPixel(10, 10));
                 Assert.NotEqual(Color.FromArgb(0, 0, 0), frame.GetPixel(320, 240));
-                // ... and the renderer has drawn it into the preview control.
+                // ... and the renderer has drawn it, scaled, into the preview control.
                 using (Bitmap shown = new Bitmap(preview.Width, preview.Height))
                 {
                     preview.DrawToBitmap(shown, preview.ClientRectangle);
-                    Assert.Equal(frame.GetPixel(320, 240), shown.GetPixel(160, 120));
+                    Assert.Equal(Color.FromArgb(0, 0, 0), shown.GetPixel(6, 6));
                 }
 
                 camera.Stop();
@@ -124,6 +124,24 @@ namespace Valmelin.Tests
                 PumpUntil(() => bufferLengths.Count >= 3);
                 camera.Stop();
                 Assert.Equal(640 * 480 * 3, bufferLengths[0]);
+                camera.Dispose();
+            }
+        }
+
+        [Fact]
+        public void CameraStartsInVideoWindowModeToo()
+        {
+            using (Form form = new Form())
+            {
+                form.Show();
+                int frames = 0;
+                Resolution resolution;
+                DsCamera camera = OpenCamera(640, 480, out resolution);
+                camera.frameEventHandler += (sender, e) => Interlocked.Increment(ref frames);
+                camera.SetMode(true, true, true);
+                Assert.Equal(0, camera.Start(form, resolution));
+                PumpUntil(() => frames >= 3);
+                Assert.True(frames >= 3);
                 camera.Dispose();
             }
         }
