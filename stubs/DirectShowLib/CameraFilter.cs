@@ -52,8 +52,6 @@ namespace DirectShowLib
             preview = new CameraPin(this, "Preview", PinCategory.Preview);
         }
 
-        internal bool Streaming { get { return thread != null; } }
-
         /// <summary>The decoded forms of the current format.</summary>
         internal override IEnumerable<VideoFormat> Offers(Pin output)
         {
@@ -82,8 +80,8 @@ namespace DirectShowLib
             }
         }
 
-        /// <summary>The streaming thread: one frame each frame interval, handed on while running;
-        /// frames it falls behind on are counted as dropped.</summary>
+        /// <summary>The streaming thread: one frame each frame interval, handed on while running
+        /// and the camera is plugged in; frames it falls behind on are counted as dropped.</summary>
         private void Stream()
         {
             CameraPin[] pins = { capture, preview };
@@ -93,24 +91,16 @@ namespace DirectShowLib
             long interval = Current.AvgTimePerFrame, due = 0, frame = 0;
             try
             {
-                while (true)
+                while (!stopping.WaitOne(TimeSpan.FromTicks(Math.Max(0, due - clock.Elapsed.Ticks))))
                 {
                     long now = clock.Elapsed.Ticks;     // 100 ns
-                    if (now < due)
-                    {
-                        if (stopping.WaitOne(TimeSpan.FromTicks(due - now)))
-                        {
-                            break;
-                        }
-                        continue;
-                    }
                     if (now - due >= interval)
                     {
                         Dropped += (int)((now - due) / interval);
                         due = now;
                     }
                     due += interval;
-                    if (State != FilterState.Running)
+                    if (State != FilterState.Running || !camera.IsPlugged)
                     {
                         continue;
                     }

@@ -241,7 +241,6 @@ namespace DirectShowLib
     {
         internal readonly List<Filter> Filters = new List<Filter>();
         private FilterState state = FilterState.Stopped;
-        private IntPtr logFile;
         internal IntPtr Owner;
         internal bool Visible = true;
         internal Rectangle? Position;
@@ -325,7 +324,14 @@ namespace DirectShowLib
             }
             object filter;
             Guid iid = typeof(IBaseFilter).GUID;
-            pMoniker.BindToObject(pCtx, null, ref iid, out filter);
+            try
+            {
+                pMoniker.BindToObject(pCtx, null, ref iid, out filter);
+            }
+            catch (COMException e)
+            {
+                return e.ErrorCode;
+            }
             ppFilter = filter as IBaseFilter;
             if (ppFilter == null)
             {
@@ -334,10 +340,9 @@ namespace DirectShowLib
             return AddFilter(ppFilter, lpcwstrFilterName);
         }
 
-        /// <summary>Keeps the handle; this graph writes no log lines into it.</summary>
+        /// <summary>This graph writes no log lines, so there is nothing to write into the file.</summary>
         public int SetLogFile(IntPtr hFile)
         {
-            logFile = hFile;
             return 0;
         }
 

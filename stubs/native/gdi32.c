@@ -44,7 +44,7 @@ void *CreateCompatibleBitmap(void *hdc, int width, int height)
 /* The only objects handed to DeleteObject here are bitmaps. */
 int DeleteObject(void *object)
 {
-    if (!object || !gdip_load())
+    if (!object || as_wdc(object) || !gdip_load())
         return 0;
     return gdip.DisposeImage(object) == 0;
 }
