@@ -8,6 +8,7 @@ namespace SybeVia
     using System.Windows.Forms;
     using CommonUtilsLib;
     using DirectShowLib;
+    using DirectShowLib.Dvd;
     using DoubleBufferControl;
     using ExtensionUnitLib;
     using FFmpegManagerLib;
