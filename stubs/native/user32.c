@@ -8,6 +8,11 @@
  * - ShowWindowAsync, SetForegroundWindow: map (or, for SW_HIDE, unmap) and raise a window.
  * - SendMessage: window messages reach no window here (Mono's windows take no messages from
  *   outside), so every message answers 0.
+ * - GetSystemMenu, AppendMenu, InsertMenu: X11 windows have no system menu; the menu handle is
+ *   the window's own and items are accepted, so the window's WM_SYSCOMMAND handling stays as it
+ *   is but nothing shows them.
+ * - RegisterDeviceNotification / UnregisterDeviceNotification: a registration handle; no
+ *   WM_DEVICECHANGE is sent here.
  * Without an X display every call answers 0 (failure).
  */
 #include "x11.h"
@@ -142,4 +147,33 @@ intptr_t SendMessage(void *hwnd, int msg, intptr_t wparam, intptr_t lparam)
     (void)wparam;
     (void)lparam;
     return 0;
+}
+
+void *GetSystemMenu(void *hwnd, int revert)
+{
+    (void)revert;
+    return hwnd;
+}
+
+int AppendMenu(void *menu, int flags, int id, const char *item)
+{
+    (void)flags; (void)id; (void)item;
+    return menu != NULL;
+}
+
+int InsertMenu(void *menu, int position, int flags, int id, const char *item)
+{
+    (void)position; (void)flags; (void)id; (void)item;
+    return menu != NULL;
+}
+
+void *RegisterDeviceNotification(void *recipient, void *filter, int flags)
+{
+    (void)filter; (void)flags;
+    return recipient;
+}
+
+int UnregisterDeviceNotification(void *handle)
+{
+    return handle != NULL;
 }

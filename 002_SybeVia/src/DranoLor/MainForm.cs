@@ -598,18 +598,6 @@ namespace DranoLor
             return bResult;
         }
 
-        /// <summary>
-        /// Maps a grid slot to its label through iValue. Controls.Find searches child controls
-        /// recursively, and [0] throws if no control has that name.
-        /// </summary>
-        private Label getTargetLabel(Int32 ii)
-        {
-            if (ii < 36)
-                return this.Controls.Find("lbl_Calendar_Num_" + iValue[ii].ToString(), true)[0] as Label;
-            else
-                return null;
-        }
-
         #endregion
 
         #region Load
