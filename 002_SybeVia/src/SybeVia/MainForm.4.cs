@@ -52,6 +52,7 @@ namespace SybeVia
                     Height = NormHeight;
                 }
                 OnControlResize();
+                IsFullScreenChanging = false;
             }
         }
 
@@ -589,7 +590,7 @@ namespace SybeVia
                 return;
             }
             VideoChannel video = videoChannel[channel];
-            if (videoChannel == null)
+            if (video == null)
             {
                 return;
             }
@@ -738,7 +739,7 @@ namespace SybeVia
                 return;
             }
             VideoChannel video = videoChannel[channel];
-            if (videoChannel == null)
+            if (video == null)
             {
                 return;
             }
