@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Runtime.InteropServices;
 using System.Threading;
@@ -409,7 +410,7 @@ namespace SybeVia
                 {
                     if (snapshot != null)
                     {
-                        CommonClass.ImageSave(snapshot, thumbPath.Replace('\\', '/'));
+                        CommonClass.ImageSave(snapshot, thumbPath.Replace('\\', '/'), ImageFormat.Png);
                     }
                 }
             }
@@ -430,11 +431,12 @@ namespace SybeVia
             {
                 return;
             }
+            // The encoder stays, stopped: a frame already past the recording check is dropped
+            // by it.
             videoChannel[channel].isRecording = false;
             if (ffmpegEncoder != null)
             {
                 ffmpegEncoder.Stop();
-                ffmpegEncoder = null;
             }
             OnSetRecIndicator(ActiveChannel);
             SelectMonth(dateTimeA);
@@ -573,6 +575,10 @@ namespace SybeVia
             if (osd.Visible != isVisible)
             {
                 osd.Visible = isVisible;
+            }
+            if (isVisible)
+            {
+                osd.BringToFront();
             }
         }
 
