@@ -37,6 +37,8 @@ namespace Valmelin.Tests
                 host.Dispose();
             }
             Environment.SetEnvironmentVariable("VALMELIN_CAMERAS", null);
+            // The window saves its settings on closing; the next test starts from none.
+            File.Delete(Path.Combine(Application.StartupPath, "config.ini"));
             // The window's load and the tests change these statics.
             CommonClass.DEF_IMAGE_EXT = ".png";
             Array.Clear(CommonClass.IsRotated, 0, CommonClass.IsRotated.Length);
@@ -271,17 +273,20 @@ namespace Valmelin.Tests
         }
 
         [Fact]
-        public void ClosingStopsTheThreadsAndTheCamerasAndReleasesTheExtensionUnits()
+        public void ClosingStopsTheThreadsAndTheCamerasReleasesTheExtensionUnitsAndSavesTheChannels()
         {
             Open(1);
             Assert.True(host.PumpUntil(() => host.Get<System.Threading.Thread>("UvcRequestThread") != null));
             System.Threading.Thread status = host.Get<System.Threading.Thread>("DeviceStatusThread");
             System.Threading.Thread requests = host.Get<System.Threading.Thread>("UvcRequestThread");
             DsCamera camera = Camera(0);
+            Click("btnMainToolbarRotation");
             host.Form.Close();
             Assert.False(status.IsAlive || requests.IsAlive);
             Assert.False(camera.IsVideoStreaming());
             Assert.Equal(0, Eid(0));
+            // The channel's rotation is kept for the next start.
+            Assert.True(CommonUtils.Read("Camera", "Rotation0", false));
         }
 
         [Fact]
@@ -321,6 +326,20 @@ namespace Valmelin.Tests
             Assert.True((bool)host.Call("IsImageViewValid", 1));
             Assert.Equal(new Size(32, 24), Preview(1).BackgroundImage.Size);
             Assert.Equal(1, host.Get<int>("ActiveChannel"));
+        }
+
+        [Fact]
+        public void ACapturePausesTheViewOnItsFrameAndAFocusCommandBringsItBackLive()
+        {
+            Open(1);
+            Click("btnMainToolbarCapture");
+            Assert.True((bool)host.Call("IsPreviewHidden", 0));
+            Assert.NotNull(Preview(0).BackgroundImage);
+            Assert.True(host.PumpUntil(() => Toolbar("btnMainToolbarCapture").Enabled));
+            Assert.True((bool)host.Call("IsPreviewHidden", 0));
+            Click("btnMainToolbarAutoFocus");
+            Assert.False((bool)host.Call("IsPreviewHidden", 0));
+            Assert.Null(Preview(0).BackgroundImage);
         }
     }
 }

@@ -346,8 +346,8 @@ namespace SybeVia
         }
 
         /// <summary>
-        /// Hides the live picture; the stream goes on, so recording and the device status polls
-        /// go on too.
+        /// Freezes the view on the current frame: the live picture is hidden while the stream goes
+        /// on, so recording and the device status polls go on too.
         /// </summary>
         private void VideoChannelPause(int channel)
         {
@@ -355,7 +355,9 @@ namespace SybeVia
             {
                 return;
             }
+            Bitmap still = videoChannel[channel].Camera.SnapshotSourceImage();
             videoChannel[channel].Camera.ControlPreview(false);
+            previewMain[channel].BackgroundImage = still;
             previewMain[channel].Invalidate();
         }
 
@@ -367,6 +369,7 @@ namespace SybeVia
             }
             videoChannel[channel].Camera.ControlPreview(true);
             videoChannel[channel].osdCtrl.SelectBitmap(null, 255);
+            previewMain[channel].BackgroundImage = null;
             previewMain[channel].Invalidate();
         }
 
@@ -819,9 +822,9 @@ namespace SybeVia
         }
 
         /// <summary>
-        /// Stops the poll and request threads, the recording and the cameras, unregisters the
-        /// device notification and the session events, and saves the video settings the form
-        /// loads.
+        /// Stops the poll and request threads, saves the video settings and each channel's
+        /// rotation and ruler the form loads, stops the recording and the cameras, and unregisters
+        /// the device notification and the session events.
         /// </summary>
         private void MainForm_FormClosing(object sender, FormClosingEventArgs e)
         {
@@ -848,6 +851,18 @@ namespace SybeVia
                 measureForm.Close();
             }
 
+            CommonUtils.Write(SECT_SETTING, "IFrame", (int)nud_Frame_Interval_I.Value);
+            CommonUtils.Write(SECT_SETTING, "PFrame", (int)nud_Frame_Interval_P.Value);
+            CommonUtils.Write(SECT_SETTING, "Quality", tkb_Quality.Value);
+            for (int i = 0; i < MAXCHANNELS; i++)
+            {
+                CommonUtils.Write(SECT_CAMERA, SECT_ITEM_ROTATE + i, CommonClass.IsRotated[i]);
+                CommonUtils.Write(SECT_CAMERA, SECT_ITEM_RULER_COLOR + i, videoChannel[i].rulerColor.ToArgb());
+                CommonUtils.Write(SECT_CAMERA, SECT_ITEM_RULER_WIDTH + i, (int)videoChannel[i].rulerWidth);
+                CommonUtils.Write(SECT_CAMERA, SECT_ITEM_RULER_LENGTH + i, videoChannel[i].rulerLength);
+                CommonUtils.Write(SECT_CAMERA, SECT_ITEM_RULER_MODE + i, videoChannel[i].rulerMode);
+            }
+
             for (int i = 0; i < MAXCHANNELS; i++)
             {
                 VideoChannelStop(i);
@@ -857,10 +872,6 @@ namespace SybeVia
             Dbt.UnregisterNotification(CapDevNotifyHandle);
             CapDevNotifyHandle = IntPtr.Zero;
             SystemEvents.SessionSwitch -= new SessionSwitchEventHandler(this.SystemEvents_SessionSwitch);
-
-            CommonUtils.Write(SECT_SETTING, "IFrame", (int)nud_Frame_Interval_I.Value);
-            CommonUtils.Write(SECT_SETTING, "PFrame", (int)nud_Frame_Interval_P.Value);
-            CommonUtils.Write(SECT_SETTING, "Quality", tkb_Quality.Value);
         }
 
         private void MainForm_FormClosed(object sender, FormClosedEventArgs e)
@@ -1033,9 +1044,6 @@ namespace SybeVia
                     video.rulerColor = rulerView.RulerColor;
                     video.rulerWidth = rulerView.RulerWidth;
                     video.rulerLength = rulerView.RulerLength;
-                    CommonClass.rulerColor[channel] = video.rulerColor;
-                    CommonClass.rulerWidth[channel] = video.rulerWidth;
-                    CommonClass.rulerLength[channel] = video.rulerLength;
                     OnSetRuler(channel);
                 }
             }
@@ -1118,7 +1126,6 @@ namespace SybeVia
             try
             {
                 previewMain[channel].BackgroundImage = GetCopyImage(path.Replace('\\', '/'));
-                previewMain[channel].BackgroundImageLayout = ImageLayout.Zoom;
             }
             catch (Exception ex)
             {
@@ -1183,6 +1190,11 @@ namespace SybeVia
                 return;
             }
             VideoChannel video = videoChannel[channel];
+            // Any of them but a new capture brings a view paused by a capture back to live.
+            if (senderButton != btnMainToolbarCapture && IsPreviewHidden(channel))
+            {
+                VideoChannelResume(channel);
+            }
             switch (senderButton.Name)
             {
                 case "btnMainToolbarCapture":
