@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Imaging;
@@ -283,7 +282,7 @@ namespace SybeVia
 
         /// <summary>
         /// Starts the channel's camera on its preview with the given format and resolution. The
-        /// camera is new each time, since VideoChannel.Initialize disposes the previous one; the
+        /// camera is new each time (VideoChannel.Initialize disposes the previous one); the
         /// channel keeps its extension unit instance (eid) across restarts. A camera that does not
         /// start frees the channel, so the next scan tries again.
         /// </summary>
@@ -296,6 +295,10 @@ namespace SybeVia
                 return;
             }
 
+            if (video.Camera != null)
+            {
+                video.Camera.Dispose();
+            }
             video.Camera = new DsCamera();
             video.Camera.SetVideoSource(vidSrc);
             video.Camera.SetMode(CommonClass.IsRotated[channel], CommonClass.USE_DX_VMR7, true);
@@ -573,15 +576,17 @@ namespace SybeVia
             {
                 return;
             }
-            osd.Bounds = preview.RectangleToScreen(preview.ClientRectangle);
+            Rectangle bounds = preview.RectangleToScreen(preview.ClientRectangle);
             bool isVisible = preview.Visible && (WindowState != FormWindowState.Minimized);
-            if (osd.Visible != isVisible)
+            if (osd.Bounds != bounds || osd.Visible != isVisible)
             {
+                osd.Bounds = bounds;
                 osd.Visible = isVisible;
-            }
-            if (isVisible)
-            {
-                osd.BringToFront();
+                // Above the window again, which may have been shown over it since.
+                if (isVisible)
+                {
+                    osd.BringToFront();
+                }
             }
         }
 
@@ -1069,6 +1074,9 @@ namespace SybeVia
                 OnSetRecIndicator(ActiveChannel);
                 return;
             }
+            // It follows the preview through layout changes.
+            lblRecIndicator.Left = previewMain[ActiveChannel].Left + 9;
+            lblRecIndicator.Top = previewMain[ActiveChannel].Top + 5;
             IsRecIndicatorOn = !IsRecIndicatorOn;
             lblRecIndicator.Visible = IsRecIndicatorOn;
         }
