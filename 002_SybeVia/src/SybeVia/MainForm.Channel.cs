@@ -302,6 +302,8 @@ namespace SybeVia
             video.Camera = new DsCamera();
             video.Camera.SetVideoSource(vidSrc);
             video.Camera.SetMode(CommonClass.IsRotated[channel], CommonClass.USE_DX_VMR7, true);
+            // The measuring window takes its frames as bitmaps; the encoder takes the buffers.
+            video.Camera.SetSampleMode(IsMeasureFormOpened());
             video.Camera.frameEventHandler += VideoChannelNewFrame;
             previewMain[channel].BackgroundImage = null;
             if (video.Camera.Start(previewMain[channel], fmtIdx, resIdx) < 0)
@@ -692,7 +694,7 @@ namespace SybeVia
             VideoChannel video = videoChannel[channel];
             OnUpdateDeviceName();
             OnUpdateRulerScale(channel);
-            if (IsMeasureFormOpened() && (channel == MeasureView.iWindowSelect))
+            if (IsMeasureFormOpened() && !measureForm.IsMeasureForImage && (channel == MeasureView.iWindowSelect))
             {
                 DeviceStatus devStat = new DeviceStatus();
                 devStat.scopeMode = video.scopeMode;
