@@ -87,21 +87,6 @@ namespace Valmelin.Tests
             typeof(Control).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { e });
         }
 
-        [Fact]
-        public void CamerasPreviewInTwoChannelsEachWithItsExtensionUnitAndAClickSelectsOne()
-        {
-            Open(2);
-            Assert.True(Preview(0).Visible && Preview(1).Visible && !Preview(2).Visible);
-            Assert.True(Camera(0).IsVideoStreaming());
-            Assert.True(Eid(0) > 0 && Eid(1) > 0 && Eid(0) != Eid(1));
-            Assert.Equal("Valmelin G1", host.Get<Label>("lbl_Device_Name_2").Text);
-
-            Raise(Preview(1), "OnClick", EventArgs.Empty);
-            Assert.Equal(1, host.Get<int>("ActiveChannel"));
-            Assert.Equal(ButtonBorderStyle.Solid, host.Get<ButtonBorderStyle[]>("sBorderStyle")[1]);
-            Assert.Equal(ButtonBorderStyle.None, host.Get<ButtonBorderStyle[]>("sBorderStyle")[0]);
-        }
-
         private const int WM_KEYDOWN = 0x0100;
         private const int WM_CONTEXTMENU = 0x007B;
         private const int WM_DEVICECHANGE = 0x0219;
@@ -135,6 +120,21 @@ namespace Valmelin.Tests
         }
 
         [Fact]
+        public void CamerasPreviewInTwoChannelsEachWithItsExtensionUnitAndAClickSelectsOne()
+        {
+            Open(2);
+            Assert.True(Preview(0).Visible && Preview(1).Visible && !Preview(2).Visible);
+            Assert.True(Camera(0).IsVideoStreaming());
+            Assert.True(Eid(0) > 0 && Eid(1) > 0 && Eid(0) != Eid(1));
+            Assert.Equal("Valmelin G1", host.Get<Label>("lbl_Device_Name_2").Text);
+
+            Raise(Preview(1), "OnClick", EventArgs.Empty);
+            Assert.Equal(1, host.Get<int>("ActiveChannel"));
+            Assert.Equal(ButtonBorderStyle.Solid, host.Get<ButtonBorderStyle[]>("sBorderStyle")[1]);
+            Assert.Equal(ButtonBorderStyle.None, host.Get<ButtonBorderStyle[]>("sBorderStyle")[0]);
+        }
+
+        [Fact]
         public void RecordMakesAnMp4OfTheActiveChannelWhileTheIndicatorBlinks()
         {
             Open(1);
@@ -157,6 +157,10 @@ namespace Valmelin.Tests
             probe.WaitForExit();
             File.Delete(mp4);
             File.Delete(Path.ChangeExtension(mp4, ".png"));
+            if (!Directory.EnumerateFileSystemEntries(dir).Any())
+            {
+                Directory.Delete(dir);
+            }
             Assert.Equal("video,640", stream);
         }
 
