@@ -21,7 +21,11 @@
  *                                    [6] LED on, [7] capture button pressed (never, here),
  *                                    [8..9] pixel width, [10..11] pixel height (little endian),
  *                                    [12..15] float pixel distance (um per pixel, 0 = lens table)
- *   0x11 EX_PROPERTY_EX_CONTROL      set n: stores the property block; get n: returns it
+ *   0x11 EX_PROPERTY_EX_CONTROL      property block: uint16 cmd (group << 12 | type, ExUnit.XuPeCmdSet),
+ *                                    uint32 opt. set n with group 0x08 (set): keeps opt for that
+ *                                    type (e.g. 0x10 orientation, 0x11 ruler position); set n with
+ *                                    another group: a read request for that type; get n: answers
+ *                                    the last request with the opt kept for its type (0 until set)
  * VALMELIN_SCOPE_MODE sets the scope mode of every camera (default 0, x40).
  */
 #include <stdint.h>
@@ -30,14 +34,15 @@
 
 #define MAX_DEV 4
 #define EVA_ID_BASE 89
+#define PROPEX_TYPES 0x20
 
 struct device {
     int open;
     int scope_mode, lens_driver, lens_group, focus, digi_zoom, led, effect;
     int version, reldate, proddate;
     int date[3], time[3];
-    unsigned char propex[64];
-    int propex_len;
+    unsigned char propex[PROPEX_TYPES][4];
+    int propex_req;
 };
 
 static struct device dev[MAX_DEV];
@@ -130,13 +135,15 @@ static int request(int index, int code, unsigned char *data, int len, int isset)
         memcpy(data, st, len < 16 ? len : 16);
         return len < 16 ? len : 16;
     case 0x11:
-        if (len > (int)sizeof d->propex)
-            len = sizeof d->propex;
-        if (isset) {
-            memcpy(d->propex, data, len);
-            d->propex_len = len;
-        } else {
-            memcpy(data, d->propex, len);
+        if (len < 2 || ((data[0] | data[1] << 8) & 0xFFF) >= PROPEX_TYPES)
+            return -1;
+        if (isset && (data[1] & 0x80))
+            memcpy(d->propex[(data[0] | data[1] << 8) & 0xFFF], data + 2, len - 2 < 4 ? len - 2 : 4);
+        else if (isset)
+            d->propex_req = data[0] | data[1] << 8;
+        else {
+            put16(data, d->propex_req);
+            memcpy(data + 2, d->propex[d->propex_req & 0xFFF], len - 2 < 4 ? len - 2 : 4);
         }
         return len;
     }

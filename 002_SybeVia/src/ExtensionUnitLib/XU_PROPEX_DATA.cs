@@ -5,12 +5,14 @@ namespace ExtensionUnitLib
 {
     /// <summary>
     /// Property-ex request block sent on EX_PROPERTY_EX_CONTROL. cmd is composed by
-    /// ExUnit.XuPeCmdSet; its group nibble makes SendPropEx a set or a get.
+    /// ExUnit.XuPeCmdSet; its group nibble makes SendPropEx a set or a get. opt is the value,
+    /// composed by ExUnit.XuPeOptSet.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
     public struct XU_PROPEX_DATA
     {
         public UInt16 cmd;
+        public UInt32 opt;
     }
 
     /// <summary>
