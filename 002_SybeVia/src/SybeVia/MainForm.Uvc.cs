@@ -67,8 +67,8 @@ namespace SybeVia
 
         //---------------------------------------------------------------------
         /// <summary>
-        /// Scope mode, focus, zoom, range and LED; the window hears of a change (and of the first
-        /// answer, which completes the device initialization).
+        /// Scope mode, focus, zoom, range and LED; the window hears of a change. The first answer
+        /// completes the device initialization, and the camera's image effect is set up then.
         /// </summary>
         private void UvcCameraGetStatus(int eid)
         {
@@ -85,7 +85,11 @@ namespace SybeVia
             vc.digiZoom = st[4];
             vc.bRulerOut = (st[5] != 0);
             vc.bLed = (st[6] != 0);
-            vc.isDeviceInit = true;
+            if (!vc.isDeviceInit)
+            {
+                vc.isDeviceInit = true;
+                DoBackgroundUvcWork(JobItemId.JOB_INIT_EFFECT, eid, 0);
+            }
 
             if (changed)
                 AsyncWorker.RaiseEvent(UIItemId.UI_ITEM_STAT_SCOPE, ch, 0);
@@ -307,9 +311,9 @@ namespace SybeVia
                 vc.rulerWidth = CommonUtils.Read(SECT_CAMERA, SECT_ITEM_RULER_WIDTH + i, (int)CommonClass.RULER_WIDTH);
                 vc.rulerLength = CommonUtils.Read(SECT_CAMERA, SECT_ITEM_RULER_LENGTH + i, CommonClass.RULER_LENGTH);
                 vc.rulerMode = CommonUtils.Read(SECT_CAMERA, SECT_ITEM_RULER_MODE + i, CommonClass.RULER_MODE);
-                vc.osdRuler.RulerColor = vc.rulerColor;
-                vc.osdRuler.RulerWidth = vc.rulerWidth;
-                vc.osdRuler.RulerLength = vc.rulerLength;
+                CommonClass.rulerColor[i] = vc.rulerColor;
+                CommonClass.rulerWidth[i] = vc.rulerWidth;
+                CommonClass.rulerLength[i] = vc.rulerLength;
             }
 
             CommonClass.USE_DX_VMR7 = (CommonUtils.Read(SECT_SETTING, SECT_ITEM_VMR7, dxVmr7Default) == 1);
@@ -323,6 +327,22 @@ namespace SybeVia
 
             CommonClass.IsHighQualImage = CommonUtils.Read(SECT_SETTING, SECT_ITEM_IMAGE_SAVE_HIGH_QUALITY, CommonClass.IsHighQualImage);
             CommonClass.IsImageSavePng = CommonUtils.Read(SECT_SETTING, SECT_ITEM_IMAGE_SAVE_PNG, CommonClass.IsImageSavePng);
+        }
+
+        /// <summary>
+        /// The channel settings OnLoadSettings reads (the options are saved when they change).
+        /// </summary>
+        private void OnSaveSettings()
+        {
+            for (int i = 0; i < MAXCHANNELS; i++)
+            {
+                VideoChannel vc = videoChannel[i];
+                CommonUtils.Write(SECT_CAMERA, SECT_ITEM_ROTATE + i, CommonClass.IsRotated[i]);
+                CommonUtils.Write(SECT_CAMERA, SECT_ITEM_RULER_COLOR + i, vc.rulerColor.ToArgb());
+                CommonUtils.Write(SECT_CAMERA, SECT_ITEM_RULER_WIDTH + i, (int)vc.rulerWidth);
+                CommonUtils.Write(SECT_CAMERA, SECT_ITEM_RULER_LENGTH + i, vc.rulerLength);
+                CommonUtils.Write(SECT_CAMERA, SECT_ITEM_RULER_MODE + i, vc.rulerMode);
+            }
         }
 
         public bool IsDxIVideWindowEnabled()
