@@ -190,10 +190,10 @@ namespace Valmelin.Tests
             Assert.True(host.PumpUntil(() => Field<int>("lensFocus") == 140));
             Assert.Equal(140, DeviceStatus()[3]);
 
-            // A capture leaves the picture paused; auto focus brings it back.
+            // A capture leaves the picture paused; the camera's auto focus brings it back.
             host.Get<Button>("btnMainToolbarCapture").PerformClick();
             Assert.True((bool)host.Call("IsPreviewHidden", 0));
-            host.Get<Button>("btnMainToolbarAutoFocus").PerformClick();
+            host.Get<ToolStripMenuItem>("mnuAutoFocusItem").PerformClick();
             Assert.True(host.PumpUntil(() => Field<int>("lensFocus") == 150 && !(bool)host.Call("IsPreviewHidden", 0)));
 
             Assert.True(Field<bool>("bLed"));

@@ -299,7 +299,8 @@ namespace SybeVia
         #region Settings and options
         //---------------------------------------------------------------------
         /// <summary>
-        /// Per-channel keys carry the channel number, e.g. "Rotation0".
+        /// Per-channel keys carry the channel number, e.g. "Rotation0" (saved on closing); the
+        /// options are saved when they change.
         /// </summary>
         private void OnLoadSettings()
         {
@@ -311,9 +312,6 @@ namespace SybeVia
                 vc.rulerWidth = CommonUtils.Read(SECT_CAMERA, SECT_ITEM_RULER_WIDTH + i, (int)CommonClass.RULER_WIDTH);
                 vc.rulerLength = CommonUtils.Read(SECT_CAMERA, SECT_ITEM_RULER_LENGTH + i, CommonClass.RULER_LENGTH);
                 vc.rulerMode = CommonUtils.Read(SECT_CAMERA, SECT_ITEM_RULER_MODE + i, CommonClass.RULER_MODE);
-                CommonClass.rulerColor[i] = vc.rulerColor;
-                CommonClass.rulerWidth[i] = vc.rulerWidth;
-                CommonClass.rulerLength[i] = vc.rulerLength;
             }
 
             CommonClass.USE_DX_VMR7 = (CommonUtils.Read(SECT_SETTING, SECT_ITEM_VMR7, dxVmr7Default) == 1);
@@ -327,22 +325,6 @@ namespace SybeVia
 
             CommonClass.IsHighQualImage = CommonUtils.Read(SECT_SETTING, SECT_ITEM_IMAGE_SAVE_HIGH_QUALITY, CommonClass.IsHighQualImage);
             CommonClass.IsImageSavePng = CommonUtils.Read(SECT_SETTING, SECT_ITEM_IMAGE_SAVE_PNG, CommonClass.IsImageSavePng);
-        }
-
-        /// <summary>
-        /// The channel settings OnLoadSettings reads (the options are saved when they change).
-        /// </summary>
-        private void OnSaveSettings()
-        {
-            for (int i = 0; i < MAXCHANNELS; i++)
-            {
-                VideoChannel vc = videoChannel[i];
-                CommonUtils.Write(SECT_CAMERA, SECT_ITEM_ROTATE + i, CommonClass.IsRotated[i]);
-                CommonUtils.Write(SECT_CAMERA, SECT_ITEM_RULER_COLOR + i, vc.rulerColor.ToArgb());
-                CommonUtils.Write(SECT_CAMERA, SECT_ITEM_RULER_WIDTH + i, (int)vc.rulerWidth);
-                CommonUtils.Write(SECT_CAMERA, SECT_ITEM_RULER_LENGTH + i, vc.rulerLength);
-                CommonUtils.Write(SECT_CAMERA, SECT_ITEM_RULER_MODE + i, vc.rulerMode);
-            }
         }
 
         public bool IsDxIVideWindowEnabled()
