@@ -10,6 +10,7 @@ namespace Valmelin.Tests
         [Fact]
         public void MediaNameBuildGivesTheDatedPathAndParseReadsItBack()
         {
+            CommonClass.DEF_IMAGE_EXT = ".png";
             var info = new MediaFileInfo(new DateTime(2026, 3, 9, 14, 5, 7), 0x20, 5, 120, CommonClass.G_SCOPE_X100_MODE, 12);
             string path = CommonClass.MediaNameBuild(CommonClass.MediaDirPath, CommonClass.IMAGEDIR_NAME, info);
 
@@ -28,15 +29,15 @@ namespace Valmelin.Tests
         [Fact]
         public void SettingsRoundTripThroughConfigIni()
         {
-            CommonUtils.Write("Setting", "IFrame", "Thirty");
-            CommonUtils.Write("Camera", "Rotation", true);
-            CommonUtils.Write("Setting", "Quality", 7);
+            CommonUtils.Write("Test", "Text", "Thirty");
+            CommonUtils.Write("Test", "Flag", true);
+            CommonUtils.Write("Test", "Number", 7);
 
-            Assert.Equal("thirty", CommonUtils.Read("Setting", "IFrame", "0"));
-            Assert.True(CommonUtils.Read("Camera", "Rotation", false));
-            Assert.Equal(7, CommonUtils.Read("Setting", "Quality", 0));
-            Assert.Equal("def", CommonUtils.Read("Setting", "NoSuchKey", "def"));
-            Assert.Equal("def", CommonUtils.Read("NoSuchSection", "IFrame", "def"));
+            Assert.Equal("thirty", CommonUtils.Read("Test", "Text", "0"));
+            Assert.True(CommonUtils.Read("Test", "Flag", false));
+            Assert.Equal(7, CommonUtils.Read("Test", "Number", 0));
+            Assert.Equal("def", CommonUtils.Read("Test", "NoSuchKey", "def"));
+            Assert.Equal("def", CommonUtils.Read("NoSuchSection", "Text", "def"));
         }
 
         [Fact]
