@@ -821,6 +821,9 @@ namespace SybeVia
         {
             Label tmpLabel = (Label)sender;
             string sTime = "";
+            // An empty label stands outside the shown month.
+            if (tmpLabel.Text == "")
+                return;
             // A label longer than two characters marks a day from the previous month. Only its
             // first two characters are used as the day number, so they must be a zero-padded day.
             if (tmpLabel.Text.Length > 2)   // Prev Month 
