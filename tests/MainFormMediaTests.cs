@@ -255,5 +255,124 @@ namespace Valmelin.Tests
             }
             Environment.SetEnvironmentVariable("PATH", path);
         }
+
+        /// <summary>
+        /// The window with one camera, once it previews and the toolbar works; today's media as it was.
+        /// </summary>
+        private static MainFormHost OpenLive(out string[] todayBefore)
+        {
+            todayBefore = TodaysImages();
+            MainFormHost host = new MainFormHost(1);
+            Assert.True(host.PumpUntil(() => (bool)host.Call("IsCaptureDeviceValid", 0) && host.Get<Button>("btnMainToolbarCapture").Enabled));
+            return host;
+        }
+
+        private static string TodayDir
+        {
+            get { return Path.Combine(Media, "Image", DateTime.Now.ToString("yyyy"), DateTime.Now.ToString("MM"), DateTime.Now.ToString("dd")); }
+        }
+
+        private static string[] TodaysImages()
+        {
+            return Directory.Exists(TodayDir) ? Directory.GetFiles(TodayDir) : new string[0];
+        }
+
+        private static void RemoveNewImages(string[] before)
+        {
+            foreach (string file in TodaysImages().Except(before)) File.Delete(file);
+            if (Directory.Exists(TodayDir) && TodaysImages().Length == 0) Directory.Delete(TodayDir);
+        }
+
+        private static object Channel(MainFormHost host, int i)
+        {
+            return host.Get<Array>("videoChannel").GetValue(i);
+        }
+
+        private static T Field<T>(object obj, string name)
+        {
+            return (T)obj.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(obj);
+        }
+
+        [Fact]
+        public void CaptureSavesTheChannelsFrameUnderItsMediaNameAndListsIt()
+        {
+            string[] before;
+            using (MainFormHost host = OpenLive(out before))
+            {
+                try
+                {
+                    ListView list = host.Get<ListView>("lvThumbnail");
+                    host.Get<Button>("btnMainToolbarCapture").PerformClick();
+                    Assert.True(host.PumpUntil(() => list.Items.Count > before.Length));
+
+                    string saved = TodaysImages().Except(before).Single();
+                    Assert.Contains(saved, list.Items.Cast<ListViewItem>().Select(i => i.Name));
+                    // Named by MediaNameBuild from the channel's lens state, as a JPEG (the default format).
+                    object video = Channel(host, 0);
+                    DateTime time = DateTime.ParseExact(Path.GetFileName(saved).Substring(0, 19), "yyyy-MM-dd-HH-mm-ss", null);
+                    CommonUtilsLib.MediaFileInfo info = new CommonUtilsLib.MediaFileInfo(time, Field<int>(video, "lensDriver"), Field<int>(video, "lensGroup"), Field<int>(video, "lensFocus"), Field<int>(video, "scopeMode"), 0);
+                    Assert.Equal(Path.GetFullPath(CommonUtilsLib.CommonClass.MediaNameBuild(CommonUtilsLib.CommonClass.MediaDirPath, "Image", info)), saved);
+                    Assert.EndsWith(".jpg", saved);
+                    DirectShowCamera.Resolution resolution = Field<DirectShowCamera.DsCamera>(video, "Camera").Resolution;
+                    using (Image image = Image.FromFile(saved))
+                    {
+                        Assert.Equal(ImageFormat.Jpeg, image.RawFormat);
+                        Assert.Equal(new Size(resolution.Width, resolution.Height), image.Size);
+                    }
+                }
+                finally
+                {
+                    RemoveNewImages(before);
+                }
+            }
+        }
+
+        [Fact]
+        public void MeasureOpensOnTheLiveChannelOrAThumbnailAndItsCapturesAreListed()
+        {
+            string[] before;
+            using (MainFormHost host = OpenLive(out before))
+            {
+                try
+                {
+                    ListView list = host.Get<ListView>("lvThumbnail");
+                    host.Get<Button>("btnMainToolbarManualMeasure").PerformClick();
+                    SybeVia.MeasureView view = host.Get<SybeVia.MeasureView>("measureForm");
+                    Assert.True(view.Visible && !view.IsMeasureForImage && CommonUtilsLib.CommonClass.IsManualMeasure);
+                    view.Close();
+                    host.Pump(100);
+                    Assert.Null(host.Get<SybeVia.MeasureView>("measureForm"));
+
+                    // Auto measure shows the live frames; its capture lands in the media list.
+                    host.Get<Button>("btnMainToolbarAutoMeasure").PerformClick();
+                    view = host.Get<SybeVia.MeasureView>("measureForm");
+                    Assert.False(CommonUtilsLib.CommonClass.IsManualMeasure);
+                    Control preview = view.Controls.Find("pic_Measurement_Preview", true)[0];
+                    DirectShowCamera.Resolution resolution = Field<DirectShowCamera.DsCamera>(Channel(host, 0), "Camera").Resolution;
+                    Size frame = new Size(resolution.Width, resolution.Height);
+                    Assert.True(host.PumpUntil(() => preview.BackgroundImage != null && preview.BackgroundImage.Size == frame));
+                    ((Button)view.Controls.Find("btn_Measurement_Toolbar_7", true)[0]).PerformClick();
+                    Assert.True(host.PumpUntil(() => list.Items.Count > before.Length));
+                    string saved = TodaysImages().Except(before).Single();
+                    Assert.Contains(saved, list.Items.Cast<ListViewItem>().Select(i => i.Name));
+                    view.Close();
+                    host.Pump(100);
+
+                    // A double-click on its thumbnail opens that still in the measuring window.
+                    ListViewItem item = list.Items.Cast<ListViewItem>().First(i => i.Name == saved);
+                    Mouse(list, "OnMouseDoubleClick", MouseButtons.Left, Center(item), 2);
+                    view = host.Get<SybeVia.MeasureView>("measureForm");
+                    Assert.True(view.Visible && view.IsMeasureForImage);
+                    Assert.Equal(saved, view.strMeasureImage);
+                    host.Pump(200);
+                    Assert.NotNull(preview = view.Controls.Find("pic_Measurement_Preview", true)[0]);
+                    Assert.Equal(frame, preview.BackgroundImage.Size);
+                }
+                finally
+                {
+                    RemoveNewImages(before);
+                }
+            }
+        }
     }
 }

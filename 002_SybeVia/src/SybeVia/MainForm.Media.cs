@@ -841,18 +841,6 @@ namespace SybeVia
         }
 
         /// <summary>
-        /// Hands a channel's new camera state to the measuring window when it measures that live
-        /// channel.
-        /// </summary>
-        private void OnUpdateMeasureDeviceStatus(int channel)
-        {
-            if (IsMeasureFormOpened() && !measureForm.IsMeasureForImage && channel == MeasureView.iWindowSelect)
-            {
-                measureForm.OnUpdateDeviceStatus(VideoGetDeviceStatus(channel));
-            }
-        }
-
-        /// <summary>
         /// Opens the measuring window (manual calibration or auto measure) on the live active
         /// channel, or, given an image path, on that still.
         /// </summary>
@@ -876,7 +864,12 @@ namespace SybeVia
             view.strMeasureImage = imagePath;
             for (int i = 0; i < 4; i++)
             {
-                view.deviceList[i] = IsCaptureDeviceValid(i) ? deviceName[i].Text : "";
+                view.deviceList[i] = IsCaptureDeviceValid(i) ? videoChannel[i].name : "";
+                // The measuring window takes the frames as bitmaps (VideoChannelNewFrame).
+                if (IsCaptureDeviceValid(i))
+                {
+                    videoChannel[i].Camera.SetSampleMode(true);
+                }
             }
             view.SetSelectedChannel(channel);
             view.SetCurrentEID(VideoGetEID(channel));
@@ -942,6 +935,13 @@ namespace SybeVia
         private int OnMeasureClose(int channel, int isStillCaptured)
         {
             measureForm = null;
+            for (int i = 0; i < 4; i++)
+            {
+                if (IsCaptureDeviceValid(i))
+                {
+                    videoChannel[i].Camera.SetSampleMode(false);
+                }
+            }
             CommonClass.IsManualMeasure = false;
             CommonClass.IsMeasureForImage = false;
             return 0;
