@@ -1,8 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Threading;
 using System.Windows.Forms;
 using CommonUtilsLib;
 
@@ -932,15 +934,29 @@ namespace SybeVia
             return 0;
         }
 
+        /// <summary>
+        /// The window is going: the cameras stop making bitmaps for it. Frames are delivered under
+        /// each camera's frame lock, so no frame is being handed to the window when it is dropped.
+        /// </summary>
         private int OnMeasureClose(int channel, int isStillCaptured)
         {
-            measureForm = null;
+            List<object> frameLocks = new List<object>();
             for (int i = 0; i < 4; i++)
             {
                 if (IsCaptureDeviceValid(i))
                 {
+                    frameLocks.Add(videoChannel[i].Camera.FrameLockObject);
                     videoChannel[i].Camera.SetSampleMode(false);
                 }
+            }
+            foreach (object frameLock in frameLocks)
+            {
+                Monitor.Enter(frameLock);
+            }
+            measureForm = null;
+            foreach (object frameLock in frameLocks)
+            {
+                Monitor.Exit(frameLock);
             }
             CommonClass.IsManualMeasure = false;
             CommonClass.IsMeasureForImage = false;
