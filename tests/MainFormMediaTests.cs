@@ -32,6 +32,8 @@ namespace Valmelin.Tests
             // What the window leaves process-wide, back to its defaults for the other tests.
             Environment.SetEnvironmentVariable("VALMELIN_CAMERAS", null);
             CommonUtilsLib.CommonClass.DEF_IMAGE_EXT = ".png";
+            string outside = Path.Combine(Path.GetTempPath(), "media-out");
+            if (Directory.Exists(outside)) Directory.Delete(outside, true);
             foreach (string kind in new[] { "Image", "Video" })
             {
                 string year = Path.Combine(Media, kind, "2021");
@@ -193,7 +195,6 @@ namespace Valmelin.Tests
         {
             string image = Seed("Image", new DateTime(2021, 4, 20, 10, 0, 0), ".png");
             string outside = Path.Combine(Path.GetTempPath(), "media-out");
-            if (Directory.Exists(outside)) Directory.Delete(outside, true);
             Directory.CreateDirectory(outside);
             string path = Environment.GetEnvironmentVariable("PATH");
             using (MainFormHost host = new MainFormHost(0))
