@@ -19,12 +19,15 @@ namespace Valmelin.Tests
         private MainFormHost host;
         private static readonly string ConfigPath = Path.Combine(Application.StartupPath, "config.ini");
 
-        /// <summary>The window with one camera, once its extension unit has answered.</summary>
+        /// <summary>
+        /// The window with one camera, once its extension unit has answered and the effect it
+        /// starts with is loaded (later requests would otherwise race with that load).
+        /// </summary>
         private MainFormHost Open()
         {
             File.Delete(ConfigPath);
             host = new MainFormHost(1);
-            Assert.True(host.PumpUntil(() => Valid(0) && Field<bool>("isDeviceInit") && Field<int>("version") != 0, 15000));
+            Assert.True(host.PumpUntil(() => Valid(0) && Field<bool>("isDeviceInit") && Field<int>("version") != 0 && Field<bool>("isEffectLoaded"), 15000));
             return host;
         }
 
@@ -185,7 +188,10 @@ namespace Valmelin.Tests
 
             host.Get<Button>("btnMainToolbarFarFocus").PerformClick();
             Assert.True(host.PumpUntil(() => Field<int>("lensFocus") == 160));
+            // The request queue folds a repeated step still waiting into one, so each step is
+            // awaited.
             host.Get<Button>("btnMainToolbarNearFocus").PerformClick();
+            Assert.True(host.PumpUntil(() => Field<int>("lensFocus") == 150));
             host.Get<Button>("btnMainToolbarNearFocus").PerformClick();
             Assert.True(host.PumpUntil(() => Field<int>("lensFocus") == 140));
             Assert.Equal(140, DeviceStatus()[3]);
