@@ -51,18 +51,22 @@ namespace FFmpegManagerLib
             args += " -f mp4 \"" + info.filepath.Replace('\\', '/') + "\"";
             CommonUtils.PrintLine("ffmpeg " + args);
 
-            ffmpeg = new Process();
-            ffmpeg.StartInfo = new ProcessStartInfo("ffmpeg", args)
+            // Under the lock, so a camera frame arriving meanwhile waits for the input stream.
+            lock (lockObject)
             {
-                UseShellExecute = false,
-                CreateNoWindow = true,
-                RedirectStandardInput = true,
-                RedirectStandardError = true
-            };
-            ffmpeg.ErrorDataReceived += (s, e) => { if (e.Data != null) CommonUtils.PrintLine("ffmpeg: " + e.Data); };
-            ffmpeg.Start();
-            ffmpeg.BeginErrorReadLine();
-            input = ffmpeg.StandardInput.BaseStream;
+                ffmpeg = new Process();
+                ffmpeg.StartInfo = new ProcessStartInfo("ffmpeg", args)
+                {
+                    UseShellExecute = false,
+                    CreateNoWindow = true,
+                    RedirectStandardInput = true,
+                    RedirectStandardError = true
+                };
+                ffmpeg.ErrorDataReceived += (s, e) => { if (e.Data != null) CommonUtils.PrintLine("ffmpeg: " + e.Data); };
+                ffmpeg.Start();
+                ffmpeg.BeginErrorReadLine();
+                input = ffmpeg.StandardInput.BaseStream;
+            }
         }
 
         public void Stop()
