@@ -18,8 +18,10 @@ namespace Valmelin
         private DsCamera vidChannel;    // Preview Video
         private DsCamera[] CameraChannel = new DsCamera[MAX_CHANNEL];   // Main Video
 
+#if VIDEO_CAPTURE_CLASS   // VideoCaptureClass, the legacy capture, is in no file; VideoCaptureStart captures
         private VideoCaptureClass vidCap;
         private VideoCaptureInfo capInfo;
+#endif
         private int iRotate;
         private int iRecWidth;
         private int iRecHeight;
@@ -353,6 +355,7 @@ namespace Valmelin
             }
         }
 
+#if VIDEO_CAPTURE_CLASS
         int VideoCaptureLoad(int recHeight, int recWidth, int recFps, int rotate, int vmrOpt = 0)
         {
             // ullTotalPhys is total physical memory in bytes, and dividing by 1024 and then 1000
@@ -424,6 +427,7 @@ namespace Valmelin
 
             return 0;
         }
+#endif
 
         void VideoCaptureOpen(string devPath = null)
         {
@@ -616,11 +620,13 @@ namespace Valmelin
                         }
                     }
                 }
+#if VIDEO_CAPTURE_CLASS
                 if (vidCap != null)
                 {
                     vidCap.Dispose();
                     vidCap = null;
                 }
+#endif
 
                 tmRecord.Enabled = false;
 
@@ -866,6 +872,7 @@ namespace Valmelin
             Trace.WriteLine("Res: " + aRes1.Width.ToString() + "x" + aRes1.Height.ToString());
 
             CameraChannel[devIdx].frameEventHandler += new EventHandler<FrameEventArgs>(VideoChannelNewFrame);
+            CameraChannel[devIdx].Start(picRecPreview, aRes1);
         }
 
         private void PreviewStop()
