@@ -169,8 +169,8 @@ namespace SybeVia
             ImgBackground   = new Bitmap(CommonClass.ResourceDirPath + CommonClass.BACKGROUND_IMAGE);
 
             // Indicator Lamps
-            ImgCapturing        = new Bitmap(CommonClass.ResourceDirPath + "Capture.png");
-            ImgPaused           = new Bitmap(CommonClass.ResourceDirPath + "Pause.png");
+            ImgCapturing        = new Bitmap(CommonClass.ResourceDirPath + "capture.png");
+            ImgPaused           = new Bitmap(CommonClass.ResourceDirPath + "pause.png");
             // Device Status
             ImgUsbActive        = new Bitmap(CommonClass.ResourceDirPath + "USB_Active.png");
             ImgUsbConnected     = new Bitmap(CommonClass.ResourceDirPath + "USB_Connected.png");
@@ -821,6 +821,9 @@ namespace SybeVia
         {
             Label tmpLabel = (Label)sender;
             string sTime = "";
+            // An empty label stands outside the shown month.
+            if (tmpLabel.Text == "")
+                return;
             // A label longer than two characters marks a day from the previous month. Only its
             // first two characters are used as the day number, so they must be a zero-padded day.
             if (tmpLabel.Text.Length > 2)   // Prev Month 
