@@ -691,22 +691,11 @@ namespace SybeVia
             {
                 return;
             }
-            VideoChannel video = videoChannel[channel];
             OnUpdateDeviceName();
             OnUpdateRulerScale(channel);
             if (IsMeasureFormOpened() && !measureForm.IsMeasureForImage && (channel == MeasureView.iWindowSelect))
             {
-                DeviceStatus devStat = new DeviceStatus();
-                devStat.scopeMode = video.scopeMode;
-                devStat.lensFocus = video.lensFocus;
-                devStat.outRange = video.bRulerOut ? 1 : 0;
-                devStat.digiZoom = video.digiZoom;
-                devStat.lensDriver = video.lensDriver;
-                devStat.lensGroup = video.lensGroup;
-                devStat.pixWidth = video.pixWidth;
-                devStat.pixHeight = video.pixHeight;
-                devStat.pixDist = video.pixDist;
-                measureForm.OnUpdateDeviceStatus(devStat);
+                measureForm.OnUpdateDeviceStatus(VideoGetDeviceStatus(channel));
             }
         }
 
