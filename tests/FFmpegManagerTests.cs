@@ -5,6 +5,9 @@ using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using DirectShowCamera;
 using FFmpegManagerLib;
 using Xunit;
 
@@ -67,6 +70,52 @@ namespace Valmelin.Tests
             int size = width * height * 3;
             return string.Join(" ", Enumerable.Range(0, rgb.Length / size).Select(f =>
                 (rgb[f * size] > 128 ? "R" : "-") + (rgb[f * size + size - width * 3] > 128 ? "R" : "-")).Distinct());
+        }
+
+        [Fact]
+        public void FramesFromTheCameraBecomeAnMp4WithEveryFrame()
+        {
+            string file = Path.Combine(Dir, "rec-camera.mp4");
+            File.Delete(file);
+            using (Form form = new Form { ClientSize = new Size(320, 240) })
+            {
+                form.Show();
+                DsCamera camera = new DsCamera();
+                camera.SetVideoSource(DsCamera.EnumVideoSource(null).First());
+                Resolution resolution = camera.VideoSource[0][camera.FrameIndex(0, 640, 480)];
+                EncodeInfo info;
+                info.filepath = file;
+                info.width = resolution.Width;
+                info.height = resolution.Height;
+                info.fps = (int)resolution.AvgFps;
+                info.encoder = 0;
+                info.bitrate = 0;
+                info.qualopt = 0;
+                info.rotate = 0;
+                var encoder = new FFmpegManager();
+                encoder.Start(info);
+
+                // As the recorder and the main window hand on the camera's raw frames.
+                int frames = 0;
+                camera.frameEventHandler += (sender, e) =>
+                {
+                    if (frames < 20 && e.BufPtr != IntPtr.Zero && e.BufLen > 0)
+                    {
+                        encoder.EncodeFrame(e.BufPtr, e.BufLen, e.BitCount);
+                        frames++;
+                    }
+                };
+                Assert.Equal(0, camera.Start(form, resolution));
+                for (int i = 0; i < 500 && frames < 20; i++)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(10);
+                }
+                camera.Stop();
+                encoder.Stop();
+                camera.Dispose();
+                Assert.Equal("h264,640,480,20", Probe(file));
+            }
         }
 
         [Fact]
