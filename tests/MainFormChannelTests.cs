@@ -285,12 +285,18 @@ namespace Valmelin.Tests
             System.Threading.Thread requests = host.Get<System.Threading.Thread>("UvcRequestThread");
             DsCamera camera = Camera(0);
             Click("btnMainToolbarRotation");
+            host.Get<NumericUpDown>("nud_Frame_Interval_I").Value = 3;
+            host.Get<NumericUpDown>("nud_Frame_Interval_P").Value = 2;
             host.Form.Close();
             Assert.False(status.IsAlive || requests.IsAlive);
             Assert.False(camera.IsVideoStreaming());
             Assert.Equal(0, Eid(0));
-            // The channel's rotation is kept for the next start.
+            // The channel's rotation and the frame intervals are kept for the next start.
             Assert.True(CommonUtils.Read("Camera", "Rotation0", false));
+            host.Dispose();
+            host = new MainFormHost(1);
+            Assert.Equal(3, host.Get<NumericUpDown>("nud_Frame_Interval_I").Value);
+            Assert.Equal(2, host.Get<NumericUpDown>("nud_Frame_Interval_P").Value);
         }
 
         [Fact]

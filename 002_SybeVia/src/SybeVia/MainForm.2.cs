@@ -373,7 +373,7 @@ namespace SybeVia
             string framePvalue = CommonUtils.Read(this.SECT_SETTING, "PFrame", "0");
             if (framePvalue != null && framePvalue != "")
             {
-                this.nud_Frame_Interval_I.Value = Convert.ToInt16(framePvalue);
+                this.nud_Frame_Interval_P.Value = Convert.ToInt16(framePvalue);
             }
             this.txt_Quality.Text = CommonUtils.Read(this.SECT_SETTING, "Quality", "0");
             if (this.txt_Quality.Text != null && this.txt_Quality.Text != "")
