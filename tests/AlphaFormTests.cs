@@ -20,7 +20,7 @@ namespace Valmelin.Tests
                 osd.MarkEnabled = true;
                 osd.HorzRulerEnabled = true;
                 osd.Show();
-                for (int i = 0; i < 30; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
+                MessageLoop.Run(300);
 
                 Bitmap screen = new Bitmap(400, 300);
                 using (Graphics g = Graphics.FromImage(screen))
@@ -33,7 +33,7 @@ namespace Valmelin.Tests
 
                 osd.MarkEnabled = false;
                 osd.HorzRulerEnabled = false;
-                for (int i = 0; i < 10; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
+                MessageLoop.Run(100);
                 using (Graphics g = Graphics.FromImage(screen))
                 {
                     g.CopyFromScreen(0, 0, 0, 0, screen.Size);

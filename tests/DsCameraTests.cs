@@ -27,11 +27,7 @@ namespace Valmelin.Tests
 
         private static void PumpUntil(Func<bool> done)
         {
-            for (int i = 0; i < 500 && !done(); i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
+            MessageLoop.Until(done, 5000);
         }
 
         /// <summary>The first camera and its resolution of that size, as the recorder picks them.</summary>

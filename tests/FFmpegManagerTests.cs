@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Text;
-using System.Threading;
 using System.Windows.Forms;
 using DirectShowCamera;
 using FFmpegManagerLib;
@@ -106,11 +105,7 @@ namespace Valmelin.Tests
                     }
                 };
                 Assert.Equal(0, camera.Start(form, resolution));
-                for (int i = 0; i < 500 && frames < 20; i++)
-                {
-                    Application.DoEvents();
-                    Thread.Sleep(10);
-                }
+                MessageLoop.Until(() => frames >= 20, 5000);
                 camera.Stop();
                 encoder.Stop();
                 camera.Dispose();

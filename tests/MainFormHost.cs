@@ -29,12 +29,7 @@ namespace Valmelin.Tests
         /// </summary>
         public void Pump(int milliseconds)
         {
-            DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
-            do
-            {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            } while (DateTime.Now < end);
+            MessageLoop.Run(milliseconds);
         }
 
         /// <summary>
@@ -42,12 +37,7 @@ namespace Valmelin.Tests
         /// </summary>
         public bool PumpUntil(Func<bool> condition, int timeoutMilliseconds = 10000)
         {
-            DateTime end = DateTime.Now.AddMilliseconds(timeoutMilliseconds);
-            while (!condition() && DateTime.Now < end)
-            {
-                Pump(50);
-            }
-            return condition();
+            return MessageLoop.Until(condition, timeoutMilliseconds);
         }
 
         public T Get<T>(string name)

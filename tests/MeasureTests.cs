@@ -94,13 +94,7 @@ namespace Valmelin.Tests
 
         private static void Pump(Func<bool> until, int ms = 2000)
         {
-            Stopwatch sw = Stopwatch.StartNew();
-            while (!until() && sw.ElapsedMilliseconds < ms)
-            {
-                Application.DoEvents();
-                Thread.Sleep(5);
-            }
-            Application.DoEvents();
+            MessageLoop.Until(until, ms);
         }
 
         /// <summary>

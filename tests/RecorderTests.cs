@@ -24,17 +24,12 @@ namespace Valmelin.Tests
 
         private static void PumpUntil(Func<bool> done)
         {
-            for (int i = 0; i < 1000 && !done(); i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
+            MessageLoop.Until(done, 10000);
         }
 
         private static void Pump(int ms)
         {
-            Stopwatch watch = Stopwatch.StartNew();
-            PumpUntil(() => watch.ElapsedMilliseconds >= ms);
+            MessageLoop.Run(ms);
         }
 
         // codec,width,height (frames are checked apart: their count depends on the machine's pace)
