@@ -56,7 +56,7 @@ namespace Valmelin.Tests
         }
 
         // codec,width,height,frames
-        private static string Probe(string file)
+        internal static string Probe(string file)
         {
             return Encoding.ASCII.GetString(Run("ffprobe", "-v error -select_streams v:0 -count_frames -show_entries stream=codec_name,width,height,nb_read_frames -of csv=p=0 \"" + file + "\"")).Trim();
         }

@@ -35,10 +35,7 @@ namespace Valmelin.Tests
         // codec,width,height (frames are checked apart: their count depends on the machine's pace)
         private static string[] Probe(string file)
         {
-            var p = Process.Start(new ProcessStartInfo("ffprobe", "-v error -select_streams v:0 -count_frames -show_entries stream=codec_name,width,height,nb_read_frames -of csv=p=0 \"" + file + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
-            string output = p.StandardOutput.ReadToEnd().Trim();
-            p.WaitForExit();
-            return output.Split(',');
+            return FFmpegManagerTests.Probe(file).Split(',');
         }
 
         private static RecordingForm Start(int cameras, params string[] args)
