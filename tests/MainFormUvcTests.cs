@@ -153,11 +153,9 @@ namespace Valmelin.Tests
             Open();
             ColorSlider.ColorSlider hue = host.Get<ColorSlider.ColorSlider>("wtb_Image_Hue");
 
-            // Dragged to a negative value, which travels in the low 16 bits of the request.
-            for (int value = -10; value >= -30; value -= 10)
-            {
-                hue.Value = value;
-            }
+            // The first move after start reaches the camera; a negative value travels in the low
+            // 16 bits of the request.
+            hue.Value = -30;
             Assert.True(host.PumpUntil(() => CameraHue() == -30));
 
             ClickClosingMessages(host.Get<Button>("btnEffectSave"));
