@@ -222,6 +222,10 @@ namespace Valmelin.Tests
             Assert.Equal("RectangleObject", Drawings.Last().GetType().Name);
             double area = CommonClass.FocusToRuler(0, 1, 0, 150) / 8 * 200 * CommonClass.FocusToRuler(0, 1, 0, 150) / 8 * 100;
             Assert.Equal(string.Format("{0:F2} mm²", area / 1000000), Drawings.Last().Label);
+            // Under 1 mm² the area is labelled in µm² as it is.
+            Button(3);
+            Drag(new Point(400, 400), new Point(440, 420));
+            Assert.Equal(string.Format("{0:F2} µm²", area / 25), Drawings.Last().Label);
 
             // An angle: a drag for the first arm, then a click for the second.
             Button(4);
@@ -249,7 +253,7 @@ namespace Valmelin.Tests
             Drag(new Point(900, 500), new Point(1000, 500), new Point(1000, 550));
             Assert.Equal("PencilObject", Drawings.Last().GetType().Name);
             Assert.Equal(Mm(0, 150, 150), Drawings.Last().Label);
-            Assert.Equal(5, Drawings.Count);
+            Assert.Equal(6, Drawings.Count);
         }
 
         [Fact]

@@ -131,7 +131,7 @@ namespace SybeVia.DrawObjects
                 s2 = (Math.Truncate(i * 100) / 100).ToString();
                 if (Convert.ToDouble(s2) / 1000000 < 1)
                 {
-                    s2 = string.Format("{0:F2} πµm", Convert.ToDouble(s2) / 1000);
+                    s2 = string.Format("{0:F2} πµm", Convert.ToDouble(s2));
                 }
                 else
                 {

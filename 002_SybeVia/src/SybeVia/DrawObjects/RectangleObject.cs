@@ -127,7 +127,7 @@ namespace SybeVia.DrawObjects
                         s = Math.Abs(a * b).ToString();
                         if ((Convert.ToDouble(s) / 1000000) < 1)
                         {
-                            s = string.Format("{0:F2} µm", Convert.ToDouble(s) / 1000);
+                            s = string.Format("{0:F2} µm", Convert.ToDouble(s));
                         }
                         else
                         {
@@ -160,7 +160,7 @@ namespace SybeVia.DrawObjects
                         s = Math.Abs(a * b).ToString();
                         if ((Convert.ToDouble(s) / 1000000) < 1)
                         {
-                            s = string.Format("{0:F2} µm", Convert.ToDouble(s) / 1000);
+                            s = string.Format("{0:F2} µm", Convert.ToDouble(s));
                         }
                         else
                         {
