@@ -313,6 +313,8 @@ namespace Valmelin.Tests
                 f.Controls.Find("ComboPenWidth", true)[0].Text = "5";
                 f.Controls.Find("ComboFont", true)[0].Text = "DejaVu Sans";
                 f.Controls.Find("ComboFontSize", true)[0].Text = "20";
+                ((CheckBox)f.Controls.Find("chkTransparent", true)[0]).Checked = false;
+                f.Controls.Find("lblBackColor", true)[0].BackColor = Color.White;
                 ((Button)f.Controls.Find("BtnSave", true)[0]).PerformClick();
             });
 
@@ -331,10 +333,18 @@ namespace Valmelin.Tests
             Assert.Equal(5, added.PenWidth);
             Assert.Equal("DejaVu Sans", added.Font);
             Assert.Equal(20, added.FontSize);
+            // The opaque fill stays under the rectangle's outline and the ellipse's radius.
+            Button(3);
+            Drag(new Point(400, 100), new Point(600, 300));
+            Button(2);
+            Drag(new Point(700, 100), new Point(900, 300));
             using (Bitmap bitmap = new Bitmap(box.Width, box.Height))
             {
                 box.DrawToBitmap(bitmap, new Rectangle(0, 0, box.Width, box.Height));
                 Assert.Equal(Color.Blue.ToArgb(), bitmap.GetPixel(150, 600).ToArgb());
+                Assert.Equal(Color.White.ToArgb(), bitmap.GetPixel(450, 280).ToArgb());
+                Assert.Equal(Color.Blue.ToArgb(), bitmap.GetPixel(401, 280).ToArgb());
+                Assert.Equal(Color.Blue.ToArgb(), bitmap.GetPixel(810, 200).ToArgb());
             }
         }
 

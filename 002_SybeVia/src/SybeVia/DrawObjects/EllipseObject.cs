@@ -72,6 +72,11 @@ namespace SybeVia.DrawObjects
             pointString_3.X = Math.Abs(pointStart.X + 20);
             pointString_3.Y = Math.Abs(pointStart.Y - 60);
 
+            // The fill goes first, so the outline, radius and labels stay on top of it.
+            using (SolidBrush solidBrush = new SolidBrush(BackColor))
+            {
+                g.FillEllipse(solidBrush, GetNormalizedRectangle(Rectangle));
+            }
             using (Pen pen = new Pen(Color, PenWidth))
             {
                 g.SmoothingMode = SmoothingMode.AntiAlias;
@@ -102,14 +107,9 @@ namespace SybeVia.DrawObjects
                         g.DrawString("2πr = " + fCWidth1(Measurement.fManualMeasurement(pointStart.X, pointStart.Y, pointEnd.X, pointEnd.Y, 1)), drawFont, drawBrush, pointString_3);
                     }
                 }
-
-                // The fill is drawn last, so an opaque BackColor covers the outline and labels
-                // inside the ellipse.
-                using (SolidBrush solidBrush = new SolidBrush(BackColor))
-                {
-                    g.FillEllipse(solidBrush, Rectangle);
-                }
             }
+            drawFont.Dispose();
+            drawBrush.Dispose();
         }
 
         /// <summary>
@@ -163,7 +163,7 @@ namespace SybeVia.DrawObjects
                 s2 = (Math.Truncate(i * 100) / 100).ToString();
                 if (Convert.ToDouble(s2) / 1000 < 1)
                 {
-                    s2 = string.Format("{0:F2} πµm", s2);
+                    s2 = string.Format("{0:F2} πµm", Convert.ToDouble(s2));
                 }
                 else
                 {

@@ -108,7 +108,11 @@ namespace SybeVia.DrawObjects
                 pointString_3.Y = Math.Abs(pointString_5.Y + rectangle.Height - rectangle.Height / 2);
             }
             
-
+            // The fill goes first, so the outline and labels stay on top of it.
+            using (SolidBrush solidBrush = new SolidBrush(BackColor))
+            {
+                g.FillRectangle(solidBrush, GetNormalizedRectangle(Rectangle));
+            }
             using (Pen pen = new Pen(Color, PenWidth))
             {
                 // Auto measurement uses fAutoMeasurement, manual fManualMeasurement. With a last
@@ -184,14 +188,9 @@ namespace SybeVia.DrawObjects
                     }
                 }
                 Label = s + "²";
-
-                // The fill is drawn last, so an opaque BackColor covers the outline and labels
-                // inside the rectangle.
-                using (SolidBrush solidBrush = new SolidBrush(BackColor))
-                {
-                    g.FillRectangle(solidBrush, Rectangle);
-                }
             }
+            drawFont.Dispose();
+            drawBrush.Dispose();
         }
 
         /// <summary>
