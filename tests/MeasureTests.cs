@@ -377,9 +377,12 @@ namespace Valmelin.Tests
             Assert.Equal("Manual Measurement", view.Text);
             Assert.Empty(Drawings);
 
+            // Past the calibration the tools are the user's: frames no longer arm the line tool.
+            Assert.NotNull(Frame(0, Color.Green));
+            Pump(() => false, 300);
+            Assert.Equal(DrawObjectType.Select, MainController.Instance.DrawObjectType);
             // 100 px at 2 mm per 200 px.
-            Frame(0, Color.Green);
-            Pump(() => MainController.Instance.DrawObjectType == DrawObjectType.Line);
+            Button(1);
             Drag(new Point(500, 500), new Point(500, 600));
             Assert.Equal("1.00 mm", Drawings[0].Label);
         }

@@ -319,9 +319,10 @@ namespace SybeVia
                         break;
                     }
 
-                    // In manual calibration, after each frame the worker checks whether the mouse
-                    // is up and, if so, re-arms the line tool for the reference line.
-                    if (CommonClass.IsManualMeasure)
+                    // In manual calibration, until the unit is applied, after each frame the worker
+                    // checks whether the mouse is up and, if so, re-arms the line tool for the
+                    // reference line.
+                    if (CommonClass.IsManualMeasure && !CommonClass.IsManualUnitApplied)
                     {
                         OnCheckManualMouseDown();
                     }
@@ -330,6 +331,7 @@ namespace SybeVia
             catch (ThreadAbortException ex)
             {
                 CommonUtils.PrintLine((string)ex.ExceptionState);
+                Thread.ResetAbort();
             }
             ImageFrameThreadCleanup();
         }
@@ -340,14 +342,17 @@ namespace SybeVia
         private void ImageFrameThreadCleanup()
         {
             ImageFrameThreadRunning = false;
-            if (imageFrameQueue != null)
+            lock (setImageObject)
             {
-                while (imageFrameQueue.Count > 0)
+                if (imageFrameQueue != null)
                 {
-                    Bitmap frame = imageFrameQueue.Take();
-                    frame.Dispose();
+                    while (imageFrameQueue.Count > 0)
+                    {
+                        Bitmap frame = imageFrameQueue.Take();
+                        frame.Dispose();
+                    }
+                    imageFrameQueue = null;
                 }
-                imageFrameQueue = null;
             }
         }
         private void ImageFrameThreadStart()
@@ -1054,6 +1059,8 @@ namespace SybeVia
                     // border the preview draws. This keeps the drawings aligned with the image
                     // pixels.
                     g1.DrawImage(tmpBitmap, -1, -1);
+                    g1.Dispose();
+                    tmpBitmap.Dispose();
 
                     string codedCamera = CommonClass.encodeCamInfoTag(deviceStat);
                     string codedUser = CommonClass.encodeUserInfoTag(deviceStat);
@@ -1119,7 +1126,7 @@ namespace SybeVia
                 // This is a zero-timeout try. If the worker is inside its display-and-sleep
                 // section, the frame is dropped rather than blocking the camera callback thread.
                 Monitor.TryEnter(setImageObject, 0, ref lockObtained);
-                if (lockObtained)
+                if (lockObtained && imageFrameQueue != null)
                 {
                     imageFrameQueue.Add(bitmap);
                 }
