@@ -16,7 +16,8 @@ namespace Tesseract
         Default = 3
     }
 
-    public class TesseractEngine
+    /// <summary>Holds nothing between calls here: each Process runs the program once.</summary>
+    public class TesseractEngine : IDisposable
     {
         private readonly string datapath;
         private readonly string language;
@@ -66,9 +67,13 @@ namespace Tesseract
                 File.Delete(imagePath);
             }
         }
+
+        public void Dispose()
+        {
+        }
     }
 
-    public class Page
+    public class Page : IDisposable
     {
         private readonly string text;
 
@@ -80,6 +85,10 @@ namespace Tesseract
         public string GetText()
         {
             return text;
+        }
+
+        public void Dispose()
+        {
         }
     }
 }

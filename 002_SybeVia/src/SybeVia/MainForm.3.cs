@@ -32,6 +32,7 @@ namespace SybeVia
         {
             Button senderButton = (Button)sender;
             Bitmap back_img = null;
+            Image old_img = senderButton.BackgroundImage;
             int iChannel = ActiveChannel;
 
             switch (senderButton.Name)
@@ -97,6 +98,7 @@ namespace SybeVia
                     btnMainToolbarInfo.BackgroundImage = back_img;
                     break;
             }
+            if (old_img != null && old_img != senderButton.BackgroundImage) old_img.Dispose();
         }
 
         /// <summary>
@@ -107,6 +109,7 @@ namespace SybeVia
         {
             Button senderButton = (Button)sender;
             Bitmap back_img = null;
+            Image old_img = senderButton.BackgroundImage;
             int iChannel = ActiveChannel;
 
             switch (senderButton.Name)
@@ -188,6 +191,7 @@ namespace SybeVia
                     btnMainToolbarInfo.BackgroundImage = back_img;
                     break;
             }
+            if (old_img != null && old_img != senderButton.BackgroundImage) old_img.Dispose();
         }
 
         #endregion [ /메인툴바 이벤트 ]
@@ -515,18 +519,23 @@ namespace SybeVia
             switch (chnum)
             {
                 case 1:
+                    back_img_one.Dispose();
                     back_img_one = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_o_19.bmp");
                     break;
                 case 2:
+                    back_img_two.Dispose();
                     back_img_two = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_o_20.bmp");
                     break;
                 case 4:
+                    back_img_four.Dispose();
                     back_img_four = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_o_21.bmp");
                     break;
             }
+            Image[] old_imgs = { btnMainToolbarOneChannel.BackgroundImage, btnMainToolbarTwoChannel.BackgroundImage, btnMainToolbarFourChannel.BackgroundImage };
             btnMainToolbarOneChannel.BackgroundImage = back_img_one;
             btnMainToolbarTwoChannel.BackgroundImage = back_img_two;
             btnMainToolbarFourChannel.BackgroundImage = back_img_four;
+            foreach (Image old_img in old_imgs) old_img?.Dispose();
 
             OnShowSelectionMark(ActiveChannel);
             OnMoveOsdCtrl(ActiveChannel);
@@ -661,32 +670,39 @@ namespace SybeVia
 
                 // The same bitmap goes through two engines. The "kor" pass is used only to find
                 // the numeric reading, and the "eng" pass is used only to look for the unit sign.
-                // A new engine is created for each pass on every call.
-                Page dataset_temparature = new TesseractEngine(@"./tessdata", "kor", EngineMode.Default).Process(bm);
-                Page dataset_photo_info = new TesseractEngine(@"./tessdata", "eng", EngineMode.Default).Process(bm);
-
-                // Needs digits on both sides of a dot, so "36.5" matches but a bare "36" or ".5"
-                // does not.
-                Regex regex = new Regex(@"[0-9]+\.[0-9]+");
-                Match m = regex.Match(dataset_temparature.GetText());
-                // Regex.Match never returns null. A failed match has an empty value, and the
-                // empty-string test is what catches it.
-                if (m == null || m.ToString() == "")
-                    CommonUtils.PrintLine("Text recognition failed: " + channel);
-                else
+                // A new engine is created for each pass on every call, and released with its page.
+                using (TesseractEngine korEngine = new TesseractEngine(@"./tessdata", "kor", EngineMode.Default))
+                using (TesseractEngine engEngine = new TesseractEngine(@"./tessdata", "eng", EngineMode.Default))
+                using (Page dataset_temparature = korEngine.Process(bm))
+                using (Page dataset_photo_info = engEngine.Process(bm))
                 {
-                    // The method returns true only when a decimal number was found and the English
-                    // text also contains a °C or °F sign. Any exception is logged and the method
-                    // returns false.
-                    if (dataset_photo_info.GetText().Contains("°C") || dataset_photo_info.GetText().Contains("°F"))
-                        retVal = true;
+                    // Needs digits on both sides of a dot, so "36.5" matches but a bare "36" or ".5"
+                    // does not.
+                    Regex regex = new Regex(@"[0-9]+\.[0-9]+");
+                    Match m = regex.Match(dataset_temparature.GetText());
+                    // Regex.Match never returns null. A failed match has an empty value, and the
+                    // empty-string test is what catches it.
+                    if (m == null || m.ToString() == "")
+                        CommonUtils.PrintLine("Text recognition failed: " + channel);
                     else
-                        CommonUtils.PrintLine("Not in temperature mode: " + dataset_photo_info.GetText());
+                    {
+                        // The method returns true only when a decimal number was found and the English
+                        // text also contains a °C or °F sign. Any exception is logged and the method
+                        // returns false.
+                        if (dataset_photo_info.GetText().Contains("°C") || dataset_photo_info.GetText().Contains("°F"))
+                            retVal = true;
+                        else
+                            CommonUtils.PrintLine("Not in temperature mode: " + dataset_photo_info.GetText());
+                    }
                 }
             }
             catch (Exception ex)
             {
                 CommonUtils.PrintLine(ex.ToString());
+            }
+            finally
+            {
+                if (bm != null) bm.Dispose();
             }
 
             return retVal;
@@ -790,12 +806,14 @@ namespace SybeVia
         private void pnl_Calendar_Next_MouseEnter(object sender, EventArgs e)
         {
             Bitmap back_img = new Bitmap(CommonClass.ResourceDirPath + "cal_right_o.bmp");
+            pnl_Calendar_Next.BackgroundImage?.Dispose();
             pnl_Calendar_Next.BackgroundImage = back_img;
         }
 
         private void pnl_Calendar_Next_MouseLeave(object sender, EventArgs e)
         {
             Bitmap back_img = new Bitmap(CommonClass.ResourceDirPath + "cal_right.bmp");
+            pnl_Calendar_Next.BackgroundImage?.Dispose();
             pnl_Calendar_Next.BackgroundImage = back_img;
         }
     }

@@ -5,12 +5,14 @@ namespace SybeVia
         private void pnl_Calendar_Previous_MouseEnter(object sender, System.EventArgs e)
         {
             var bmp = new System.Drawing.Bitmap(CommonUtilsLib.CommonClass.ResourceDirPath + "cal_Left_o.bmp");
+            pnl_Calendar_Previous.BackgroundImage?.Dispose();
             pnl_Calendar_Previous.BackgroundImage = bmp;
         }
 
         private void pnl_Calendar_Previous_MouseLeave(object sender, System.EventArgs e)
         {
             var bmp = new System.Drawing.Bitmap(CommonUtilsLib.CommonClass.ResourceDirPath + "cal_Left.bmp");
+            pnl_Calendar_Previous.BackgroundImage?.Dispose();
             pnl_Calendar_Previous.BackgroundImage = bmp;
         }
 
@@ -271,6 +273,7 @@ namespace SybeVia
         private void btnMainExpandLeft_Click(object sender, System.EventArgs e)
         {
             System.Drawing.Bitmap bmp = null;
+            System.Drawing.Image old = btnMainExpandLeft.BackgroundImage;
             if (bBtnLeft)
             {
                 bBtnLeft = false;
@@ -283,6 +286,7 @@ namespace SybeVia
                 bmp = new System.Drawing.Bitmap(CommonUtilsLib.CommonClass.ResourceDirPath + "display-icon-left.png");
                 btnMainExpandLeft.BackgroundImage = bmp;
             }
+            old?.Dispose();
             OnControlResize();
         }
 
@@ -646,12 +650,11 @@ namespace SybeVia
                         {
                             IsBrightnessNoSet = true;
                         }
-                        // Value is assigned before Minimum and Maximum. A value outside the
-                        // previous range can throw, and the empty catch then skips the remaining
-                        // properties.
-                        wtb_Image_Brightness.Value = video.iBrightness;
+                        // The range is set before the value, so a value outside the previous
+                        // range fits.
                         wtb_Image_Brightness.Minimum = iMinBrightness;
                         wtb_Image_Brightness.Maximum = iMaxBrightness;
+                        wtb_Image_Brightness.Value = video.iBrightness;
                     }
                     if (!video.isEffectLoaded)
                     {
@@ -671,9 +674,9 @@ namespace SybeVia
                         {
                             IsContrastNoSet = true;
                         }
-                        wtb_Image_Contrast.Value = video.iContrast;
                         wtb_Image_Contrast.Minimum = iMinContrast;
                         wtb_Image_Contrast.Maximum = iMaxContrast;
+                        wtb_Image_Contrast.Value = video.iContrast;
                     }
                     if (!video.isEffectLoaded)
                     {
@@ -693,9 +696,9 @@ namespace SybeVia
                         {
                             IsHueNoSet = true;
                         }
-                        wtb_Image_Hue.Value = video.iHue;
                         wtb_Image_Hue.Minimum = iMinHue;
                         wtb_Image_Hue.Maximum = iMaxHue;
+                        wtb_Image_Hue.Value = video.iHue;
                     }
                     if (!video.isEffectLoaded)
                     {
@@ -715,9 +718,9 @@ namespace SybeVia
                         {
                             IsSaturationNoSet = true;
                         }
-                        wtb_Image_Saturation.Value = video.iSaturation;
                         wtb_Image_Saturation.Minimum = iMinSaturation;
                         wtb_Image_Saturation.Maximum = iMaxSaturation;
+                        wtb_Image_Saturation.Value = video.iSaturation;
                     }
                     // Marks the channel as loaded, so later calls skip the range queries. It also
                     // clears isEffectFromDevice so that only one load takes device values after a
@@ -726,8 +729,9 @@ namespace SybeVia
                     video.isEffectSet = true;
                     video.isEffectFromDevice = false;
                 }
-                catch
+                catch (System.Exception ex)
                 {
+                    CommonUtilsLib.CommonUtils.PrintLine(ex.ToString());
                 }
             }
         }
