@@ -13,9 +13,12 @@ namespace CaptureLibrary
         /// <returns></returns>
         public Image CaptureScreen()
         {
-            // The desktop handle goes through the same cropping as any other window, so the
-            // returned image is smaller than the full desktop rectangle.
-            return CaptureWindow(User32.GetDesktopWindow());
+            // The whole virtual screen, every monitor, uncropped.
+            Rectangle bounds = System.Windows.Forms.SystemInformation.VirtualScreen;
+            Bitmap img = new Bitmap(bounds.Width, bounds.Height);
+            using (Graphics g = Graphics.FromImage(img))
+                g.CopyFromScreen(bounds.Location, Point.Empty, bounds.Size);
+            return img;
         }
         /// <summary>
         /// handle로 지정된 윈도우를 캡쳐
@@ -174,10 +177,9 @@ namespace CaptureLibrary
         /// <param name="format"></param>
         public void CaptureWindowToFile(IntPtr handle, string filename, ImageFormat format)
         {
-            // The image is not disposed after saving, so its GDI+ resources stay alive until
-            // finalisation.
             Image img = CaptureWindow(handle);
             img.Save(filename, format);
+            img.Dispose();
         }
         /// <summary>
         /// Captures a screen shot of the entire desktop, and saves it to a file
@@ -188,6 +190,7 @@ namespace CaptureLibrary
         {
             Image img = CaptureScreen();
             img.Save(filename, format);
+            img.Dispose();
         }
 
         // Helper class containing Gdi32 API functions
