@@ -117,6 +117,7 @@ namespace Valmelin
             this.cbVideoFormat.Name = "cbVideoFormat";
             this.cbVideoFormat.Size = new System.Drawing.Size(96, 22);
             this.cbVideoFormat.TabIndex = 52;
+            this.cbVideoFormat.SelectedIndexChanged += new System.EventHandler(this.cbVideoFormat_SelectedIndexChanged);
             // 
             // btnPreviewStop
             // 

@@ -915,6 +915,10 @@ namespace Valmelin
 
             encoderInfo.rotate = iRotate;
 
+            if (ffmpegEncoder != null)
+            {
+                ffmpegEncoder.Stop();
+            }
             ffmpegEncoder = new FFmpegManagerLib.FFmpegManager();
             ffmpegEncoder.Start(encoderInfo);
         }
@@ -937,9 +941,8 @@ namespace Valmelin
                 cbVideoFormat.Items.Add(aCap.FourCC);
                 foreach (Resolution aRes in aCap)
                 {
-                    // Only the first FourCC's resolutions are listed, so cbVideoResolution indices
-                    // line up with VideoSource[0] and not with other formats picked in
-                    // cbVideoFormat.
+                    // The first FourCC's resolutions are listed; picking another format lists
+                    // its own (cbVideoFormat_SelectedIndexChanged).
                     if (aRes.FourCC == selectedFormat)
                     {
                         cbVideoResolution.Items.Add(aRes.ToString());
@@ -949,6 +952,16 @@ namespace Valmelin
             // Setting index 0 on an empty ComboBox throws ArgumentOutOfRangeException, so the
             // device must report at least one format and one resolution.
             cbVideoFormat.SelectedIndex = 0;
+            cbVideoResolution.SelectedIndex = 0;
+        }
+
+        private void cbVideoFormat_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            cbVideoResolution.Items.Clear();
+            foreach (Resolution aRes in CameraChannel[cbVideoDevice.SelectedIndex].VideoSource[cbVideoFormat.SelectedIndex])
+            {
+                cbVideoResolution.Items.Add(aRes.ToString());
+            }
             cbVideoResolution.SelectedIndex = 0;
         }
 
