@@ -70,8 +70,8 @@ namespace DranoLor
 	        string text = strArrayFilename[iImage_Index].Substring(11, 8);
 	        string[] array = text.Split(new char[]{'-'});
 	        string text2;
-	        // Hours 0 to 11 get "AM " and 12 to 23 get "PM ", but the hour keeps its 24-hour
-	        // digits, so "14-05-09" shows as "PM 14:05:09".
+	        // Hours 0 to 11 get "AM " and 12 to 23 get "PM ", and hours past 12 are shown on the
+	        // 12-hour clock, so "14-05-09" shows as "PM 02:05:09".
 	        if (Convert.ToInt16(array[0]) < 12)
 	        {
 	            text2 = "AM ";
@@ -79,6 +79,8 @@ namespace DranoLor
 	        else
 	        {
 	            text2 = "PM ";
+	            if (Convert.ToInt16(array[0]) > 12)
+	                array[0] = string.Format("{0:00}", Convert.ToInt16(array[0]) - 12);
 	        }
 	        return text2 + array[0] + ":" + array[1] + ":" + array[2];
 	    }
@@ -231,6 +233,11 @@ namespace DranoLor
 	        // original and moves the new file over it. If the move fails, the error is swallowed
 	        // and the original is already gone.
 	        bitmap.Save("MyTest.png");
+	        graphics.Dispose();
+	        bitmap.Dispose();
+	        copyImage.Dispose();
+	        image.Dispose();
+	        image2.Dispose();
 	        FileInfo fileInfo = new FileInfo(strFileN);
 	        if (fileInfo.Exists)
 	        {
@@ -251,8 +258,8 @@ namespace DranoLor
 
 	    /// <summary>
 	    /// Stops every preview, stores the record size, records which device to use under
-	    /// Setting/RecordSelect, and launches Valmelin.exe. A failure to start is ignored, but the
-	    /// one-second tim_Video poll is armed anyway.
+	    /// Setting/RecordSelect, and launches Valmelin.exe, then arms the one-second tim_Video poll.
+	    /// If it fails to start, the devices are reinitialised at once and no poll is armed.
 	    /// </summary>
 	    private void fRecordingSize(int iw, int ih)
 	    {
@@ -281,6 +288,8 @@ namespace DranoLor
 	        }
 	        catch
 	        {
+	            ReInit(true);
+	            return;
 	        }
 	        tim_Video.Interval = 1000;
 	        tim_Video.Enabled = true;
@@ -298,7 +307,10 @@ namespace DranoLor
 	        {
 	            pic_Temp.Width = iw;
 	            pic_Temp.Height = ih;
-	            Bitmap bitmap = (Bitmap)pictureBox.GetCurrentVideoFrame().Clone();
+	            Bitmap frame = pictureBox.GetCurrentVideoFrame();
+	            Bitmap bitmap = (Bitmap)frame.Clone();
+	            frame.Dispose();
+	            Image oldImage = pic_Temp.Image;
 	            pic_Temp.Image = bitmap;
 	            if (bImageTemp)
 	            {
@@ -314,7 +326,9 @@ namespace DranoLor
 	            else
 	            {
 	                pic_Capture_Viwe.Visible = false;
+	                pic_Capture_Viwe.Image = null;
 	            }
+	            oldImage?.Dispose();
 	            // DrawToBitmap renders the control, so the file holds the frame as pic_Temp shows
 	            // it at iw by ih, not the raw frame pixels.
 	            using (Bitmap bitmap2 = new Bitmap(pic_Temp.Width, pic_Temp.Height))
@@ -483,6 +497,7 @@ namespace DranoLor
 	        Button button = (Button)sender;
 	        string name = button.Name;
 	        Bitmap backgroundImage = null;
+	        Image oldImage = button.BackgroundImage;
 	        switch (name)
 	        {
 	        case "btn_Main_Toolbar_2":
@@ -534,12 +549,14 @@ namespace DranoLor
 	            btn_Main_Toolbar_13.BackgroundImage = backgroundImage;
 	            break;
 	        }
+	        if (backgroundImage != null) oldImage?.Dispose();
 	    }
 
 	    private void btn_Main_Toolbar_MouseLeave(object sender, EventArgs e)
 	    {
 	        Button button = (Button)sender;
 	        Bitmap backgroundImage = null;
+	        Image oldImage = button.BackgroundImage;
 	        switch (button.Name)
 	        {
 	        case "btn_Main_Toolbar_2":
@@ -602,6 +619,7 @@ namespace DranoLor
 	            }
 	            break;
 	        }
+	        if (backgroundImage != null) oldImage?.Dispose();
 	    }
 
 	    /// <summary>
@@ -703,12 +721,14 @@ namespace DranoLor
 	        {
 	            bBtnTop = false;
 	            Bitmap backgroundImage = new Bitmap(strReFilePath + "display-icon-down.png");
+	            btn_Main_Top.BackgroundImage?.Dispose();
 	            btn_Main_Top.BackgroundImage = backgroundImage;
 	        }
 	        else
 	        {
 	            bBtnTop = true;
 	            Bitmap backgroundImage2 = new Bitmap(strReFilePath + "display-icon-up.png");
+	            btn_Main_Top.BackgroundImage?.Dispose();
 	            btn_Main_Top.BackgroundImage = backgroundImage2;
 	        }
 	        fCapVisible();

@@ -2,6 +2,7 @@ using ColorSlider;
 using System;
 using System.Diagnostics;
 using System.Drawing;
+using System.Drawing.Imaging;
 using System.Windows.Forms;
 using System.IO;
 using System.Linq;
@@ -16,18 +17,21 @@ namespace DranoLor
         private void pnl_Calendar_Next_MouseEnter(object sender, EventArgs e)
         {
             Bitmap btnImg_Mouse_Over = new Bitmap(strReFilePath + "cal_right_o.bmp");
+            pnl_Calendar_Next.BackgroundImage?.Dispose();
             pnl_Calendar_Next.BackgroundImage = btnImg_Mouse_Over;
         }
 
         private void pnl_Calendar_Next_MouseLeave(object sender, EventArgs e)
         {
             Bitmap btnImg_Mouse_Leave = new Bitmap(strReFilePath + "cal_right.bmp");
+            pnl_Calendar_Next.BackgroundImage?.Dispose();
             pnl_Calendar_Next.BackgroundImage = btnImg_Mouse_Leave;
         }
 
         private void pnl_Calendar_Previous_MouseEnter(object sender, EventArgs e)
         {
             Bitmap btnImg_Mouse_Over = new Bitmap(strReFilePath + "cal_Left_o.bmp");
+            pnl_Calendar_Previous.BackgroundImage?.Dispose();
             pnl_Calendar_Previous.BackgroundImage = btnImg_Mouse_Over;
         }
 
@@ -43,6 +47,7 @@ namespace DranoLor
         private void pnl_Calendar_Previous_MouseLeave(object sender, EventArgs e)
         {
             Bitmap btnImg_Mouse_Leave = new Bitmap(strReFilePath + "cal_Left.bmp");
+            pnl_Calendar_Previous.BackgroundImage?.Dispose();
             pnl_Calendar_Previous.BackgroundImage = btnImg_Mouse_Leave;
         }
 
@@ -194,14 +199,17 @@ namespace DranoLor
 
                     btnImg_Up = new Bitmap(strReFilePath + "display-icon-left.png");
 
+                    btn_Main_Left.BackgroundImage?.Dispose();
                     btn_Main_Left.BackgroundImage = btnImg_Up;
 
                     btnImg_Up = new Bitmap(strReFilePath + "display-icon-up.png");
 
+                    btn_Main_Top.BackgroundImage?.Dispose();
                     btn_Main_Top.BackgroundImage = btnImg_Up;
 
                     btnImg_Up = new Bitmap(strReFilePath + "display-icon-down.png");
 
+                    btn_Main_Buttom.BackgroundImage?.Dispose();
                     btn_Main_Buttom.BackgroundImage = btnImg_Up;
 
                     btn_Main_Buttom.Visible = true;
@@ -288,6 +296,8 @@ namespace DranoLor
                     bPicMainView[2] = false;
                     Bitmap btnImg_Up = new Bitmap(strReFilePath + "display-bg.png");
                     pic_Main_Preview_4.Image = btnImg_Up;
+                    strSelectimage[2] = "display-bg.png";
+                    CommonClass.Write("Setting", "SelectImage_2", strSelectimage[2]);
                     fDisConnectedBorder();
                 }
                 else if (iVideoImageSelect == 5)
@@ -295,6 +305,8 @@ namespace DranoLor
                     bPicMainView[3] = false;
                     Bitmap btnImg_Up = new Bitmap(strReFilePath + "display-bg.png");
                     pic_Main_Preview_5.Image = btnImg_Up;
+                    strSelectimage[3] = "display-bg.png";
+                    CommonClass.Write("Setting", "SelectImage_3", strSelectimage[3]);
                     fDisConnectedBorder();
                 }
                 else if (iVideoImageSelect == 6)
@@ -302,6 +314,8 @@ namespace DranoLor
                     bPicMainView[4] = false;
                     Bitmap btnImg_Up = new Bitmap(strReFilePath + "display-bg.png");
                     pic_Main_Preview_6.Image = btnImg_Up;
+                    strSelectimage[4] = "display-bg.png";
+                    CommonClass.Write("Setting", "SelectImage_4", strSelectimage[4]);
                     fDisConnectedBorder();
                 }
             }
@@ -690,6 +704,7 @@ namespace DranoLor
                 bBtnLeft = false;
                 btnImg_Up = new Bitmap(strReFilePath + "display-icon-right.png");
 
+                btn_Main_Left.BackgroundImage?.Dispose();
                 btn_Main_Left.BackgroundImage = btnImg_Up;
             }
             else
@@ -697,6 +712,7 @@ namespace DranoLor
                 bBtnLeft = true;
                 btnImg_Up = new Bitmap(strReFilePath + "display-icon-left.png");
 
+                btn_Main_Left.BackgroundImage?.Dispose();
                 btn_Main_Left.BackgroundImage = btnImg_Up;
             }
             fControlResizeVisible("left");
@@ -937,7 +953,10 @@ namespace DranoLor
                 save.Filter = "Png (*.png)|*.png|JPEG (*.jpg)|*.jpg|Bitmap (*.bmp)|*.bmp|GIF (*.gif)|*.gif";
                 save.FilterIndex = 0;
                 if (save.ShowDialog() == DialogResult.OK)
-                    pic_Select_PictureBox.Image.Save(save.FileName);
+                {
+                    string strExt = Path.GetExtension(save.FileName).ToLower();
+                    pic_Select_PictureBox.Image.Save(save.FileName, strExt == ".jpg" ? ImageFormat.Jpeg : strExt == ".bmp" ? ImageFormat.Bmp : strExt == ".gif" ? ImageFormat.Gif : ImageFormat.Png);
+                }
             }
             else
             {

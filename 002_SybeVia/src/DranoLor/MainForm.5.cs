@@ -39,10 +39,13 @@ namespace DranoLor
 #if true
             fCapVisible();
             bitmatLogo = new Bitmap(strReFilePath + @"display-icon-left.png");
+            btn_Main_Left.BackgroundImage?.Dispose();
             btn_Main_Left.BackgroundImage = bitmatLogo;
             bitmatLogo = new Bitmap(strReFilePath + @"display-icon-up.png");
+            btn_Main_Top.BackgroundImage?.Dispose();
             btn_Main_Top.BackgroundImage = bitmatLogo;
             bitmatLogo = new Bitmap(strReFilePath + @"display-icon-down.png");
+            btn_Main_Buttom.BackgroundImage?.Dispose();
             btn_Main_Buttom.BackgroundImage = bitmatLogo;
                       
             btn_Main_Buttom.Visible = true;

@@ -230,6 +230,8 @@ namespace DranoLor
 
                     {
 
+                        fCapVisible();
+
                         if (!bVideoDevice_0)
 
                         {
@@ -280,14 +282,17 @@ namespace DranoLor
 
                     bitmap = new Bitmap(strReFilePath + "top\\Btn_o_19.bmp");
 
+                    btn_Main_Toolbar_8.BackgroundImage?.Dispose();
                     btn_Main_Toolbar_8.BackgroundImage = bitmap;
 
                     bitmap = new Bitmap(strReFilePath + "top\\Btn_n_20.bmp");
 
+                    btn_Main_Toolbar_9.BackgroundImage?.Dispose();
                     btn_Main_Toolbar_9.BackgroundImage = bitmap;
 
                     bitmap = new Bitmap(strReFilePath + "top\\Btn_n_21.bmp");
 
+                    btn_Main_Toolbar_13.BackgroundImage?.Dispose();
                     btn_Main_Toolbar_13.BackgroundImage = bitmap;
 
 
@@ -444,14 +449,17 @@ namespace DranoLor
 
                     bitmap = new Bitmap(strReFilePath + "top\\Btn_o_20.bmp");
 
+                    btn_Main_Toolbar_9.BackgroundImage?.Dispose();
                     btn_Main_Toolbar_9.BackgroundImage = bitmap;
 
                     bitmap = new Bitmap(strReFilePath + "top\\Btn_n_19.bmp");
 
+                    btn_Main_Toolbar_8.BackgroundImage?.Dispose();
                     btn_Main_Toolbar_8.BackgroundImage = bitmap;
 
                     bitmap = new Bitmap(strReFilePath + "top\\Btn_n_21.bmp");
 
+                    btn_Main_Toolbar_13.BackgroundImage?.Dispose();
                     btn_Main_Toolbar_13.BackgroundImage = bitmap;
 
 
@@ -780,14 +788,17 @@ namespace DranoLor
 
                     bitmap = new Bitmap(strReFilePath + "top\\Btn_n_20.bmp");
 
+                    btn_Main_Toolbar_9.BackgroundImage?.Dispose();
                     btn_Main_Toolbar_9.BackgroundImage = bitmap;
 
                     bitmap = new Bitmap(strReFilePath + "top\\Btn_n_19.bmp");
 
+                    btn_Main_Toolbar_8.BackgroundImage?.Dispose();
                     btn_Main_Toolbar_8.BackgroundImage = bitmap;
 
                     bitmap = new Bitmap(strReFilePath + "top\\Btn_o_21.bmp");
 
+                    btn_Main_Toolbar_13.BackgroundImage?.Dispose();
                     btn_Main_Toolbar_13.BackgroundImage = bitmap;
 
 
@@ -829,6 +840,7 @@ namespace DranoLor
 
                                 bitmap = new Bitmap(strReFilePath + "top\\Btn_o_6.bmp");
 
+                                btn_Main_Toolbar_14.BackgroundImage?.Dispose();
                                 btn_Main_Toolbar_14.BackgroundImage = bitmap;
 
                                 toolTip1.SetToolTip(btn_Main_Toolbar_14, "LED On");
@@ -845,6 +857,7 @@ namespace DranoLor
 
                                 bitmap = new Bitmap(strReFilePath + "top\\Btn_n_6.bmp");
 
+                                btn_Main_Toolbar_14.BackgroundImage?.Dispose();
                                 btn_Main_Toolbar_14.BackgroundImage = bitmap;
 
                                 toolTip1.SetToolTip(btn_Main_Toolbar_14, "LED Off");
@@ -983,9 +996,8 @@ namespace DranoLor
 
                         strZI = ByteArrayToString(CommonClass.Read("Setting", "1-ZoomPoint", "0"), false);
 
-                        // The branch for a single device checks the length first. The other
-                        // branches call Substring without that check, so an empty string throws
-                        // there.
+                        // ByteArrayToString gives an empty string for a mode it does not know,
+                        // so each branch checks the length before calling Substring.
                         if (strZI.Length > 1)
 
                         {
@@ -1025,19 +1037,25 @@ namespace DranoLor
 
                             strZI = ByteArrayToString(CommonClass.Read("Setting", "1-ZoomPoint", "0"), false);
 
-                            strSybeViaMode[0] = strZI.Substring(strZI.Length - 1, 1);
+                            if (strZI.Length > 1)
 
-                            if (strZI.Contains("Cap"))
+                            {
 
-                                lbl_Device_Zoom_1.Text = strZI.Substring(0, strZI.Length - 2);
+                                strSybeViaMode[0] = strZI.Substring(strZI.Length - 1, 1);
 
-                            else
+                                if (strZI.Contains("Cap"))
 
-                                lbl_Device_Zoom_1.Text = strZI.Substring(0, strZI.Length - 1);
+                                    lbl_Device_Zoom_1.Text = strZI.Substring(0, strZI.Length - 2);
 
-                            if (iVideoImageSelect == 1)
+                                else
 
-                                ByteRealAddImage(CommonClass.Read("Setting", "1-AddImage", "0"));
+                                    lbl_Device_Zoom_1.Text = strZI.Substring(0, strZI.Length - 1);
+
+                                if (iVideoImageSelect == 1)
+
+                                    ByteRealAddImage(CommonClass.Read("Setting", "1-AddImage", "0"));
+
+                            }
 
 
 
@@ -1062,21 +1080,27 @@ namespace DranoLor
 
                                 strZI = ByteArrayToString(CommonClass.Read("Setting", "1-ZoomPoint", "0"), false);
 
-                                strSybeViaMode[0] = strZI.Substring(strZI.Length - 1, 1);
+                                if (strZI.Length > 1)
 
-                                if (strZI.Contains("Cap"))
+                                {
 
-                                    lbl_Device_Zoom_1.Text = strZI.Substring(0, strZI.Length - 2);
+                                    strSybeViaMode[0] = strZI.Substring(strZI.Length - 1, 1);
 
-                                else
+                                    if (strZI.Contains("Cap"))
 
-                                    lbl_Device_Zoom_1.Text = strZI.Substring(0, strZI.Length - 1);
+                                        lbl_Device_Zoom_1.Text = strZI.Substring(0, strZI.Length - 2);
+
+                                    else
+
+                                        lbl_Device_Zoom_1.Text = strZI.Substring(0, strZI.Length - 1);
 
 
 
-                                if (iVideoImageSelect == 1)
+                                    if (iVideoImageSelect == 1)
 
-                                    ByteRealAddImage(CommonClass.Read("Setting", "1-AddImage", "0"));
+                                        ByteRealAddImage(CommonClass.Read("Setting", "1-AddImage", "0"));
+
+                                }
 
 
 
@@ -1114,21 +1138,27 @@ namespace DranoLor
                                     // converted.
                                     strZI = ByteArrayToString(CommonClass.Read("Setting", "2-ZoomPoint", "0"), true);
 
-                                    strSybeViaMode[1] = strZI.Substring(strZI.Length - 1, 1);
+                                    if (strZI.Length > 1)
 
-                                    if (strZI.Contains("Cap"))
+                                    {
 
-                                        lbl_Device_Zoom_2.Text = strZI.Substring(0, strZI.Length - 2);
+                                        strSybeViaMode[1] = strZI.Substring(strZI.Length - 1, 1);
 
-                                    else
+                                        if (strZI.Contains("Cap"))
 
-                                        lbl_Device_Zoom_2.Text = strZI.Substring(0, strZI.Length - 1);
+                                            lbl_Device_Zoom_2.Text = strZI.Substring(0, strZI.Length - 2);
+
+                                        else
+
+                                            lbl_Device_Zoom_2.Text = strZI.Substring(0, strZI.Length - 1);
 
 
 
-                                    if (iVideoImageSelect == 2)
+                                        if (iVideoImageSelect == 2)
 
-                                        ByteRealAddImage(CommonClass.Read("Setting", "2-AddImage", "0"));
+                                            ByteRealAddImage(CommonClass.Read("Setting", "2-AddImage", "0"));
+
+                                    }
 
                                 }
 

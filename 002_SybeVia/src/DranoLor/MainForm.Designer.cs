@@ -16,12 +16,14 @@ namespace DranoLor
 			{
 				bBtnButtom = false;
 				System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(strReFilePath + "display-icon-up.png");
+				btn_Main_Buttom.BackgroundImage?.Dispose();
 				btn_Main_Buttom.BackgroundImage = bitmap;
 			}
 			else
 			{
 				bBtnButtom = true;
 				System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(strReFilePath + "display-icon-down.png");
+				btn_Main_Buttom.BackgroundImage?.Dispose();
 				btn_Main_Buttom.BackgroundImage = bitmap;
 			}
 			fCapVisible();

@@ -91,6 +91,8 @@ namespace DranoLor
                 case "lbl_Calendar_Num_6":
                     if (lbl_Calendar_Num_6.Text != "")
                     {
+                        fCapVisible();
+
                         fImageVideoLoad(dateTimeA.Year.ToString() + "-" + String.Format("{0:00}", dateTimeA.Month) + "-" + String.Format("{0:00}", Convert.ToInt16(lbl_Calendar_Num_6.Text)));
                     }
                     break;
@@ -113,6 +115,8 @@ namespace DranoLor
                 case "lbl_Calendar_Num_9":
                     if (lbl_Calendar_Num_9.Text != "")
                     {
+                        fCapVisible();
+
                         fImageVideoLoad(dateTimeA.Year.ToString() + "-" + String.Format("{0:00}", dateTimeA.Month) + "-" + String.Format("{0:00}", Convert.ToInt16(lbl_Calendar_Num_9.Text)));
                     }
                     break;
@@ -143,6 +147,8 @@ namespace DranoLor
                 case "lbl_Calendar_Num_13":
                     if (lbl_Calendar_Num_13.Text != "")
                     {
+                        fCapVisible();
+
                         fImageVideoLoad(dateTimeA.Year.ToString() + "-" + String.Format("{0:00}", dateTimeA.Month) + "-" + String.Format("{0:00}", Convert.ToInt16(lbl_Calendar_Num_13.Text)));
                     }
                     break;
@@ -165,12 +171,16 @@ namespace DranoLor
                 case "lbl_Calendar_Num_16":
                     if (lbl_Calendar_Num_16.Text != "")
                     {
+                        fCapVisible();
+
                         fImageVideoLoad(dateTimeA.Year.ToString() + "-" + String.Format("{0:00}", dateTimeA.Month) + "-" + String.Format("{0:00}", Convert.ToInt16(lbl_Calendar_Num_16.Text)));
                     }
                     break;
                 case "lbl_Calendar_Num_17":
                     if (lbl_Calendar_Num_17.Text != "")
                     {
+                        fCapVisible();
+
                         fImageVideoLoad(dateTimeA.Year.ToString() + "-" + String.Format("{0:00}", dateTimeA.Month) + "-" + String.Format("{0:00}", Convert.ToInt16(lbl_Calendar_Num_17.Text)));
                     }
                     break;
