@@ -48,28 +48,34 @@ namespace DranoLor
             }
 
             //메모리-----------------------------------------------------------------------------------   
-            var searcher = new ManagementObjectSearcher("SELECT * FROM Win32_OperatingSystem");
-            var ramObject = searcher.Get();
-
-            foreach (ManagementObject item in ramObject)
+            using (var searcher = new ManagementObjectSearcher("SELECT * FROM Win32_OperatingSystem"))
+            using (var ramObject = searcher.Get())
             {
-                double iMemSize;
-                iMemSize = Convert.ToDouble(item["TotalVisibleMemorySize"]);
+                foreach (ManagementObject item in ramObject)
+                {
+                    double iMemSize;
+                    iMemSize = Convert.ToDouble(item["TotalVisibleMemorySize"]);
 
-                // TotalVisibleMemorySize is in kilobytes: 16,658,000 KB / 1,048,576 gives 15.89,
-                // shown as "16GB". Math.Round uses banker's rounding, so an exact x.5 goes to the
-                // even number.
-                double iMemSizeNew = Math.Round(iMemSize / (1024 * 1024), 2);
+                    // TotalVisibleMemorySize is in kilobytes: 16,658,000 KB / 1,048,576 gives 15.89,
+                    // shown as "16GB". Math.Round uses banker's rounding, so an exact x.5 goes to the
+                    // even number.
+                    double iMemSizeNew = Math.Round(iMemSize / (1024 * 1024), 2);
 
-                lbl_About_Mry.Text = Math.Round(iMemSizeNew) + "GB";
+                    lbl_About_Mry.Text = Math.Round(iMemSizeNew) + "GB";
+                    item.Dispose();
+                }
             }
             //---------------------------------------------------------------------
             //CPU 확인
-            var searchCPU = new ManagementObjectSearcher("Select * from Win32_Processor");
-            // With several processors, the last one returned sets the label.
-            foreach (ManagementObject queryObj in searchCPU.Get())
+            using (var searchCPU = new ManagementObjectSearcher("Select * from Win32_Processor"))
+            using (var cpuObject = searchCPU.Get())
             {
-                lbl_About_Cpu.Text = queryObj["Name"].ToString();
+                // With several processors, the last one returned sets the label.
+                foreach (ManagementObject queryObj in cpuObject)
+                {
+                    lbl_About_Cpu.Text = queryObj["Name"].ToString();
+                    queryObj.Dispose();
+                }
             }
             //-------------------------------------------------------------------
             //펌웨어 정보 확인

@@ -46,9 +46,10 @@ namespace DranoLor
                     {
                         foreach (FileInfo findFile in di.GetFiles("*.*"))
                         {
-                            // Case-sensitive match anywhere in the name: ".PNG" is accepted but
-                            // ".JPG", ".BMP" and ".GIF" are not.
-                            if (findFile.Name.Contains(".png") || findFile.Name.Contains(".PNG") || findFile.Name.Contains(".jpg") || findFile.Name.Contains(".bmp") || findFile.Name.Contains(".gif"))
+                            // Case-insensitive match anywhere in the name, so ".JPG" is accepted
+                            // as well as ".jpg".
+                            string strLowerName = findFile.Name.ToLowerInvariant();
+                            if (strLowerName.Contains(".png") || strLowerName.Contains(".jpg") || strLowerName.Contains(".bmp") || strLowerName.Contains(".gif"))
                             {
                                 string[] arrStrT = findFile.Name.Split('-');
                                 // Only names with exactly ten '-'-separated parts (nine hyphens)
@@ -117,13 +118,13 @@ namespace DranoLor
                 {
                     // Splits at the first "Image" in the full path; the part after it starts with
                     // '\', so arrName[0] is empty and [1] to [3] are the three levels. A deeper
-                    // folder adds another entry with the same first three levels.
+                    // folder is skipped, since its third-level folder is listed on its own.
                     string[] name = folder.FullName.Split(new String[] { strImageVideo }, StringSplitOptions.None);
 
                     if (name.Length >= 2)
                     {
                         string[] arrName = name[1].Split('\\');
-                        if (arrName.Length >= 4)
+                        if (arrName.Length == 4)
                         {
                             iArrayDFNameCount++;
                             strArrayDFName[iArrayDFNameCount] = arrName[1] + "-" + arrName[2] + "-" + arrName[3];
@@ -144,7 +145,9 @@ namespace DranoLor
             if (iArrayAllPathIdex > 1)
             {
                 iArrayAllPathIdex--;
+                Image imgPrevious = pic_Image_Size_View.Image;
                 pic_Image_Size_View.Image = GetCopyImage(strArrayAllPath[iArrayAllPathIdex]);
+                imgPrevious?.Dispose();
 
                 this.Width = pic_Image_Size_View.Width;
                 this.Height = pic_Image_Size_View.Height;
@@ -171,7 +174,9 @@ namespace DranoLor
             if (iArrayAllPathIdex < iArrayAllPathCount)
             {
                 iArrayAllPathIdex++;
+                Image imgPrevious = pic_Image_Size_View.Image;
                 pic_Image_Size_View.Image = GetCopyImage(strArrayAllPath[iArrayAllPathIdex]);
+                imgPrevious?.Dispose();
 
                 this.Width = pic_Image_Size_View.Width;
                 this.Height = pic_Image_Size_View.Height;

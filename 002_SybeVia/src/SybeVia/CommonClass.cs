@@ -602,11 +602,12 @@ namespace SybeVia
       string suffix = "";
       if (count > 0)
         suffix = "_" + count.ToString("D2");
-      // Hours 13 to 24 become PM 1 to 12, while hour 12 stays AM. For example, tokens 15-04-09
+      // Hour 12 is PM 12 and hours 13 to 24 become PM 1 to 12. For example, tokens 15-04-09
       // with count 3 render as "PM 03:04:09_03".
-      if (hour > 12)
+      if (hour >= 12)
       {
-        hour -= 12;
+        if (hour > 12)
+          hour -= 12;
         ampm = "PM";
       }
       return year.ToString("D4") + "/" + month.ToString("D2") + "/" + day.ToString("D2") + "\r\n" + ampm + " " + hour.ToString("D2") + ":" + minute.ToString("D2") + ":" + second.ToString("D2") + suffix;
