@@ -378,7 +378,15 @@ namespace Valmelin
 
         private void SendRecPreparedMessage()
         {
-            Process HostProcess = Process.GetProcessById(HostProcessID);
+            Process HostProcess = null;
+            try
+            {
+                HostProcess = Process.GetProcessById(HostProcessID);
+            }
+            catch (ArgumentException)
+            {
+                // The host is no longer running, so there is no one to tell.
+            }
             if (HostProcess != null)
             {
                 NativeWin32.COPYDATASTRUCT copyData = new NativeWin32.COPYDATASTRUCT();
@@ -392,7 +400,15 @@ namespace Valmelin
 
         private void SendRecEndMessage()
         {
-            Process HostProcess = Process.GetProcessById(HostProcessID);
+            Process HostProcess = null;
+            try
+            {
+                HostProcess = Process.GetProcessById(HostProcessID);
+            }
+            catch (ArgumentException)
+            {
+                // The host is no longer running, so there is no one to tell.
+            }
             if (HostProcess != null)
             {
                 NativeWin32.COPYDATASTRUCT copyData = new NativeWin32.COPYDATASTRUCT();
@@ -468,7 +484,12 @@ namespace Valmelin
             string strCapFileName = Path.GetDirectoryName(strSaveFileAllPath) + "\\" + Path.GetFileNameWithoutExtension(strSaveFileAllPath) + ".mp4";
 
             txt_Rec_FilePath.Text = strCapFileName;
-            camLoad(iRecHeight, iRecWidth, iRotate);
+            if (camLoad(iRecHeight, iRecWidth, iRotate, iVmrOption) != 0)
+            {
+                // No attached device matches: the timer stops, so no elapsed time or indicator
+                // is shown.
+                tim_Rec.Enabled = false;
+            }
         }
 
         private void RecordingForm_FormClosed(object sender, FormClosedEventArgs e)

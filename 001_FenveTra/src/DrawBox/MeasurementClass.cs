@@ -36,12 +36,13 @@ namespace FenveTra.DrawBox
             if (id == 0)
             {//μ
 
-                // The raw MM text is kept in strCorrection_Lenth and parsed further down. Both
-                // settings default to "0" when absent.
-                strCorrection_Lenth = CommonClass.Read("Setting", "MM", "0");
+                // The raw MM text is kept in strCorrection_Lenth and parsed further down. Absent
+                // settings default to MM 1 and PX 1000, a ratio of 1, so an uncalibrated line
+                // counts 12.5 per pixel as with any other id.
+                strCorrection_Lenth = CommonClass.Read("Setting", "MM", "1");
                 // float.Parse with InvariantCulture needs '.' as the decimal separator in the
                 // stored text, whatever the machine's culture is.
-                float cameraPXResolutionValue = float.Parse(CommonClass.Read("Setting", "PX", "0"), CultureInfo.InvariantCulture.NumberFormat);
+                float cameraPXResolutionValue = float.Parse(CommonClass.Read("Setting", "PX", "1000"), CultureInfo.InvariantCulture.NumberFormat);
 
                 // Every pixel of line length counts as 12.5 before the calibration ratio is
                 // applied.
