@@ -125,20 +125,31 @@ namespace Valmelin.Tests
         }
 
         [Fact]
-        public void CameraStartsInVideoWindowModeToo()
+        public void CameraStartsInVideoWindowModeAlsoWhenTheWindowlessGraphFailsToRun()
         {
             using (Form form = new Form())
             {
                 form.Show();
-                int frames = 0;
-                Resolution resolution;
-                DsCamera camera = OpenCamera(640, 480, out resolution);
-                camera.frameEventHandler += (sender, e) => Interlocked.Increment(ref frames);
-                camera.SetMode(true, true, true);
-                Assert.Equal(0, camera.Start(form, resolution));
-                PumpUntil(() => frames >= 3);
-                Assert.True(frames >= 3);
-                camera.Dispose();
+                foreach (bool windowMode in new[] { true, false })
+                {
+                    int frames = 0;
+                    Resolution resolution;
+                    DsCamera camera = OpenCamera(640, 480, out resolution);
+                    camera.frameEventHandler += (sender, e) => Interlocked.Increment(ref frames);
+                    camera.SetMode(true, windowMode, true);
+                    VideoMixingRenderer9.RunError = unchecked((int)0x80004005);
+                    try
+                    {
+                        Assert.Equal(0, camera.Start(form, resolution));
+                    }
+                    finally
+                    {
+                        VideoMixingRenderer9.RunError = 0;
+                    }
+                    PumpUntil(() => frames >= 3);
+                    Assert.True(frames >= 3);
+                    camera.Dispose();
+                }
             }
         }
 

@@ -356,7 +356,14 @@ namespace DirectShowLib
             return 0;
         }
 
-        public int Run() { return ChangeState(FilterState.Running); }
+        public int Run()
+        {
+            if (VideoMixingRenderer9.RunError < 0 && Filters.OfType<VideoMixingRenderer9>().Any())
+            {
+                return VideoMixingRenderer9.RunError;
+            }
+            return ChangeState(FilterState.Running);
+        }
         public int Pause() { return ChangeState(FilterState.Paused); }
         public int Stop() { return ChangeState(FilterState.Stopped); }
         public int StopWhenReady() { return ChangeState(FilterState.Stopped); }

@@ -149,6 +149,10 @@ namespace DirectShowLib
         private NormalizedRect output = new NormalizedRect(0, 0, 1, 1);
         private VMR9AlphaBitmap alphaBitmap = new VMR9AlphaBitmap { dwFlags = VMR9AlphaBitmapFlags.Disable };
 
+        /// <summary>Set by a test: a graph holding a VMR9 fails to run with this HRESULT, as on a
+        /// display with no Direct3D device; 0 runs.</summary>
+        public static int RunError;
+
         internal override IntPtr Window
         {
             get { return mode == VMR9Mode.Windowless ? clippingWindow : IntPtr.Zero; }

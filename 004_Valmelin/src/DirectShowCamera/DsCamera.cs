@@ -1920,8 +1920,6 @@ namespace DirectShowCamera
                 bool wndMode = (type == 0) ? false : true;
 
                 hr = 0;
-                // Monitor locks are re-entrant, so the Dispose call below does not block even
-                // though it locks dshowObject again on this thread.
                 lock (dshowObject)
                 {
                     CommonUtils.PrintLine("Start DirectShow graph. [VideoWindow: " + wndMode.ToString() + "]");
@@ -1964,7 +1962,7 @@ namespace DirectShowCamera
                     hr = this.RunGraph();
                     if (hr < 0)
                     {
-                        Dispose();
+                        CloseInterface();
                         CommonUtils.PrintLine("Running graph failed: " + hr.ToString("X8"));
                         continue;
                     }
