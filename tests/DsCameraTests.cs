@@ -154,6 +154,26 @@ namespace Valmelin.Tests
         }
 
         [Fact]
+        public void MixerTurnedOffHidesTheOverlay()
+        {
+            using (Form form = new Form())
+            {
+                form.Show();
+                Resolution resolution;
+                DsCamera camera = OpenCamera(640, 480, out resolution);
+                Assert.Equal(0, camera.Start(form, resolution));
+                VMR9AlphaBitmap overlay;
+                camera._MixerBitmap.GetAlphaBitmapParameters(out overlay);
+                Assert.NotEqual(VMR9AlphaBitmapFlags.Disable, overlay.dwFlags);
+
+                camera.MixerEnabled = false;
+                camera._MixerBitmap.GetAlphaBitmapParameters(out overlay);
+                Assert.Equal(VMR9AlphaBitmapFlags.Disable, overlay.dwFlags);
+                camera.Dispose();
+            }
+        }
+
+        [Fact]
         public void ProcAmpValueSetIsReadBackWithinItsRange()
         {
             using (Form form = new Form())

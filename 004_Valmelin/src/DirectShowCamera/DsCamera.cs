@@ -1562,8 +1562,8 @@ namespace DirectShowCamera
                 if (hr < 0)
                 {
                     CommonUtils.PrintLine(DsError.GetErrorText(hr));
-                    return;
                 }
+                return;
             }
 
             // Check the overlay image is valid
