@@ -3220,7 +3220,7 @@ namespace DirectShowCamera
             // Source + Size - 1920. Rows are taken as exactly 3*width bytes with no padding.
             int stride = 3 * width;
             int scan0 = -stride;
-            IntPtr pointer = new IntPtr((int)Source + Size - stride);
+            IntPtr pointer = new IntPtr(Source.ToInt64() + Size - stride);
             Bitmap b = new Bitmap(width, height, scan0, PixelFormat.Format24bppRgb, pointer);
             b.Save("test.jpg", ImageFormat.Jpeg); // NOTE : overwrites the image
             b.Dispose();
