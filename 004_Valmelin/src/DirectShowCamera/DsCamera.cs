@@ -635,7 +635,7 @@ namespace DirectShowCamera
                 return 0;
             }
 
-            _GraphBuilder.AddFilter(_VideoRenderer, "Video Renderer:" + _VideoSource.Name);
+            hr = _GraphBuilder.AddFilter(_VideoRenderer, "Video Renderer:" + _VideoSource.Name);
             if (hr < 0)
             {
                 CommonUtils.PrintLine(DsError.GetErrorText(hr));
