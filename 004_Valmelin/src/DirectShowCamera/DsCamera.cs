@@ -543,7 +543,7 @@ namespace DirectShowCamera
                 // Skip if no match
                 if (match != null && match.Length > 0)
                 {
-                    if (vid.Mon.ToString().Contains( match ) == false)
+                    if (vid.DevicePath.Contains( match ) == false)
                     {
                         continue;
                     }
@@ -564,7 +564,7 @@ namespace DirectShowCamera
                 // Skip if no match
                 if (match != null && match.Length > 0)
                 {
-                    if (aud.Mon.ToString().Contains(match) == false)
+                    if (aud.DevicePath.Contains(match) == false)
                     {
                         continue;
                     }
