@@ -2782,7 +2782,7 @@ namespace DirectShowCamera
 
             // Same spacing rules as DrawRuler, but centred on the bitmap midline. The large-size
             // bump here compares the control's client size with the primary screen.
-            len_max = (int)(((output_width - offset_origin * 2) / output_unit) / 2.0 * 2.0);
+            len_max = (int)(((output_width - offset_origin * 2) / output_unit) / 2) * 2;
             offset_origin = (int)((output_width - len_max * output_unit) / 2);
 
             // At a big size size Image, width = 1, length = 2 is good enough.
@@ -2865,7 +2865,7 @@ namespace DirectShowCamera
                 output_unit = _PixelInUnit * 10.0;
             }
 
-            len_max = (int)(((output_height - offset_origin * 2) / output_unit) / 2.0 * 2.0);
+            len_max = (int)(((output_height - offset_origin * 2) / output_unit) / 2) * 2;
             offset_origin = (int)((output_height - len_max * output_unit) / 2);
 
             // At a big size size Image, width = 1, length = 2 is good enough.
