@@ -4320,6 +4320,7 @@ namespace DirectShowCamera
             _bHorzRulerEnabled = false;
             _bVertRulerEnabled = false;
             _bRotateEnabled = false;
+            USE_ROTATE_FILTER = false;
             _bPreviewHidden = false;
             _StartMilliSec = 0;
         }
