@@ -4216,7 +4216,7 @@ namespace DirectShowCamera
 
             if (_MediaEventEx != null)
             {
-                Marshal.ReleaseComObject(_MediaControl); _MediaEventEx = null;
+                Marshal.ReleaseComObject(_MediaEventEx); _MediaEventEx = null;
             }
             if(_DroppedFrameFilter!=null)
             {
