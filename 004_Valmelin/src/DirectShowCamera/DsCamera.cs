@@ -2639,6 +2639,10 @@ namespace DirectShowCamera
 
         public void UpdateOverlayBitmap( Bitmap bitmap )
         {
+            if (_OverlayBitmap != null && _OverlayBitmap != bitmap)
+            {
+                _OverlayBitmap.Dispose();
+            }
             _OverlayBitmap = bitmap;
         }
         public void UpdateOverlayBitmap()
@@ -3060,7 +3064,8 @@ namespace DirectShowCamera
             // The label sits 2 px inside the bottom-right corner of the output area, measured with
             // the same font.
             g.DrawString(units, font, brush, _OutputVideoSize.Width - textSize.Width - 2, _OutputVideoSize.Height - textSize.Height - 2);
-
+            brush.Dispose();
+            font.Dispose();
         }
 
         public bool GetWindowRectangle(IntPtr hwnd, ref Rectangle rectangle)
@@ -3280,6 +3285,7 @@ namespace DirectShowCamera
                 // Rotate180FlipX is a pure vertical flip. It turns the bottom-up DIB rows into
                 // top-down order.
                 bitmap_flip.RotateFlip(RotateFlipType.Rotate180FlipX);
+                bitmap.Dispose();
             }
         }
         catch (Exception ex)
