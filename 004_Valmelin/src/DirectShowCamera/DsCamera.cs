@@ -3798,6 +3798,8 @@ namespace DirectShowCamera
                     // Works only when bitmap format is supported.
                     if (vih.BmiHeader.Size == 0 || vih.BmiHeader.BitCount < 8)
                     {
+                        FreeMediaType(ref media_type);
+                        FreeSCCMemory(ref pc);
                         continue;
                     }
                     // Fill all the available resolution capabilities
@@ -4460,10 +4462,16 @@ namespace DirectShowCamera
                     // stays the blank type created above.
                     t1 = t;
                 }
+                else
+                {
+                    DsUtils.FreeAMMediaType(t);
+                }
             }
 
             // Set the video to the desired VideoInfoHeader format
             videoStreamConfig.SetFormat(t1);
+            DsUtils.FreeAMMediaType(t1);
+            Marshal.FreeCoTaskMem(pSCC);
         }
 
         /* Get all output pin formats from the video capture device */
@@ -4496,10 +4504,16 @@ namespace DirectShowCamera
                     // Capability index 2 is the one applied here.
                     t1 = t;
                 }
+                else
+                {
+                    DsUtils.FreeAMMediaType(t);
+                }
             }
 
             // Set the video to the desired VideoInfoHeader format
             videoStreamConfig.SetFormat(t1);
+            DsUtils.FreeAMMediaType(t1);
+            Marshal.FreeCoTaskMem(pSCC);
 
             // Verify new settings
             AMMediaType newMediaType = new AMMediaType();
@@ -4509,6 +4523,7 @@ namespace DirectShowCamera
             Marshal.PtrToStructure(newMediaType.formatPtr, bmiHeader);
             int newWidth = bmiHeader.Width;
             int newHeight = bmiHeader.Height;
+            DsUtils.FreeAMMediaType(newMediaType);
         }
 
         /* Get the max size of the frame */
