@@ -543,7 +543,7 @@ namespace DirectShowCamera
                 // Skip if no match
                 if (match != null && match.Length > 0)
                 {
-                    if (vid.Mon.ToString().Contains( match ) == false)
+                    if (vid.DevicePath.Contains( match ) == false)
                     {
                         continue;
                     }
@@ -564,7 +564,7 @@ namespace DirectShowCamera
                 // Skip if no match
                 if (match != null && match.Length > 0)
                 {
-                    if (aud.Mon.ToString().Contains(match) == false)
+                    if (aud.DevicePath.Contains(match) == false)
                     {
                         continue;
                     }
@@ -635,7 +635,7 @@ namespace DirectShowCamera
                 return 0;
             }
 
-            _GraphBuilder.AddFilter(_VideoRenderer, "Video Renderer:" + _VideoSource.Name);
+            hr = _GraphBuilder.AddFilter(_VideoRenderer, "Video Renderer:" + _VideoSource.Name);
             if (hr < 0)
             {
                 CommonUtils.PrintLine(DsError.GetErrorText(hr));
@@ -1562,8 +1562,8 @@ namespace DirectShowCamera
                 if (hr < 0)
                 {
                     CommonUtils.PrintLine(DsError.GetErrorText(hr));
-                    return;
                 }
+                return;
             }
 
             // Check the overlay image is valid
@@ -1920,8 +1920,6 @@ namespace DirectShowCamera
                 bool wndMode = (type == 0) ? false : true;
 
                 hr = 0;
-                // Monitor locks are re-entrant, so the Dispose call below does not block even
-                // though it locks dshowObject again on this thread.
                 lock (dshowObject)
                 {
                     CommonUtils.PrintLine("Start DirectShow graph. [VideoWindow: " + wndMode.ToString() + "]");
@@ -1964,7 +1962,7 @@ namespace DirectShowCamera
                     hr = this.RunGraph();
                     if (hr < 0)
                     {
-                        Dispose();
+                        CloseInterface();
                         CommonUtils.PrintLine("Running graph failed: " + hr.ToString("X8"));
                         continue;
                     }
@@ -2641,6 +2639,10 @@ namespace DirectShowCamera
 
         public void UpdateOverlayBitmap( Bitmap bitmap )
         {
+            if (_OverlayBitmap != null && _OverlayBitmap != bitmap)
+            {
+                _OverlayBitmap.Dispose();
+            }
             _OverlayBitmap = bitmap;
         }
         public void UpdateOverlayBitmap()
@@ -2784,7 +2786,7 @@ namespace DirectShowCamera
 
             // Same spacing rules as DrawRuler, but centred on the bitmap midline. The large-size
             // bump here compares the control's client size with the primary screen.
-            len_max = (int)(((output_width - offset_origin * 2) / output_unit) / 2.0 * 2.0);
+            len_max = (int)(((output_width - offset_origin * 2) / output_unit) / 2) * 2;
             offset_origin = (int)((output_width - len_max * output_unit) / 2);
 
             // At a big size size Image, width = 1, length = 2 is good enough.
@@ -2867,7 +2869,7 @@ namespace DirectShowCamera
                 output_unit = _PixelInUnit * 10.0;
             }
 
-            len_max = (int)(((output_height - offset_origin * 2) / output_unit) / 2.0 * 2.0);
+            len_max = (int)(((output_height - offset_origin * 2) / output_unit) / 2) * 2;
             offset_origin = (int)((output_height - len_max * output_unit) / 2);
 
             // At a big size size Image, width = 1, length = 2 is good enough.
@@ -3062,7 +3064,8 @@ namespace DirectShowCamera
             // The label sits 2 px inside the bottom-right corner of the output area, measured with
             // the same font.
             g.DrawString(units, font, brush, _OutputVideoSize.Width - textSize.Width - 2, _OutputVideoSize.Height - textSize.Height - 2);
-
+            brush.Dispose();
+            font.Dispose();
         }
 
         public bool GetWindowRectangle(IntPtr hwnd, ref Rectangle rectangle)
@@ -3222,7 +3225,7 @@ namespace DirectShowCamera
             // Source + Size - 1920. Rows are taken as exactly 3*width bytes with no padding.
             int stride = 3 * width;
             int scan0 = -stride;
-            IntPtr pointer = new IntPtr((int)Source + Size - stride);
+            IntPtr pointer = new IntPtr(Source.ToInt64() + Size - stride);
             Bitmap b = new Bitmap(width, height, scan0, PixelFormat.Format24bppRgb, pointer);
             b.Save("test.jpg", ImageFormat.Jpeg); // NOTE : overwrites the image
             b.Dispose();
@@ -3282,6 +3285,7 @@ namespace DirectShowCamera
                 // Rotate180FlipX is a pure vertical flip. It turns the bottom-up DIB rows into
                 // top-down order.
                 bitmap_flip.RotateFlip(RotateFlipType.Rotate180FlipX);
+                bitmap.Dispose();
             }
         }
         catch (Exception ex)
@@ -3794,6 +3798,8 @@ namespace DirectShowCamera
                     // Works only when bitmap format is supported.
                     if (vih.BmiHeader.Size == 0 || vih.BmiHeader.BitCount < 8)
                     {
+                        FreeMediaType(ref media_type);
+                        FreeSCCMemory(ref pc);
                         continue;
                     }
                     // Fill all the available resolution capabilities
@@ -4218,7 +4224,7 @@ namespace DirectShowCamera
 
             if (_MediaEventEx != null)
             {
-                Marshal.ReleaseComObject(_MediaControl); _MediaEventEx = null;
+                Marshal.ReleaseComObject(_MediaEventEx); _MediaEventEx = null;
             }
             if(_DroppedFrameFilter!=null)
             {
@@ -4322,6 +4328,7 @@ namespace DirectShowCamera
             _bHorzRulerEnabled = false;
             _bVertRulerEnabled = false;
             _bRotateEnabled = false;
+            USE_ROTATE_FILTER = false;
             _bPreviewHidden = false;
             _StartMilliSec = 0;
         }
@@ -4455,10 +4462,16 @@ namespace DirectShowCamera
                     // stays the blank type created above.
                     t1 = t;
                 }
+                else
+                {
+                    DsUtils.FreeAMMediaType(t);
+                }
             }
 
             // Set the video to the desired VideoInfoHeader format
             videoStreamConfig.SetFormat(t1);
+            DsUtils.FreeAMMediaType(t1);
+            Marshal.FreeCoTaskMem(pSCC);
         }
 
         /* Get all output pin formats from the video capture device */
@@ -4491,10 +4504,16 @@ namespace DirectShowCamera
                     // Capability index 2 is the one applied here.
                     t1 = t;
                 }
+                else
+                {
+                    DsUtils.FreeAMMediaType(t);
+                }
             }
 
             // Set the video to the desired VideoInfoHeader format
             videoStreamConfig.SetFormat(t1);
+            DsUtils.FreeAMMediaType(t1);
+            Marshal.FreeCoTaskMem(pSCC);
 
             // Verify new settings
             AMMediaType newMediaType = new AMMediaType();
@@ -4504,6 +4523,7 @@ namespace DirectShowCamera
             Marshal.PtrToStructure(newMediaType.formatPtr, bmiHeader);
             int newWidth = bmiHeader.Width;
             int newHeight = bmiHeader.Height;
+            DsUtils.FreeAMMediaType(newMediaType);
         }
 
         /* Get the max size of the frame */
