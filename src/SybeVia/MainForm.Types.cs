@@ -1,5 +1,4 @@
 using DirectShowCamera;
-using FFmpeg.AutoGen;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
