@@ -388,11 +388,11 @@ namespace DranoLor
                             for (int i = 0; i <= 8; i++)
                             {
                                 CommonClass.EvaPID_1 = 88 + i;
-                                int iNull = CommonClass.createInstanceEVA((int)CommonClass.EvaPID_1);
-                                if (iNull >= 0)
+                                int iResult = CommonClass.createInstanceEVA(CommonClass.EvaPID_1);
+                                if (iResult >= 0)
                                 {
-                                    iNull = CommonClass.isConnectedEVA((int)CommonClass.EvaPID_1);
-                                    if (iNull > 0)
+                                    iResult = CommonClass.isConnectedEVA(CommonClass.EvaPID_1);
+                                    if (iResult > 0)
                                     {
                                         break;
                                     }
@@ -507,11 +507,11 @@ namespace DranoLor
                             for (int i = 0; i <= 8; i++)
                             {
                                 CommonClass.EvaPID_1 = 88 + i;
-                                int iNull = CommonClass.createInstanceEVA((int)CommonClass.EvaPID_1);
-                                if (iNull >= 0)
+                                int iResult = CommonClass.createInstanceEVA(CommonClass.EvaPID_1);
+                                if (iResult >= 0)
                                 {
-                                    iNull = CommonClass.isConnectedEVA((int)CommonClass.EvaPID_1);
-                                    if (iNull > 0)
+                                    iResult = CommonClass.isConnectedEVA(CommonClass.EvaPID_1);
+                                    if (iResult > 0)
                                     {
                                         break;
                                     }
@@ -563,11 +563,11 @@ namespace DranoLor
                                     continue;
 
 
-                                int iNull = CommonClass.createInstanceEVA((int)CommonClass.EvaPID_2);
-                                if (iNull >= 0)
+                                int iResult = CommonClass.createInstanceEVA(CommonClass.EvaPID_2);
+                                if (iResult >= 0)
                                 {
-                                    iNull = CommonClass.isConnectedEVA((int)CommonClass.EvaPID_2);
-                                    if (iNull > 0)
+                                    iResult = CommonClass.isConnectedEVA(CommonClass.EvaPID_2);
+                                    if (iResult > 0)
                                     {
                                         break;
                                     }
@@ -913,7 +913,7 @@ namespace DranoLor
                 FinalVideoSource_1 = null;
                 bTypeLoad = false;
 
-                int iNull = CommonClass.releaseEVA((int)CommonClass.EvaPID_1);
+                CommonClass.releaseEVA(CommonClass.EvaPID_1);
             }
 
             if (FinalVideoSource_2 != null)
@@ -928,7 +928,7 @@ namespace DranoLor
                 FinalVideoSource_2 = null;
                 bTypeLoad = false;
 
-                int iNull = CommonClass.releaseEVA((int)CommonClass.EvaPID_2);
+                CommonClass.releaseEVA(CommonClass.EvaPID_2);
             }
         }
 
