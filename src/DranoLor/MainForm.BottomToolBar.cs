@@ -622,7 +622,7 @@ namespace DranoLor
 
                                     fEvaIDLoad();
 
-                                    int B_1 = CommonClass.sendExtensionUnitCommandWithID(CommonClass.UVC_EVA_SNAP_CONTROL_D, 1, bytes4, 4, CommonClass.EvaPID_1);
+                                    int iResult = CommonClass.sendExtensionUnitCommandWithID(CommonClass.UVC_EVA_SNAP_CONTROL_D, 1, bytes4, 4, CommonClass.EvaPID_1);
 
 
 
@@ -652,7 +652,7 @@ namespace DranoLor
 
                                     fEvaIDLoad();
 
-                                    int B_1 = CommonClass.sendExtensionUnitCommandWithID(CommonClass.UVC_EVA_SNAP_CONTROL_D, 1, bytes4, 4, CommonClass.EvaPID_2);
+                                    int iResult = CommonClass.sendExtensionUnitCommandWithID(CommonClass.UVC_EVA_SNAP_CONTROL_D, 1, bytes4, 4, CommonClass.EvaPID_2);
 
 
 
@@ -898,7 +898,7 @@ namespace DranoLor
 
             {
 
-                int B_1;
+                int iResult;
 
                 string strZI = "";
 
@@ -968,7 +968,7 @@ namespace DranoLor
 
                             fEvaIDLoad();
 
-                        B_1 = CommonClass.sendExtensionUnitCommandWithID(CommonClass.UVC_EVA_SNAP_CONTROL_D, 1, bytes4, 4, CommonClass.EvaPID_1);
+                        iResult = CommonClass.sendExtensionUnitCommandWithID(CommonClass.UVC_EVA_SNAP_CONTROL_D, 1, bytes4, 4, CommonClass.EvaPID_1);
 
                     }
 
@@ -980,7 +980,7 @@ namespace DranoLor
 
                             fEvaIDLoad();
 
-                        B_1 = CommonClass.sendExtensionUnitCommandWithID(CommonClass.UVC_EVA_SNAP_CONTROL_D, 1, bytes4, 4, CommonClass.EvaPID_2);
+                        iResult = CommonClass.sendExtensionUnitCommandWithID(CommonClass.UVC_EVA_SNAP_CONTROL_D, 1, bytes4, 4, CommonClass.EvaPID_2);
 
                     }
 
@@ -1267,14 +1267,14 @@ namespace DranoLor
 
         {
 
-            int B_1;
+            int iResult;
 
-            int A_1 = 0;
+            int iFirstFound = 0;
 
             // Releases both previous instances first so the probes below can recreate them.
-            B_1 = CommonClass.releaseEVA(CommonClass.EvaPID_1);
+            iResult = CommonClass.releaseEVA(CommonClass.EvaPID_1);
 
-            B_1 = CommonClass.releaseEVA(CommonClass.EvaPID_2);
+            iResult = CommonClass.releaseEVA(CommonClass.EvaPID_2);
 
 
 
@@ -1288,19 +1288,19 @@ namespace DranoLor
 
                 CommonClass.EvaPID_1 = 88 + i;
 
-                B_1 = CommonClass.createInstanceEVA(CommonClass.EvaPID_1);
+                iResult = CommonClass.createInstanceEVA(CommonClass.EvaPID_1);
 
-                if (B_1 >= 0)
+                if (iResult >= 0)
 
                 {
 
-                    B_1 = CommonClass.isConnectedEVA(CommonClass.EvaPID_1);
+                    iResult = CommonClass.isConnectedEVA(CommonClass.EvaPID_1);
 
-                    if (B_1 > 0)
+                    if (iResult > 0)
 
                     {
 
-                        A_1 = i;
+                        iFirstFound = i;
 
                         break;
 
@@ -1310,22 +1310,22 @@ namespace DranoLor
 
             }
 
-            // When the first loop finds nothing, A_1 stays 0 and this loop rescans from ID 89.
-            for (int i = A_1 + 1; i < 8; i++)
+            // When the first loop finds nothing, iFirstFound stays 0 and this loop rescans from ID 89.
+            for (int i = iFirstFound + 1; i < 8; i++)
 
             {
 
                 CommonClass.EvaPID_2 = 88 + i;
 
-                B_1 = CommonClass.createInstanceEVA(CommonClass.EvaPID_2);
+                iResult = CommonClass.createInstanceEVA(CommonClass.EvaPID_2);
 
-                if (B_1 >= 0)
+                if (iResult >= 0)
 
                 {
 
-                    B_1 = CommonClass.isConnectedEVA(CommonClass.EvaPID_2);
+                    iResult = CommonClass.isConnectedEVA(CommonClass.EvaPID_2);
 
-                    if (B_1 > 0)
+                    if (iResult > 0)
 
                     {
 
