@@ -1213,27 +1213,27 @@ namespace DranoLor
 
         {
 
-            string a;
+            string strHex;
 
-            string[] b;
+            string[] strParts;
 
-            a = BitConverter.ToString(ba);
+            strHex = BitConverter.ToString(ba);
 
-            b = a.Split('-');
+            strParts = strHex.Split('-');
 
             // The type is taken only when the second hex byte is 0A. Otherwise the stored type
-            // stays unchanged. The array needs at least two bytes, or indexing b[1] throws.
-            if (b[1] == "0A")
+            // stays unchanged. The array needs at least two bytes, or indexing strParts[1] throws.
+            if (strParts[1] == "0A")
 
             {
 
                 if (!bType)
 
-                    CommonClass.G_SCOPE_Type_1 = b[0];
+                    CommonClass.G_SCOPE_Type_1 = strParts[0];
 
                 else
 
-                    CommonClass.G_SCOPE_Type_2 = b[0];
+                    CommonClass.G_SCOPE_Type_2 = strParts[0];
 
             }
 
@@ -1247,19 +1247,19 @@ namespace DranoLor
 
         {
 
-            string T = "-1";
+            string strVer = "-1";
 
-            string x;
+            string strHex;
 
-            string[] y;
+            string[] strParts;
 
-            x = BitConverter.ToString(ba);
+            strHex = BitConverter.ToString(ba);
 
-            y = x.Split('-');
+            strParts = strHex.Split('-');
 
-            T = y[1];
+            strVer = strParts[1];
 
-            return T;
+            return strVer;
 
         }
 
