@@ -1349,14 +1349,14 @@ namespace DranoLor
 
 
 
-            DateTime T = DateTime.Now;
+            DateTime dateTime = DateTime.Now;
 
             // The count rises before the file is created, so it includes the new item.
             iImageCount++;
 
 
 
-            fImageVideoSaveCreate(T, "\\Image");
+            fImageVideoSaveCreate(dateTime, "\\Image");
 
 
 
@@ -1380,11 +1380,11 @@ namespace DranoLor
 
         {
 
-            DateTime T = DateTime.Now;
+            DateTime dateTime = DateTime.Now;
 
             iImageCount++;
 
-            fImageVideoSaveCreate(T, "\\Video");
+            fImageVideoSaveCreate(dateTime, "\\Video");
 
             if (fPreMonth())
 
@@ -1412,7 +1412,7 @@ namespace DranoLor
 
             string strNa;
 
-            string[] str;
+            string[] strDateParts;
 
 
 
@@ -1443,11 +1443,11 @@ namespace DranoLor
 
 
 
-            str = strDate.Split('-');
+            strDateParts = strDate.Split('-');
 
             // Expects strDate as three dash-separated parts that map onto year, month and day
             // subfolders. A value with fewer than three parts throws here.
-            str_sPath = System.Windows.Forms.Application.StartupPath + "\\\\Valmelin\\\\Image\\\\" + str[0] + "\\" + str[1] + "\\" + str[2];
+            str_sPath = System.Windows.Forms.Application.StartupPath + "\\\\Valmelin\\\\Image\\\\" + strDateParts[0] + "\\" + strDateParts[1] + "\\" + strDateParts[2];
 
             DI = new DirectoryInfo(str_sPath);
 
@@ -1518,7 +1518,7 @@ namespace DranoLor
 
 
 
-            str_sPath = System.Windows.Forms.Application.StartupPath + "\\\\Valmelin\\\\Video\\\\" + str[0] + "\\" + str[1] + "\\" + str[2];
+            str_sPath = System.Windows.Forms.Application.StartupPath + "\\\\Valmelin\\\\Video\\\\" + strDateParts[0] + "\\" + strDateParts[1] + "\\" + strDateParts[2];
 
             DI = new DirectoryInfo(str_sPath);
 
@@ -1778,21 +1778,21 @@ namespace DranoLor
         }
 
         /// <summary>
-        /// Labels five page links in a row, starting at S.
+        /// Labels five page links in a row, starting at iStart.
         /// </summary>
-        private void fLinkLabelView(int S)
+        private void fLinkLabelView(int iStart)
 
         {/*리마인드 Index*/
 
-            Llb_Buttom_Image_1.Text = S.ToString();
+            Llb_Buttom_Image_1.Text = iStart.ToString();
 
-            Llb_Buttom_Image_2.Text = (S + 1).ToString();
+            Llb_Buttom_Image_2.Text = (iStart + 1).ToString();
 
-            Llb_Buttom_Image_3.Text = (S + 2).ToString();
+            Llb_Buttom_Image_3.Text = (iStart + 2).ToString();
 
-            Llb_Buttom_Image_4.Text = (S + 3).ToString();
+            Llb_Buttom_Image_4.Text = (iStart + 3).ToString();
 
-            Llb_Buttom_Image_5.Text = (S + 4).ToString();
+            Llb_Buttom_Image_5.Text = (iStart + 4).ToString();
 
 
 
