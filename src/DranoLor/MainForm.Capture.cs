@@ -67,22 +67,22 @@ namespace DranoLor
 	        // Expects the stored file name to hold a time part at character 11, eight characters
 	        // long as "HH-mm-ss"; a shorter name throws ArgumentOutOfRangeException and a
 	        // non-numeric hour throws FormatException.
-	        string text = strArrayFilename[iImage_Index].Substring(11, 8);
-	        string[] array = text.Split(new char[]{'-'});
-	        string text2;
+	        string strTime = strArrayFilename[iImage_Index].Substring(11, 8);
+	        string[] strParts = strTime.Split(new char[]{'-'});
+	        string strAmPm;
 	        // Hours 0 to 11 get "AM " and 12 to 23 get "PM ", and hours past 12 are shown on the
 	        // 12-hour clock, so "14-05-09" shows as "PM 02:05:09".
-	        if (Convert.ToInt16(array[0]) < 12)
+	        if (Convert.ToInt16(strParts[0]) < 12)
 	        {
-	            text2 = "AM ";
+	            strAmPm = "AM ";
 	        }
 	        else
 	        {
-	            text2 = "PM ";
-	            if (Convert.ToInt16(array[0]) > 12)
-	                array[0] = string.Format("{0:00}", Convert.ToInt16(array[0]) - 12);
+	            strAmPm = "PM ";
+	            if (Convert.ToInt16(strParts[0]) > 12)
+	                strParts[0] = string.Format("{0:00}", Convert.ToInt16(strParts[0]) - 12);
 	        }
-	        return text2 + array[0] + ":" + array[1] + ":" + array[2];
+	        return strAmPm + strParts[0] + ":" + strParts[1] + ":" + strParts[2];
 	    }
 
 	    private void fImageControlInit()
@@ -111,9 +111,9 @@ namespace DranoLor
 	    {
 	        try
 	        {
-	            string str = "";
-	            string str2 = "";
-	            string str3 = "";
+	            string strType = "";
+	            string strPoint = "";
+	            string strZoom = "";
 	            DirectoryInfo directoryInfo = new DirectoryInfo(strSaveFilePath);
 	            if (!directoryInfo.Exists)
 	            {
@@ -147,22 +147,22 @@ namespace DranoLor
 	            // name still holds their empty slots between dashes.
 	            if (iDeviceOneTwo == 1)
 	            {
-	                str = CommonClass.G_SCOPE_Type_1;
-	                str2 = CommonClass.G_SCOPE_Point_1;
-	                str3 = CommonClass.G_SCOPE_Zoom_1;
+	                strType = CommonClass.G_SCOPE_Type_1;
+	                strPoint = CommonClass.G_SCOPE_Point_1;
+	                strZoom = CommonClass.G_SCOPE_Zoom_1;
 	            }
 	            else if (iDeviceOneTwo == 2)
 	            {
-	                str = CommonClass.G_SCOPE_Type_2;
-	                str2 = CommonClass.G_SCOPE_Point_2;
-	                str3 = CommonClass.G_SCOPE_Zoom_2;
+	                strType = CommonClass.G_SCOPE_Type_2;
+	                strPoint = CommonClass.G_SCOPE_Point_2;
+	                strZoom = CommonClass.G_SCOPE_Zoom_2;
 	            }
 	            directoryInfo = null;
 	            // For 2024-03-07 09:05:02 this gives
 	            // ...\2024\03\07\2024-03-07-09-05-02-T-P-Z-0.png. A second save in the same second
 	            // overwrites the first. The "-0.png" ending is fixed for both images and video
 	            // thumbnails.
-	            strSaveFileAllPath = strSaveFilePath + strFImageVideo + "\\" + dateTime.Year.ToString() + "\\" + string.Format("{0:00}", dateTime.Month) + "\\" + string.Format("{0:00}", dateTime.Day) + "\\" + dateTime.Year.ToString() + "-" + string.Format("{0:00}", dateTime.Month) + "-" + string.Format("{0:00}", dateTime.Day) + "-" + string.Format("{0:00}", dateTime.Hour) + "-" + string.Format("{0:00}", dateTime.Minute) + "-" + string.Format("{0:00}", dateTime.Second) + "-" + str + "-" + str2 + "-" + str3 + "-0.png";
+	            strSaveFileAllPath = strSaveFilePath + strFImageVideo + "\\" + dateTime.Year.ToString() + "\\" + string.Format("{0:00}", dateTime.Month) + "\\" + string.Format("{0:00}", dateTime.Day) + "\\" + dateTime.Year.ToString() + "-" + string.Format("{0:00}", dateTime.Month) + "-" + string.Format("{0:00}", dateTime.Day) + "-" + string.Format("{0:00}", dateTime.Hour) + "-" + string.Format("{0:00}", dateTime.Minute) + "-" + string.Format("{0:00}", dateTime.Second) + "-" + strType + "-" + strPoint + "-" + strZoom + "-0.png";
 	            // The check is an exact string match, so strFImageVideo must be passed as
 	            // "\\Image" or "\\Video" with the leading backslash; anything else saves no file
 	            // but still records the path.
@@ -224,11 +224,11 @@ namespace DranoLor
 	        Bitmap bitmap = new Bitmap(200, 90);
 	        Graphics graphics = Graphics.FromImage(bitmap);
 	        Image copyImage = GetCopyImage(strFileN);
-	        Image image = Image.FromFile(strReFilePath + "avi2.png");
-	        Image image2 = Image.FromFile(strReFilePath + "avi1.png");
+	        Image imageRight = Image.FromFile(strReFilePath + "avi2.png");
+	        Image imageLeft = Image.FromFile(strReFilePath + "avi1.png");
 	        graphics.DrawImage(copyImage, 0, 0);
-	        graphics.DrawImage(image, 170, 0, 30, 90);
-	        graphics.DrawImage(image2, 0, 0, 20, 90);
+	        graphics.DrawImage(imageRight, 170, 0, 30, 90);
+	        graphics.DrawImage(imageLeft, 0, 0, 20, 90);
 	        // Writes to MyTest.png in the current working directory first, then deletes the
 	        // original and moves the new file over it. If the move fails, the error is swallowed
 	        // and the original is already gone.
@@ -236,19 +236,19 @@ namespace DranoLor
 	        graphics.Dispose();
 	        bitmap.Dispose();
 	        copyImage.Dispose();
-	        image.Dispose();
-	        image2.Dispose();
+	        imageRight.Dispose();
+	        imageLeft.Dispose();
 	        FileInfo fileInfo = new FileInfo(strFileN);
 	        if (fileInfo.Exists)
 	        {
 	            fileInfo.Delete();
 	        }
-	        FileInfo fileInfo2 = new FileInfo("MyTest.png");
-	        if (fileInfo2.Exists)
+	        FileInfo tempFileInfo = new FileInfo("MyTest.png");
+	        if (tempFileInfo.Exists)
 	        {
 	            try
 	            {
-	                fileInfo2.MoveTo(strFileN);
+	                tempFileInfo.MoveTo(strFileN);
 	            }
 	            catch
 	            {
@@ -331,32 +331,32 @@ namespace DranoLor
 	            oldImage?.Dispose();
 	            // DrawToBitmap renders the control, so the file holds the frame as pic_Temp shows
 	            // it at iw by ih, not the raw frame pixels.
-	            using (Bitmap bitmap2 = new Bitmap(pic_Temp.Width, pic_Temp.Height))
+	            using (Bitmap snapshot = new Bitmap(pic_Temp.Width, pic_Temp.Height))
 	            {
-	                pic_Temp.DrawToBitmap(bitmap2, pic_Temp.ClientRectangle);
-	                ImageFormat bmp = null;
+	                pic_Temp.DrawToBitmap(snapshot, pic_Temp.ClientRectangle);
+	                ImageFormat format = null;
 	                string extension = Path.GetExtension(path);
 	                switch (extension.ToLower())
 	                {
 	                case ".bmp":
-	                    bmp = ImageFormat.Bmp;
+	                    format = ImageFormat.Bmp;
 	                    break;
 	                case ".png":
-	                    bmp = ImageFormat.Png;
+	                    format = ImageFormat.Png;
 	                    break;
 	                case ".jpeg":
 	                case ".jpg":
-	                    bmp = ImageFormat.Jpeg;
+	                    format = ImageFormat.Jpeg;
 	                    break;
 	                case ".gif":
-	                    bmp = ImageFormat.Gif;
+	                    format = ImageFormat.Gif;
 	                    break;
 	                default:
 	                    // Only a NullReferenceException is caught here, so an unsupported
 	                    // extension, or a Save failure, reaches the caller.
 	                    throw new NotSupportedException("File extension is not supported");
 	                }
-	                bitmap2.Save(path, bmp);
+	                snapshot.Save(path, format);
 	            }
 	        }
 	        catch (NullReferenceException)
