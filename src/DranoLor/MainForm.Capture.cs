@@ -366,9 +366,9 @@ namespace DranoLor
 
 	    /// <summary>
 	    /// iTemp 1 to 6 picks the bordered preview pane: 1 and 2 are the live cameras, 3 to 6 are
-	    /// image panes. iT is the image slot 1 to 4, and strSelectIndex indexes strArrayAllPath.
+	    /// image panes. iT is the image slot 1 to 4, and iSelectIndex indexes strArrayAllPath.
 	    /// </summary>
-	    private void fStyleBorder(int iTemp, int iT, int strSelectIndex)
+	    private void fStyleBorder(int iTemp, int iT, int iSelectIndex)
 	    {
 	        fCapVisible();
 	        // Exactly one of sBorderStyle[1..6] ends up Solid. The array needs at least 7 entries.
@@ -430,13 +430,13 @@ namespace DranoLor
 	        }
 	        else if (iVideoImageSelect == 3 || iVideoImageSelect == 4 || iVideoImageSelect == 5 || iVideoImageSelect == 6)
 	        {
-	            // A zero strSelectIndex means the slot holds no saved file, so nothing is
+	            // A zero iSelectIndex means the slot holds no saved file, so nothing is
 	            // persisted for that pane.
-	            if (strSelectIndex > 0 && (iT >= 1 && iT <= 4))
+	            if (iSelectIndex > 0 && (iT >= 1 && iT <= 4))
 	            {
 	                bPicMainView[iT] = true;
 	                iDeviceOneTwo = iVideoImageSelect;
-	                strSelectimage[iT] = strArrayAllPath[Convert.ToInt16(strSelectIndex)];
+	                strSelectimage[iT] = strArrayAllPath[Convert.ToInt16(iSelectIndex)];
 	                CommonClass.Write("Setting", "SelectImage_" + iT, strSelectimage[iT]);
 	            }
 	        }
@@ -444,9 +444,9 @@ namespace DranoLor
 
 	    /// <summary>
 	    /// iSelectImage reflects which sources are open: 1 for none, 2 for camera 1 only, 3 for
-	    /// both. Camera 2 alone leaves the previous value. iA2 1 to 4 maps to panes 3 to 6.
+	    /// both. Camera 2 alone leaves the previous value. iSlot 1 to 4 maps to panes 3 to 6.
 	    /// </summary>
-	    private void btn_Picture_View(PictureBox picture, int strSelectIndex, int iA2)
+	    private void btn_Picture_View(PictureBox picture, int iSelectIndex, int iSlot)
 	    {
 	        if (bControlEnabled)
 	        {
@@ -462,26 +462,26 @@ namespace DranoLor
 	            {
 	                iSelectImage = 3;
 	            }
-	            if (iA2 == 1)
+	            if (iSlot == 1)
 	            {
 	                // fStyleBorder runs before the image is assigned, so the repaint it triggers
 	                // may still show the old image until the next paint.
-	                fStyleBorder(3, iA2, strSelectIndex);
+	                fStyleBorder(3, iSlot, iSelectIndex);
 	                pic_Main_Preview_3.Image = picture.Image;
 	            }
-	            else if (iA2 == 2)
+	            else if (iSlot == 2)
 	            {
-	                fStyleBorder(4, iA2, strSelectIndex);
+	                fStyleBorder(4, iSlot, iSelectIndex);
 	                pic_Main_Preview_4.Image = picture.Image;
 	            }
-	            else if (iA2 == 3)
+	            else if (iSlot == 3)
 	            {
-	                fStyleBorder(5, iA2, strSelectIndex);
+	                fStyleBorder(5, iSlot, iSelectIndex);
 	                pic_Main_Preview_5.Image = picture.Image;
 	            }
-	            else if (iA2 == 4)
+	            else if (iSlot == 4)
 	            {
-	                fStyleBorder(6, iA2, strSelectIndex);
+	                fStyleBorder(6, iSlot, iSelectIndex);
 	                pic_Main_Preview_6.Image = picture.Image;
 	            }
 	        }
@@ -495,10 +495,9 @@ namespace DranoLor
 	    private void btn_Main_Toolbar_MouseEnter(object sender, EventArgs e)
 	    {
 	        Button button = (Button)sender;
-	        string name = button.Name;
 	        Bitmap backgroundImage = null;
 	        Image oldImage = button.BackgroundImage;
-	        switch (name)
+	        switch (button.Name)
 	        {
 	        case "btn_Main_Toolbar_2":
 	            backgroundImage = new Bitmap(strReFilePath + "top\\Btn_o_2.bmp");
@@ -727,9 +726,9 @@ namespace DranoLor
 	        else
 	        {
 	            bBtnTop = true;
-	            Bitmap backgroundImage2 = new Bitmap(strReFilePath + "display-icon-up.png");
+	            Bitmap backgroundImage = new Bitmap(strReFilePath + "display-icon-up.png");
 	            btn_Main_Top.BackgroundImage?.Dispose();
-	            btn_Main_Top.BackgroundImage = backgroundImage2;
+	            btn_Main_Top.BackgroundImage = backgroundImage;
 	        }
 	        fCapVisible();
 	        fControlResizeVisible("top");
