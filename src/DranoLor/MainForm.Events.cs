@@ -111,18 +111,18 @@ namespace DranoLor
         }
         #endregion
         /// <summary>
-        /// Moves the highlight panels under thumbnail ii (1 to 6), or hides them when ii is 0.
+        /// Moves the highlight panels under thumbnail iSlot (1 to 6), or hides them when iSlot is 0.
         /// Positions step by 113 px, and the label always sits 17 px right of the picture panel.
         /// Any other value leaves them unchanged.
         /// </summary>
-        private void fPicLblBac(int ii)
+        private void fPicLblBac(int iSlot)
         {
-            if (ii == 0)
+            if (iSlot == 0)
             {
                 pnl_Pic_Background.Visible = false;
                 pnl_Lbl_Background.Visible = false;
             }
-            else if (ii == 1)
+            else if (iSlot == 1)
             {
                 pnl_Pic_Background.Visible = true;
                 pnl_Lbl_Background.Visible = true;
@@ -130,7 +130,7 @@ namespace DranoLor
                 pnl_Pic_Background.Left = 14;
                 pnl_Lbl_Background.Left = 31;
             }
-            else if (ii == 2)
+            else if (iSlot == 2)
             {
                 pnl_Pic_Background.Visible = true;
                 pnl_Lbl_Background.Visible = true;
@@ -138,7 +138,7 @@ namespace DranoLor
                 pnl_Pic_Background.Left = 127;
                 pnl_Lbl_Background.Left = 144;
             }
-            else if (ii == 3)
+            else if (iSlot == 3)
             {
                 pnl_Pic_Background.Visible = true;
                 pnl_Lbl_Background.Visible = true;
@@ -146,7 +146,7 @@ namespace DranoLor
                 pnl_Pic_Background.Left = 240;
                 pnl_Lbl_Background.Left = 257;
             }
-            else if (ii == 4)
+            else if (iSlot == 4)
             {
 
                 pnl_Pic_Background.Visible = true;
@@ -155,7 +155,7 @@ namespace DranoLor
                 pnl_Pic_Background.Left = 353;
                 pnl_Lbl_Background.Left = 370;
             }
-            else if (ii == 5)
+            else if (iSlot == 5)
             {
 
                 pnl_Pic_Background.Visible = true;
@@ -164,7 +164,7 @@ namespace DranoLor
                 pnl_Pic_Background.Left = 466;
                 pnl_Lbl_Background.Left = 483;
             }
-            else if (ii == 6)
+            else if (iSlot == 6)
             {
 
                 pnl_Pic_Background.Visible = true;
@@ -442,12 +442,12 @@ namespace DranoLor
             {
                 // Only the byte count of this array is used. It gives cbData the ANSI length of
                 // the same text that lpData carries.
-                byte[] sarr = System.Text.Encoding.Default.GetBytes(strSaveFileAllPath + "*" + iHei + "*" + iWid); 
+                byte[] dataBytes = System.Text.Encoding.Default.GetBytes(strSaveFileAllPath + "*" + iHei + "*" + iWid); 
 
                 COPYDATASTRUCT cd;
                 cd.dwData = (IntPtr)0;
                 // The +1 counts the terminating zero that the marshalled ANSI string ends with.
-                cd.cbData = sarr.Length + 1;
+                cd.cbData = dataBytes.Length + 1;
                 cd.lpData = strSaveFileAllPath + "*" + iHei + "*" + iWid;
                 // 0x4A is WM_COPYDATA. Only the first process that matches the name gets the
                 // message, and if that process has no main window the handle is zero.
@@ -486,14 +486,14 @@ namespace DranoLor
             }
         }
         /// <summary>
-        /// When b is true, the four stored picture paths are read back from settings and shown on
-        /// every preview that has no camera. An empty path or "display-bg.png" shows the
-        /// background. When b is false, every picture slot is blanked while a recording or
+        /// When bLoad is true, the four stored picture paths are read back from settings and shown
+        /// on every preview that has no camera. An empty path or "display-bg.png" shows the
+        /// background. When bLoad is false, every picture slot is blanked while a recording or
         /// measurement runs.
         /// </summary>
-        private void fPicLoadUnLoad(bool b, int Icount)
+        private void fPicLoadUnLoad(bool bLoad, int Icount)
         {
-            if (b)
+            if (bLoad)
             {
                 strSelectimage[1] = CommonClass.Read("Setting", "SelectImage_1", "display-bg.png");
                 strSelectimage[2] = CommonClass.Read("Setting", "SelectImage_2", "display-bg.png");
@@ -666,15 +666,15 @@ namespace DranoLor
         /// together. bControlEnabled also stops the brightness and contrast sliders from sending
         /// values while the buttons are off.
         /// </summary>
-        private void fControlEnabled(bool bb)
+        private void fControlEnabled(bool bEnabled)
         {
             for (int i = 1; i < 14; i++)
-                btn_Toolbar[i].Enabled = bb;
-            btn_Main_Input_Size.Enabled = bb;
-            btn_Image_Default.Enabled = bb;
-            bMnuImage = bb;
+                btn_Toolbar[i].Enabled = bEnabled;
+            btn_Main_Input_Size.Enabled = bEnabled;
+            btn_Image_Default.Enabled = bEnabled;
+            bMnuImage = bEnabled;
 
-            bControlEnabled = bb;
+            bControlEnabled = bEnabled;
         }
         /// <summary>
         /// Changes are applied only while controls are enabled, so moves made while the buttons are
@@ -726,7 +726,7 @@ namespace DranoLor
         /// </summary>
         private void mnu_Image_Delete_Item_Click(object sender, EventArgs e)
         {
-            string[] AA; string[] AB;
+            string[] strSlotParts; string[] strSelectedParts;
             if (MessageBox.Show(LanguageClass.MDeleteok, CommonClass.PROGRAM_NAME, MessageBoxButtons.YesNo) == DialogResult.Yes)
             {
                 // 5 means the file is not on any shown slot, so no preview is cleared.
@@ -735,13 +735,13 @@ namespace DranoLor
                 {
                     // Slots are matched by file name only, ignoring case and surrounding spaces.
                     // The folder is not compared, so the first slot with the same name wins.
-                    AA = strSelectimage[j].Split('\\');
+                    strSlotParts = strSelectimage[j].Split('\\');
                     // strSelectIndex_SD is set by the right-click handlers of the thumbnails and
                     // must be a valid index into strArrayAllPath. Convert.ToInt16 throws if it is
                     // not numeric.
-                    AB = strArrayAllPath[Convert.ToInt16(strSelectIndex_SD)].Split('\\');
+                    strSelectedParts = strArrayAllPath[Convert.ToInt16(strSelectIndex_SD)].Split('\\');
 
-                    if (AA[AA.Length - 1].Trim().ToUpper() == AB[AB.Length - 1].Trim().ToUpper())
+                    if (strSlotParts[strSlotParts.Length - 1].Trim().ToUpper() == strSelectedParts[strSelectedParts.Length - 1].Trim().ToUpper())
                     {
                         iDPos = j;
                         break;
@@ -890,8 +890,7 @@ namespace DranoLor
             // inside the using block is what gets returned.
             using (Image image = Image.FromFile(path))
             {
-                Bitmap imageCopy = new Bitmap(image);
-                return imageCopy;
+                return new Bitmap(image);
             }
         }
 
