@@ -214,16 +214,16 @@ namespace DranoLor
 
         private string fDeviceName(int iPID)
         {
-            string str = "";
-            if (iPID == 89) { str = "Smart G-Scope G1"; }
-            else if (iPID == 90) { str = "Smart G-Scope G2"; }
-            else if (iPID == 91) { str = "Smart G-Scope G3"; }
-            else if (iPID == 92) { str = "Smart G-Scope G4"; }
-            else if (iPID == 93) { str = "Smart G-Scope G5"; }
-            else if (iPID == 94) { str = "Valmelin"; }
-            else if (iPID == 95) { str = "Smart G-Scope G7"; }
+            string strName = "";
+            if (iPID == 89) { strName = "Smart G-Scope G1"; }
+            else if (iPID == 90) { strName = "Smart G-Scope G2"; }
+            else if (iPID == 91) { strName = "Smart G-Scope G3"; }
+            else if (iPID == 92) { strName = "Smart G-Scope G4"; }
+            else if (iPID == 93) { strName = "Smart G-Scope G5"; }
+            else if (iPID == 94) { strName = "Valmelin"; }
+            else if (iPID == 95) { strName = "Smart G-Scope G7"; }
 
-            return str;
+            return strName;
         }
 
         #endregion
@@ -265,8 +265,7 @@ namespace DranoLor
                 {
                     if (VideoCaptureDevices[iConDeivie_2].Name.Trim().Substring(VideoCaptureDevices[iConDeivie_2].Name.Trim().Length - 1, 1) != "7")
                     {
-                        int k = VideoCaptureDevices[iConDeivie_2].Name.CompareTo(VideoCaptureDevices[iConDeivie_1].Name);
-                        if (k > 0)
+                        if (VideoCaptureDevices[iConDeivie_2].Name.CompareTo(VideoCaptureDevices[iConDeivie_1].Name) > 0)
                         {
                             Temp = iConDeivie_1;
                             iConDeivie_1 = iConDeivie_2;
@@ -399,10 +398,10 @@ namespace DranoLor
                                 }
                             }
 
-                            strDeviceName_1 = VideoCaptureDevices[iConDeivie_1].Name.ToString().Trim();
+                            strDeviceName_1 = VideoCaptureDevices[iConDeivie_1].Name.Trim();
                             strDeviceName_2 = "";
 
-                            lbl_Device_Name_1.Text = (fDeviceName(CommonClass.EvaPID_1).ToString()).Trim();
+                            lbl_Device_Name_1.Text = fDeviceName(CommonClass.EvaPID_1).Trim();
                             CommonClass.G_SCOPE_DEVICE_NAME_1 = lbl_Device_Name_1.Text;
 
                             iSelectNumber_2 = 9;
@@ -518,10 +517,10 @@ namespace DranoLor
                                 }
                             }
 
-                            strDeviceName_1 = VideoCaptureDevices[iConDeivie_1].Name.ToString().Trim();
+                            strDeviceName_1 = VideoCaptureDevices[iConDeivie_1].Name.Trim();
                             iCount = CommonClass.EvaPID_1;
 
-                            lbl_Device_Name_1.Text = (fDeviceName(CommonClass.EvaPID_1).ToString()).Trim();
+                            lbl_Device_Name_1.Text = fDeviceName(CommonClass.EvaPID_1).Trim();
                             CommonClass.G_SCOPE_DEVICE_NAME_1 = lbl_Device_Name_1.Text;
 
                             strSelectimage[1] = "display-bg.png";
@@ -595,7 +594,7 @@ namespace DranoLor
                             }
                             else
                             {
-                                lbl_Device_Name_2.Text = (fDeviceName(CommonClass.EvaPID_2).ToString()).Trim();
+                                lbl_Device_Name_2.Text = fDeviceName(CommonClass.EvaPID_2).Trim();
                                 CommonClass.G_SCOPE_DEVICE_NAME_2 = lbl_Device_Name_2.Text;
 
                                 pic_Main_Preview_2.VideoSource = FinalVideoSource_2;
@@ -610,7 +609,7 @@ namespace DranoLor
                                 tim_VerDate.Interval = 500;
                                 tim_VerDate.Enabled = true;
 
-                                strDeviceName_2 = VideoCaptureDevices[iConDeivie_2].Name.ToString().Trim();
+                                strDeviceName_2 = VideoCaptureDevices[iConDeivie_2].Name.Trim();
 
                                 iSameConnected = 0;
                                 CommonClass.Write("Setting", "SameConnected", Convert.ToString(iSameConnected));
@@ -677,27 +676,27 @@ namespace DranoLor
             string strHarwareMode = "";
 
             string data = strret;
-            string[] dd = data.Split('-');
-            if (strHexData != dd[0])
+            string[] strParts = data.Split('-');
+            if (strHexData != strParts[0])
             {
                 fCapVisible();
-                strHexData = dd[0];
+                strHexData = strParts[0];
             }
 
             int iModeTemp = -1;
             if (data.Trim() != "00-00-00-00" && data.Trim() != "00-00-00-0c" && data.Trim() != "00-00-00-0C" && data.Trim() != "" && data.Trim() != "0")
             {
-                iModeTemp = Convert.ToInt32(dd[1], 16);
+                iModeTemp = Convert.ToInt32(strParts[1], 16);
 
                 if (!bDevice)
                 {
                     CommonClass.G_SCOPE_Zoom_1 = iModeTemp.ToString();
-                    CommonClass.G_SCOPE_Point_1 = ((Convert.ToInt32(dd[0], 16)) & 0xFF).ToString();
+                    CommonClass.G_SCOPE_Point_1 = ((Convert.ToInt32(strParts[0], 16)) & 0xFF).ToString();
                 }
                 else if (bDevice)
                 {
                     CommonClass.G_SCOPE_Zoom_2 = iModeTemp.ToString();
-                    CommonClass.G_SCOPE_Point_2 = ((Convert.ToInt32(dd[0], 16)) & 0xFF).ToString();
+                    CommonClass.G_SCOPE_Point_2 = ((Convert.ToInt32(strParts[0], 16)) & 0xFF).ToString();
                 }
 
                 iModeTemp_1 = iModeTemp;
@@ -801,13 +800,13 @@ namespace DranoLor
             if (strret != null && strret != "")
             {
                 string data = strret;
-                string[] dd = data.Split('-');
-                if (Convert.ToByte(dd[1], 16) == 1)
+                string[] strParts = data.Split('-');
+                if (Convert.ToByte(strParts[1], 16) == 1)
                     bEffectReal = true;
                 else
                     bEffectReal = false;
 
-                if (dd[0].Trim() == "81")
+                if (strParts[0].Trim() == "81")
                 {
                     btn_Main_Toolbar_2.Enabled = false;
 
