@@ -218,7 +218,7 @@ namespace DranoLor
             // Values longer than 254 characters are cut to fit the 255-character buffer; a missing
             // key or file yields def.
             StringBuilder sb = new StringBuilder(255);
-            int i = GetPrivateProfileString(section, key, def, sb, 255, path_config);
+            GetPrivateProfileString(section, key, def, sb, 255, path_config);
             return sb.ToString();
         }
 

@@ -104,8 +104,7 @@ namespace DranoLor
             // Image.FromFile keeps while that image lives.
             using (System.Drawing.Image img = System.Drawing.Image.FromFile(path))
             {
-                System.Drawing.Bitmap newimg = new System.Drawing.Bitmap(img);
-                return newimg;
+                return new System.Drawing.Bitmap(img);
             }
         }
         private void fGetDirectory(string path, string strImageVideo)
