@@ -622,7 +622,7 @@ namespace DranoLor
 
                                     fEvaIDLoad();
 
-                                    int B_1 = CommonClass.sendExtensionUnitCommandWithID(CommonClass.UVC_EVA_SNAP_CONTROL_D, 1, bytes4, 4, CommonClass.EvaPID_1);
+                                    int iResult = CommonClass.sendExtensionUnitCommandWithID(CommonClass.UVC_EVA_SNAP_CONTROL_D, 1, bytes4, 4, CommonClass.EvaPID_1);
 
 
 
@@ -652,7 +652,7 @@ namespace DranoLor
 
                                     fEvaIDLoad();
 
-                                    int B_1 = CommonClass.sendExtensionUnitCommandWithID(CommonClass.UVC_EVA_SNAP_CONTROL_D, 1, bytes4, 4, CommonClass.EvaPID_2);
+                                    int iResult = CommonClass.sendExtensionUnitCommandWithID(CommonClass.UVC_EVA_SNAP_CONTROL_D, 1, bytes4, 4, CommonClass.EvaPID_2);
 
 
 
@@ -898,7 +898,7 @@ namespace DranoLor
 
             {
 
-                int B_1;
+                int iResult;
 
                 string strZI = "";
 
@@ -968,7 +968,7 @@ namespace DranoLor
 
                             fEvaIDLoad();
 
-                        B_1 = CommonClass.sendExtensionUnitCommandWithID(CommonClass.UVC_EVA_SNAP_CONTROL_D, 1, bytes4, 4, CommonClass.EvaPID_1);
+                        iResult = CommonClass.sendExtensionUnitCommandWithID(CommonClass.UVC_EVA_SNAP_CONTROL_D, 1, bytes4, 4, CommonClass.EvaPID_1);
 
                     }
 
@@ -980,7 +980,7 @@ namespace DranoLor
 
                             fEvaIDLoad();
 
-                        B_1 = CommonClass.sendExtensionUnitCommandWithID(CommonClass.UVC_EVA_SNAP_CONTROL_D, 1, bytes4, 4, CommonClass.EvaPID_2);
+                        iResult = CommonClass.sendExtensionUnitCommandWithID(CommonClass.UVC_EVA_SNAP_CONTROL_D, 1, bytes4, 4, CommonClass.EvaPID_2);
 
                     }
 
@@ -1213,27 +1213,27 @@ namespace DranoLor
 
         {
 
-            string a;
+            string strHex;
 
-            string[] b;
+            string[] strParts;
 
-            a = BitConverter.ToString(ba);
+            strHex = BitConverter.ToString(ba);
 
-            b = a.Split('-');
+            strParts = strHex.Split('-');
 
             // The type is taken only when the second hex byte is 0A. Otherwise the stored type
-            // stays unchanged. The array needs at least two bytes, or indexing b[1] throws.
-            if (b[1] == "0A")
+            // stays unchanged. The array needs at least two bytes, or indexing strParts[1] throws.
+            if (strParts[1] == "0A")
 
             {
 
                 if (!bType)
 
-                    CommonClass.G_SCOPE_Type_1 = b[0];
+                    CommonClass.G_SCOPE_Type_1 = strParts[0];
 
                 else
 
-                    CommonClass.G_SCOPE_Type_2 = b[0];
+                    CommonClass.G_SCOPE_Type_2 = strParts[0];
 
             }
 
@@ -1247,19 +1247,19 @@ namespace DranoLor
 
         {
 
-            string T = "-1";
+            string strVer = "-1";
 
-            string x;
+            string strHex;
 
-            string[] y;
+            string[] strParts;
 
-            x = BitConverter.ToString(ba);
+            strHex = BitConverter.ToString(ba);
 
-            y = x.Split('-');
+            strParts = strHex.Split('-');
 
-            T = y[1];
+            strVer = strParts[1];
 
-            return T;
+            return strVer;
 
         }
 
@@ -1267,14 +1267,14 @@ namespace DranoLor
 
         {
 
-            int B_1;
+            int iResult;
 
-            int A_1 = 0;
+            int iFirstFound = 0;
 
             // Releases both previous instances first so the probes below can recreate them.
-            B_1 = CommonClass.releaseEVA(CommonClass.EvaPID_1);
+            iResult = CommonClass.releaseEVA(CommonClass.EvaPID_1);
 
-            B_1 = CommonClass.releaseEVA(CommonClass.EvaPID_2);
+            iResult = CommonClass.releaseEVA(CommonClass.EvaPID_2);
 
 
 
@@ -1288,19 +1288,19 @@ namespace DranoLor
 
                 CommonClass.EvaPID_1 = 88 + i;
 
-                B_1 = CommonClass.createInstanceEVA(CommonClass.EvaPID_1);
+                iResult = CommonClass.createInstanceEVA(CommonClass.EvaPID_1);
 
-                if (B_1 >= 0)
+                if (iResult >= 0)
 
                 {
 
-                    B_1 = CommonClass.isConnectedEVA(CommonClass.EvaPID_1);
+                    iResult = CommonClass.isConnectedEVA(CommonClass.EvaPID_1);
 
-                    if (B_1 > 0)
+                    if (iResult > 0)
 
                     {
 
-                        A_1 = i;
+                        iFirstFound = i;
 
                         break;
 
@@ -1310,22 +1310,22 @@ namespace DranoLor
 
             }
 
-            // When the first loop finds nothing, A_1 stays 0 and this loop rescans from ID 89.
-            for (int i = A_1 + 1; i < 8; i++)
+            // When the first loop finds nothing, iFirstFound stays 0 and this loop rescans from ID 89.
+            for (int i = iFirstFound + 1; i < 8; i++)
 
             {
 
                 CommonClass.EvaPID_2 = 88 + i;
 
-                B_1 = CommonClass.createInstanceEVA(CommonClass.EvaPID_2);
+                iResult = CommonClass.createInstanceEVA(CommonClass.EvaPID_2);
 
-                if (B_1 >= 0)
+                if (iResult >= 0)
 
                 {
 
-                    B_1 = CommonClass.isConnectedEVA(CommonClass.EvaPID_2);
+                    iResult = CommonClass.isConnectedEVA(CommonClass.EvaPID_2);
 
-                    if (B_1 > 0)
+                    if (iResult > 0)
 
                     {
 
@@ -1349,14 +1349,14 @@ namespace DranoLor
 
 
 
-            DateTime T = DateTime.Now;
+            DateTime dateTime = DateTime.Now;
 
             // The count rises before the file is created, so it includes the new item.
             iImageCount++;
 
 
 
-            fImageVideoSaveCreate(T, "\\Image");
+            fImageVideoSaveCreate(dateTime, "\\Image");
 
 
 
@@ -1380,11 +1380,11 @@ namespace DranoLor
 
         {
 
-            DateTime T = DateTime.Now;
+            DateTime dateTime = DateTime.Now;
 
             iImageCount++;
 
-            fImageVideoSaveCreate(T, "\\Video");
+            fImageVideoSaveCreate(dateTime, "\\Video");
 
             if (fPreMonth())
 
@@ -1412,7 +1412,7 @@ namespace DranoLor
 
             string strNa;
 
-            string[] str;
+            string[] strDateParts;
 
 
 
@@ -1443,11 +1443,11 @@ namespace DranoLor
 
 
 
-            str = strDate.Split('-');
+            strDateParts = strDate.Split('-');
 
             // Expects strDate as three dash-separated parts that map onto year, month and day
             // subfolders. A value with fewer than three parts throws here.
-            str_sPath = System.Windows.Forms.Application.StartupPath + "\\\\Valmelin\\\\Image\\\\" + str[0] + "\\" + str[1] + "\\" + str[2];
+            str_sPath = System.Windows.Forms.Application.StartupPath + "\\\\Valmelin\\\\Image\\\\" + strDateParts[0] + "\\" + strDateParts[1] + "\\" + strDateParts[2];
 
             DI = new DirectoryInfo(str_sPath);
 
@@ -1518,7 +1518,7 @@ namespace DranoLor
 
 
 
-            str_sPath = System.Windows.Forms.Application.StartupPath + "\\\\Valmelin\\\\Video\\\\" + str[0] + "\\" + str[1] + "\\" + str[2];
+            str_sPath = System.Windows.Forms.Application.StartupPath + "\\\\Valmelin\\\\Video\\\\" + strDateParts[0] + "\\" + strDateParts[1] + "\\" + strDateParts[2];
 
             DI = new DirectoryInfo(str_sPath);
 
@@ -1778,21 +1778,21 @@ namespace DranoLor
         }
 
         /// <summary>
-        /// Labels five page links in a row, starting at S.
+        /// Labels five page links in a row, starting at iStart.
         /// </summary>
-        private void fLinkLabelView(int S)
+        private void fLinkLabelView(int iStart)
 
         {/*리마인드 Index*/
 
-            Llb_Buttom_Image_1.Text = S.ToString();
+            Llb_Buttom_Image_1.Text = iStart.ToString();
 
-            Llb_Buttom_Image_2.Text = (S + 1).ToString();
+            Llb_Buttom_Image_2.Text = (iStart + 1).ToString();
 
-            Llb_Buttom_Image_3.Text = (S + 2).ToString();
+            Llb_Buttom_Image_3.Text = (iStart + 2).ToString();
 
-            Llb_Buttom_Image_4.Text = (S + 3).ToString();
+            Llb_Buttom_Image_4.Text = (iStart + 3).ToString();
 
-            Llb_Buttom_Image_5.Text = (S + 4).ToString();
+            Llb_Buttom_Image_5.Text = (iStart + 4).ToString();
 
 
 

@@ -67,22 +67,22 @@ namespace DranoLor
 	        // Expects the stored file name to hold a time part at character 11, eight characters
 	        // long as "HH-mm-ss"; a shorter name throws ArgumentOutOfRangeException and a
 	        // non-numeric hour throws FormatException.
-	        string text = strArrayFilename[iImage_Index].Substring(11, 8);
-	        string[] array = text.Split(new char[]{'-'});
-	        string text2;
+	        string strTime = strArrayFilename[iImage_Index].Substring(11, 8);
+	        string[] strParts = strTime.Split(new char[]{'-'});
+	        string strAmPm;
 	        // Hours 0 to 11 get "AM " and 12 to 23 get "PM ", and hours past 12 are shown on the
 	        // 12-hour clock, so "14-05-09" shows as "PM 02:05:09".
-	        if (Convert.ToInt16(array[0]) < 12)
+	        if (Convert.ToInt16(strParts[0]) < 12)
 	        {
-	            text2 = "AM ";
+	            strAmPm = "AM ";
 	        }
 	        else
 	        {
-	            text2 = "PM ";
-	            if (Convert.ToInt16(array[0]) > 12)
-	                array[0] = string.Format("{0:00}", Convert.ToInt16(array[0]) - 12);
+	            strAmPm = "PM ";
+	            if (Convert.ToInt16(strParts[0]) > 12)
+	                strParts[0] = string.Format("{0:00}", Convert.ToInt16(strParts[0]) - 12);
 	        }
-	        return text2 + array[0] + ":" + array[1] + ":" + array[2];
+	        return strAmPm + strParts[0] + ":" + strParts[1] + ":" + strParts[2];
 	    }
 
 	    private void fImageControlInit()
@@ -111,9 +111,9 @@ namespace DranoLor
 	    {
 	        try
 	        {
-	            string str = "";
-	            string str2 = "";
-	            string str3 = "";
+	            string strType = "";
+	            string strPoint = "";
+	            string strZoom = "";
 	            DirectoryInfo directoryInfo = new DirectoryInfo(strSaveFilePath);
 	            if (!directoryInfo.Exists)
 	            {
@@ -147,22 +147,22 @@ namespace DranoLor
 	            // name still holds their empty slots between dashes.
 	            if (iDeviceOneTwo == 1)
 	            {
-	                str = CommonClass.G_SCOPE_Type_1;
-	                str2 = CommonClass.G_SCOPE_Point_1;
-	                str3 = CommonClass.G_SCOPE_Zoom_1;
+	                strType = CommonClass.G_SCOPE_Type_1;
+	                strPoint = CommonClass.G_SCOPE_Point_1;
+	                strZoom = CommonClass.G_SCOPE_Zoom_1;
 	            }
 	            else if (iDeviceOneTwo == 2)
 	            {
-	                str = CommonClass.G_SCOPE_Type_2;
-	                str2 = CommonClass.G_SCOPE_Point_2;
-	                str3 = CommonClass.G_SCOPE_Zoom_2;
+	                strType = CommonClass.G_SCOPE_Type_2;
+	                strPoint = CommonClass.G_SCOPE_Point_2;
+	                strZoom = CommonClass.G_SCOPE_Zoom_2;
 	            }
 	            directoryInfo = null;
 	            // For 2024-03-07 09:05:02 this gives
 	            // ...\2024\03\07\2024-03-07-09-05-02-T-P-Z-0.png. A second save in the same second
 	            // overwrites the first. The "-0.png" ending is fixed for both images and video
 	            // thumbnails.
-	            strSaveFileAllPath = strSaveFilePath + strFImageVideo + "\\" + dateTime.Year.ToString() + "\\" + string.Format("{0:00}", dateTime.Month) + "\\" + string.Format("{0:00}", dateTime.Day) + "\\" + dateTime.Year.ToString() + "-" + string.Format("{0:00}", dateTime.Month) + "-" + string.Format("{0:00}", dateTime.Day) + "-" + string.Format("{0:00}", dateTime.Hour) + "-" + string.Format("{0:00}", dateTime.Minute) + "-" + string.Format("{0:00}", dateTime.Second) + "-" + str + "-" + str2 + "-" + str3 + "-0.png";
+	            strSaveFileAllPath = strSaveFilePath + strFImageVideo + "\\" + dateTime.Year.ToString() + "\\" + string.Format("{0:00}", dateTime.Month) + "\\" + string.Format("{0:00}", dateTime.Day) + "\\" + dateTime.Year.ToString() + "-" + string.Format("{0:00}", dateTime.Month) + "-" + string.Format("{0:00}", dateTime.Day) + "-" + string.Format("{0:00}", dateTime.Hour) + "-" + string.Format("{0:00}", dateTime.Minute) + "-" + string.Format("{0:00}", dateTime.Second) + "-" + strType + "-" + strPoint + "-" + strZoom + "-0.png";
 	            // The check is an exact string match, so strFImageVideo must be passed as
 	            // "\\Image" or "\\Video" with the leading backslash; anything else saves no file
 	            // but still records the path.
@@ -224,11 +224,11 @@ namespace DranoLor
 	        Bitmap bitmap = new Bitmap(200, 90);
 	        Graphics graphics = Graphics.FromImage(bitmap);
 	        Image copyImage = GetCopyImage(strFileN);
-	        Image image = Image.FromFile(strReFilePath + "avi2.png");
-	        Image image2 = Image.FromFile(strReFilePath + "avi1.png");
+	        Image imageRight = Image.FromFile(strReFilePath + "avi2.png");
+	        Image imageLeft = Image.FromFile(strReFilePath + "avi1.png");
 	        graphics.DrawImage(copyImage, 0, 0);
-	        graphics.DrawImage(image, 170, 0, 30, 90);
-	        graphics.DrawImage(image2, 0, 0, 20, 90);
+	        graphics.DrawImage(imageRight, 170, 0, 30, 90);
+	        graphics.DrawImage(imageLeft, 0, 0, 20, 90);
 	        // Writes to MyTest.png in the current working directory first, then deletes the
 	        // original and moves the new file over it. If the move fails, the error is swallowed
 	        // and the original is already gone.
@@ -236,19 +236,19 @@ namespace DranoLor
 	        graphics.Dispose();
 	        bitmap.Dispose();
 	        copyImage.Dispose();
-	        image.Dispose();
-	        image2.Dispose();
+	        imageRight.Dispose();
+	        imageLeft.Dispose();
 	        FileInfo fileInfo = new FileInfo(strFileN);
 	        if (fileInfo.Exists)
 	        {
 	            fileInfo.Delete();
 	        }
-	        FileInfo fileInfo2 = new FileInfo("MyTest.png");
-	        if (fileInfo2.Exists)
+	        FileInfo tempFileInfo = new FileInfo("MyTest.png");
+	        if (tempFileInfo.Exists)
 	        {
 	            try
 	            {
-	                fileInfo2.MoveTo(strFileN);
+	                tempFileInfo.MoveTo(strFileN);
 	            }
 	            catch
 	            {
@@ -331,32 +331,32 @@ namespace DranoLor
 	            oldImage?.Dispose();
 	            // DrawToBitmap renders the control, so the file holds the frame as pic_Temp shows
 	            // it at iw by ih, not the raw frame pixels.
-	            using (Bitmap bitmap2 = new Bitmap(pic_Temp.Width, pic_Temp.Height))
+	            using (Bitmap snapshot = new Bitmap(pic_Temp.Width, pic_Temp.Height))
 	            {
-	                pic_Temp.DrawToBitmap(bitmap2, pic_Temp.ClientRectangle);
-	                ImageFormat bmp = null;
+	                pic_Temp.DrawToBitmap(snapshot, pic_Temp.ClientRectangle);
+	                ImageFormat format = null;
 	                string extension = Path.GetExtension(path);
 	                switch (extension.ToLower())
 	                {
 	                case ".bmp":
-	                    bmp = ImageFormat.Bmp;
+	                    format = ImageFormat.Bmp;
 	                    break;
 	                case ".png":
-	                    bmp = ImageFormat.Png;
+	                    format = ImageFormat.Png;
 	                    break;
 	                case ".jpeg":
 	                case ".jpg":
-	                    bmp = ImageFormat.Jpeg;
+	                    format = ImageFormat.Jpeg;
 	                    break;
 	                case ".gif":
-	                    bmp = ImageFormat.Gif;
+	                    format = ImageFormat.Gif;
 	                    break;
 	                default:
 	                    // Only a NullReferenceException is caught here, so an unsupported
 	                    // extension, or a Save failure, reaches the caller.
 	                    throw new NotSupportedException("File extension is not supported");
 	                }
-	                bitmap2.Save(path, bmp);
+	                snapshot.Save(path, format);
 	            }
 	        }
 	        catch (NullReferenceException)
@@ -366,9 +366,9 @@ namespace DranoLor
 
 	    /// <summary>
 	    /// iTemp 1 to 6 picks the bordered preview pane: 1 and 2 are the live cameras, 3 to 6 are
-	    /// image panes. iT is the image slot 1 to 4, and strSelectIndex indexes strArrayAllPath.
+	    /// image panes. iT is the image slot 1 to 4, and iSelectIndex indexes strArrayAllPath.
 	    /// </summary>
-	    private void fStyleBorder(int iTemp, int iT, int strSelectIndex)
+	    private void fStyleBorder(int iTemp, int iT, int iSelectIndex)
 	    {
 	        fCapVisible();
 	        // Exactly one of sBorderStyle[1..6] ends up Solid. The array needs at least 7 entries.
@@ -430,13 +430,13 @@ namespace DranoLor
 	        }
 	        else if (iVideoImageSelect == 3 || iVideoImageSelect == 4 || iVideoImageSelect == 5 || iVideoImageSelect == 6)
 	        {
-	            // A zero strSelectIndex means the slot holds no saved file, so nothing is
+	            // A zero iSelectIndex means the slot holds no saved file, so nothing is
 	            // persisted for that pane.
-	            if (strSelectIndex > 0 && (iT >= 1 && iT <= 4))
+	            if (iSelectIndex > 0 && (iT >= 1 && iT <= 4))
 	            {
 	                bPicMainView[iT] = true;
 	                iDeviceOneTwo = iVideoImageSelect;
-	                strSelectimage[iT] = strArrayAllPath[Convert.ToInt16(strSelectIndex)];
+	                strSelectimage[iT] = strArrayAllPath[Convert.ToInt16(iSelectIndex)];
 	                CommonClass.Write("Setting", "SelectImage_" + iT, strSelectimage[iT]);
 	            }
 	        }
@@ -444,9 +444,9 @@ namespace DranoLor
 
 	    /// <summary>
 	    /// iSelectImage reflects which sources are open: 1 for none, 2 for camera 1 only, 3 for
-	    /// both. Camera 2 alone leaves the previous value. iA2 1 to 4 maps to panes 3 to 6.
+	    /// both. Camera 2 alone leaves the previous value. iSlot 1 to 4 maps to panes 3 to 6.
 	    /// </summary>
-	    private void btn_Picture_View(PictureBox picture, int strSelectIndex, int iA2)
+	    private void btn_Picture_View(PictureBox picture, int iSelectIndex, int iSlot)
 	    {
 	        if (bControlEnabled)
 	        {
@@ -462,26 +462,26 @@ namespace DranoLor
 	            {
 	                iSelectImage = 3;
 	            }
-	            if (iA2 == 1)
+	            if (iSlot == 1)
 	            {
 	                // fStyleBorder runs before the image is assigned, so the repaint it triggers
 	                // may still show the old image until the next paint.
-	                fStyleBorder(3, iA2, strSelectIndex);
+	                fStyleBorder(3, iSlot, iSelectIndex);
 	                pic_Main_Preview_3.Image = picture.Image;
 	            }
-	            else if (iA2 == 2)
+	            else if (iSlot == 2)
 	            {
-	                fStyleBorder(4, iA2, strSelectIndex);
+	                fStyleBorder(4, iSlot, iSelectIndex);
 	                pic_Main_Preview_4.Image = picture.Image;
 	            }
-	            else if (iA2 == 3)
+	            else if (iSlot == 3)
 	            {
-	                fStyleBorder(5, iA2, strSelectIndex);
+	                fStyleBorder(5, iSlot, iSelectIndex);
 	                pic_Main_Preview_5.Image = picture.Image;
 	            }
-	            else if (iA2 == 4)
+	            else if (iSlot == 4)
 	            {
-	                fStyleBorder(6, iA2, strSelectIndex);
+	                fStyleBorder(6, iSlot, iSelectIndex);
 	                pic_Main_Preview_6.Image = picture.Image;
 	            }
 	        }
@@ -495,10 +495,9 @@ namespace DranoLor
 	    private void btn_Main_Toolbar_MouseEnter(object sender, EventArgs e)
 	    {
 	        Button button = (Button)sender;
-	        string name = button.Name;
 	        Bitmap backgroundImage = null;
 	        Image oldImage = button.BackgroundImage;
-	        switch (name)
+	        switch (button.Name)
 	        {
 	        case "btn_Main_Toolbar_2":
 	            backgroundImage = new Bitmap(strReFilePath + "top\\Btn_o_2.bmp");
@@ -727,9 +726,9 @@ namespace DranoLor
 	        else
 	        {
 	            bBtnTop = true;
-	            Bitmap backgroundImage2 = new Bitmap(strReFilePath + "display-icon-up.png");
+	            Bitmap backgroundImage = new Bitmap(strReFilePath + "display-icon-up.png");
 	            btn_Main_Top.BackgroundImage?.Dispose();
-	            btn_Main_Top.BackgroundImage = backgroundImage2;
+	            btn_Main_Top.BackgroundImage = backgroundImage;
 	        }
 	        fCapVisible();
 	        fControlResizeVisible("top");
