@@ -151,13 +151,13 @@ namespace Valmelin
             try
             {
                 ManagementObjectSearcher searcher = new ManagementObjectSearcher("SELECT * from Win32_VideoController");
-                foreach (ManagementObject obj in searcher.Get())
+                foreach (ManagementObject videoController in searcher.Get())
                 {
                     // This takes the first controller that reports a current colour depth and
                     // resolution. Any WMI failure yields an empty string.
-                    if (obj["CurrentBitsPerPixel"] != null && obj["CurrentHorizontalResolution"] != null)
+                    if (videoController["CurrentBitsPerPixel"] != null && videoController["CurrentHorizontalResolution"] != null)
                     {
-                        resultVC = obj["Name"].ToString();
+                        resultVC = videoController["Name"].ToString();
                         break;
                     }
                 }
@@ -462,20 +462,20 @@ namespace Valmelin
 
         void VideoCaptureStart(string devPath, int width, int height, int fps, int iRotate, int vmrOpt = 0)
         {
-            // The ratio is the frame's width over its height, and h is the preview width that
+            // The ratio is the frame's width over its height, and newWidth is the preview width that
             // ratio needs at the current preview height. 1920x1080 gives 612 * 1.778 = 1088, and
             // 640x480 gives 816.
             float ratio = (float)width / (float)height;
             int w = picRecPreview.Width;
-            int h = (int)(picRecPreview.Height * ratio);
+            int newWidth = (int)(picRecPreview.Height * ratio);
 
             // The width is clamped to the current one, so it can only shrink across calls. After a
             // 4:3 start, a later 16:9 start stays at 816.
-            if (h > w)
+            if (newWidth > w)
             {
-                h = w;
+                newWidth = w;
             }
-            picRecPreview.Width = h;
+            picRecPreview.Width = newWidth;
             picRecPreview.Left = (grpRecPreview.Width / 2) - (picRecPreview.Width / 2);
 
             if (vidChannel != null)
@@ -507,16 +507,16 @@ namespace Valmelin
                     vidChannel.SetVideoSource(vidSrc);
 
                     int frameIndex = vidChannel.FrameIndex(0, width, height);
-                    Resolution aRes1 = vidChannel.VideoSource[0][frameIndex];
+                    Resolution selectedRes = vidChannel.VideoSource[0][frameIndex];
                     // The requested fps replaces the mode's AvgFps and is passed on as
                     // encoderInfo.fps, so a requested 0 reaches the encoder unchanged.
-                    aRes1.AvgFps = fps;
+                    selectedRes.AvgFps = fps;
 
                     // The handler is attached before Start, but ffmpegEncoder is created only
                     // afterwards, so the earliest frames can go unencoded.
                     vidChannel.frameEventHandler += new EventHandler<FrameEventArgs>(VideoChannelNewFrame);
                     vidChannel.SetMode((iRotate == 0) ? false : true, (vmrOpt == 0) ? false : true, true);
-                    vidChannel.Start(picRecPreview, aRes1);
+                    vidChannel.Start(picRecPreview, selectedRes);
 
                     //*************************************
                     //
@@ -527,7 +527,7 @@ namespace Valmelin
                     encoderInfo.filepath = strRecFilePath;
                     encoderInfo.width = width;
                     encoderInfo.height = height;
-                    encoderInfo.fps = (int)aRes1.AvgFps;
+                    encoderInfo.fps = (int)selectedRes.AvgFps;
 
                     // GPU or CPU Encoder
                     encoderInfo.encoder = iRecEncoder;
@@ -867,12 +867,12 @@ namespace Valmelin
 
             // A device, format and resolution must be selected, since an index of -1 throws. The
             // mode's AvgFps is raised to its MaxFps.
-            Resolution aRes1 = CameraChannel[devIdx].VideoSource[fmtIdx][resIdx];
-            aRes1.AvgFps = aRes1.MaxFps;
-            Trace.WriteLine("Res: " + aRes1.Width.ToString() + "x" + aRes1.Height.ToString());
+            Resolution selectedRes = CameraChannel[devIdx].VideoSource[fmtIdx][resIdx];
+            selectedRes.AvgFps = selectedRes.MaxFps;
+            Trace.WriteLine("Res: " + selectedRes.Width.ToString() + "x" + selectedRes.Height.ToString());
 
             CameraChannel[devIdx].frameEventHandler += new EventHandler<FrameEventArgs>(VideoChannelNewFrame);
-            CameraChannel[devIdx].Start(picRecPreview, aRes1);
+            CameraChannel[devIdx].Start(picRecPreview, selectedRes);
         }
 
         private void PreviewStop()
@@ -900,13 +900,13 @@ namespace Valmelin
             fmtIdx = cbVideoFormat.SelectedIndex;
             resIdx = cbVideoResolution.SelectedIndex;
 
-            Resolution aRes1 = CameraChannel[devIdx].VideoSource[fmtIdx][resIdx];
+            Resolution selectedRes = CameraChannel[devIdx].VideoSource[fmtIdx][resIdx];
 
             FFmpegManagerLib.EncodeInfo encoderInfo;
             encoderInfo.filepath = strFilePath;
-            encoderInfo.width = aRes1.Width;
-            encoderInfo.height = aRes1.Height;
-            encoderInfo.fps = (int)aRes1.AvgFps;
+            encoderInfo.width = selectedRes.Width;
+            encoderInfo.height = selectedRes.Height;
+            encoderInfo.fps = (int)selectedRes.AvgFps;
 
             // GPU or CPU Encoder
             encoderInfo.encoder = iRecEncoder;
