@@ -361,7 +361,7 @@ namespace Valmelin
             // ullTotalPhys is total physical memory in bytes, and dividing by 1024 and then 1000
             // gives roughly megabytes. 8 GiB (8589934592 bytes) gives about 8388, and 6 GiB gives
             // about 6291.
-            double availableRAM = NativeWin32.GlobalMemoryStatus().ullTotalPhys / 1024 / 1000;
+            double totalRAM = NativeWin32.GlobalMemoryStatus().ullTotalPhys / 1024 / 1000;
 
             DirectShowLib.DsDevice vidDevice = null;
 
@@ -401,7 +401,7 @@ namespace Valmelin
                 // At or below 6888, a request of 1080 lines or more is captured at 1280x720 while
                 // mp4Width/mp4Height keep the requested size. With the numbers above, 6 GiB
                 // captures at 720p and 8 GiB at full size.
-                if (availableRAM <= 6888)
+                if (totalRAM <= 6888)
                 { 
                     newWidth = 1280;
                     newHeight = 720;
