@@ -19,7 +19,7 @@ namespace Valmelin
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(RecordingForm));
             this.pnl_Recording_View = new System.Windows.Forms.Panel();
             this.pnl_Top = new System.Windows.Forms.Panel();
-            this.label16 = new System.Windows.Forms.Label();
+            this.lbl_Rec_Time = new System.Windows.Forms.Label();
             this.grp_Rec_Preview = new System.Windows.Forms.GroupBox();
             this.lbl_Pic = new System.Windows.Forms.Label();
             this.pic_Rec_Preview = new System.Windows.Forms.PictureBox();
@@ -48,7 +48,7 @@ namespace Valmelin
             // 
             // pnl_Top
             // 
-            this.pnl_Top.Controls.Add(this.label16);
+            this.pnl_Top.Controls.Add(this.lbl_Rec_Time);
             this.pnl_Top.Location = new System.Drawing.Point(3, 2);
             this.pnl_Top.Name = "pnl_Top";
             this.pnl_Top.Size = new System.Drawing.Size(1083, 29);
@@ -56,16 +56,16 @@ namespace Valmelin
             this.pnl_Top.MouseDown += new System.Windows.Forms.MouseEventHandler(this.pnl_Top_MouseDown);
             this.pnl_Top.MouseMove += new System.Windows.Forms.MouseEventHandler(this.pnl_Top_MouseMove);
             // 
-            // label16
+            // lbl_Rec_Time
             // 
-            this.label16.AutoSize = true;
-            this.label16.Font = new System.Drawing.Font("Tahoma", 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.label16.ForeColor = System.Drawing.Color.Red;
-            this.label16.Location = new System.Drawing.Point(6, 8);
-            this.label16.Name = "label16";
-            this.label16.Size = new System.Drawing.Size(73, 16);
-            this.label16.TabIndex = 45;
-            this.label16.Text = "Recording";
+            this.lbl_Rec_Time.AutoSize = true;
+            this.lbl_Rec_Time.Font = new System.Drawing.Font("Tahoma", 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lbl_Rec_Time.ForeColor = System.Drawing.Color.Red;
+            this.lbl_Rec_Time.Location = new System.Drawing.Point(6, 8);
+            this.lbl_Rec_Time.Name = "lbl_Rec_Time";
+            this.lbl_Rec_Time.Size = new System.Drawing.Size(73, 16);
+            this.lbl_Rec_Time.TabIndex = 45;
+            this.lbl_Rec_Time.Text = "Recording";
             // 
             // grp_Rec_Preview
             // 
@@ -167,6 +167,6 @@ namespace Valmelin
         private System.Windows.Forms.Label lbl_Pic;
         private System.Windows.Forms.Timer tim_Rec;
         private System.Windows.Forms.Panel pnl_Top;
-        private System.Windows.Forms.Label label16;
+        private System.Windows.Forms.Label lbl_Rec_Time;
     }
 }

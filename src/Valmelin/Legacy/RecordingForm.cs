@@ -440,7 +440,7 @@ namespace Valmelin
             lbl_Pic.Visible = IsRecDispVisible;
             IsRecDispVisible = (IsRecDispVisible == true) ? false : true;
 
-            label16.Text = TimeSpan.FromSeconds(RecordSeconds).ToString();
+            lbl_Rec_Time.Text = TimeSpan.FromSeconds(RecordSeconds).ToString();
 
             tim_Rec.Interval = 1000;
             tim_Rec.Enabled = true;
