@@ -109,8 +109,7 @@ namespace Valmelin
         {
             try
             {
-                int iMessageID = m.Msg;
-                switch (iMessageID)
+                switch (m.Msg)
                 {
                     case WM_COPYDATA:
                         break;
