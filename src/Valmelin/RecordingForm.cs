@@ -103,24 +103,24 @@ namespace Valmelin
                 // sets width 1920, height 1080 and fps 30, and leaves encoder, bitrate and quality
                 // at 0. It needs at least one 'x' and every part must be an integer, or the
                 // constructor throws.
-                var stringArr = MainClass.args[1].Split('x');
-                iRecWidth = Convert.ToInt32(stringArr[0]);
-                iRecHeight = Convert.ToInt32(stringArr[1]);
-                if (stringArr.Count() >= 3)
+                var strRecSize = MainClass.args[1].Split('x');
+                iRecWidth = Convert.ToInt32(strRecSize[0]);
+                iRecHeight = Convert.ToInt32(strRecSize[1]);
+                if (strRecSize.Count() >= 3)
                 {
-                    iRecFps = Convert.ToInt32(stringArr[2]);
+                    iRecFps = Convert.ToInt32(strRecSize[2]);
                 }
-                if (stringArr.Count() >= 4)
+                if (strRecSize.Count() >= 4)
                 {
-                    iRecEncoder = Convert.ToInt32(stringArr[3]);
+                    iRecEncoder = Convert.ToInt32(strRecSize[3]);
                 }
-                if (stringArr.Count() >= 5)
+                if (strRecSize.Count() >= 5)
                 {
-                    iRecBitrate = Convert.ToInt32(stringArr[4]);
+                    iRecBitrate = Convert.ToInt32(strRecSize[4]);
                 }
-                if (stringArr.Count() >= 6)
+                if (strRecSize.Count() >= 6)
                 {
-                    iRecQuality = Convert.ToInt32(stringArr[5]);
+                    iRecQuality = Convert.ToInt32(strRecSize[5]);
                 }
             }
             if (MainClass.args.Length > 2)
