@@ -109,8 +109,7 @@ namespace Valmelin
         {
             try
             {
-                int iMessageID = m.Msg;
-                switch (iMessageID)
+                switch (m.Msg)
                 {
                     case WM_COPYDATA:
                         break;
@@ -440,7 +439,7 @@ namespace Valmelin
             lbl_Pic.Visible = IsRecDispVisible;
             IsRecDispVisible = (IsRecDispVisible == true) ? false : true;
 
-            label16.Text = TimeSpan.FromSeconds(RecordSeconds).ToString();
+            lbl_Rec_Time.Text = TimeSpan.FromSeconds(RecordSeconds).ToString();
 
             tim_Rec.Interval = 1000;
             tim_Rec.Enabled = true;
