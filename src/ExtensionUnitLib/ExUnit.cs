@@ -176,18 +176,11 @@ namespace ExtensionUnitLib
         public const int EX_ROTATION_CONTROL = 0x0A;                  // 0x0A: USB10_ROTATION_CONTROL
         //Not available to 85XX
         public const int EX_MD_CONTROL = 0x0B;                        // 0x0B: USB10_MD_CONTROL
-        /// <summary>
-        /// Besides naming a selector, this value 0x0C is the shift XuPeCmdSet and XuPeCmdGetGroup
-        /// use to place the group in bits 12 to 15. Changing it changes every composed command.
-        /// </summary>
         public const int EX_UPDATE_CAMCODE_CONTROL = 0x0C;            // 0x0C: USB10_UPDATE_CAMCODE_CONTROL
         public const int EX_PROPERTY_CONTROL = 0x0D;                  // 0x0D: USB10_PROPERTY_CONTROL
 
         public const int EX_LINUX_FIRMWARE_UPDATE_CONTROL = 0x0E;  //Linux
 
-        /// <summary>
-        /// This value 0x0F also serves as the 4-bit mask for the group nibble in XuPeCmdSet.
-        /// </summary>
         public const int EX_SYNC_CONTROL = 0x0F;  //For PE COMBO interface  reserved for sync command
         public const int EX_GIOCTL_CONTROL = 0x10;        //Common-GPIO control for 86XX
         public const int EX_PROPERTY_EX_CONTROL = 0x11;   // 17: USB10_PROPERTY_EX_CONTROL
@@ -405,15 +398,15 @@ namespace ExtensionUnitLib
             // Only the low 16 bits of pid are read. The high byte of those must be 0x90 and the
             // low byte 0x58 to 0x5F inclusive. For example 0x905A gives true, while 0x9060 and
             // 0x915A give false.
-            int vid = (int)(pid >> 8) & 0xff;
+            int pidHigh = (pid >> 8) & 0xff;
 
-            if (pid == 0 || vid != 0x90)
+            if (pid == 0 || pidHigh != 0x90)
             {
                 return false;
             }
 
-            int val = pid & 0xff;
-            if (val < 0x58 || val > 0x5f)
+            int pidLow = pid & 0xff;
+            if (pidLow < 0x58 || pidLow > 0x5f)
             {
                 return false;
             }
@@ -431,15 +424,15 @@ namespace ExtensionUnitLib
             // Same high byte 0x90 as IsEvaDevice, but the low byte must be 0x40 to 0x4F, with the
             // upper bound exclusive. The two ranges do not overlap, so no pid passes both tests.
             // For example 0x904F gives true and 0x9050 false.
-            int vid = (int)(pid >> 8) & 0xff;
+            int pidHigh = (pid >> 8) & 0xff;
 
-            if (pid == 0 || vid != 0x90)
+            if (pid == 0 || pidHigh != 0x90)
             {
                 return false;
             }
 
-            int val = pid & 0xff;
-            if (val < 0x40 || val >= 0x50)
+            int pidLow = pid & 0xff;
+            if (pidLow < 0x40 || pidLow >= 0x50)
             {
                 return false;
             }
@@ -475,7 +468,7 @@ namespace ExtensionUnitLib
             // The group is cut to 4 bits and shifted into bits 12 to 15, and the type is cut to 12
             // bits. For example XU_SCMD_CALIB_DATA with CMD_GRP_SET gives (0x08 << 12) | 0x002 =
             // 0x8002. Group bits above 0x0F are dropped, so group 0x18 composes the same as 0x08.
-            return (UInt16)((((cmdGrp) & EX_SYNC_CONTROL) << EX_UPDATE_CAMCODE_CONTROL) | ((cmdType & 0xfff)));
+            return (UInt16)((((cmdGrp) & 0x0f) << 12) | ((cmdType & 0xfff)));
         }
 
         /// <summary>
@@ -502,7 +495,7 @@ namespace ExtensionUnitLib
         {
             // Reverses the group placement of XuPeCmdSet and discards the type bits. For example
             // 0x8002 >> 12 & 0x0F gives 0x08.
-            return (byte)((((cmd) >> EX_UPDATE_CAMCODE_CONTROL) & 0x0f));
+            return (byte)((((cmd) >> 12) & 0x0f));
         }
 
         /// <summary>
@@ -513,9 +506,9 @@ namespace ExtensionUnitLib
         public static int CreateExUnitInstance(string devAlias)
         {
             // The delay call takes no instance id. Every creation therefore resets the
-            // library-wide delay to 10 ms, the same value as EXUNIT_REQ_DELAY, before the instance
+            // library-wide delay to EXUNIT_REQ_DELAY (10 ms) before the instance
             // is opened.
-            GTXU_SetRequestDelay(10);
+            GTXU_SetRequestDelay(EXUNIT_REQ_DELAY);
             return GTXU_CreateInstance(devAlias);
         }
 
