@@ -145,8 +145,8 @@ namespace CommonUtilsLib
         }
         public enum ScopeMode
         {
-            LABEL_COMPARE = 1,
-            CAP_TEMP_RANGE = 10
+            SLAB = 1,
+            CAPILLARY = 10
         }
         public enum RulerMask
         {

@@ -47,7 +47,7 @@ namespace SybeVia
             int iCapRuler = TheForm.GetCapRulerPosition();
             // In capillary mode a ruler is always shown. The BOTTOM bit picks bottom over top, and
             // Disable is greyed out.
-            if(iScopeMode == (int)CommonClass.ScopeMode.CAP_TEMP_RANGE) {
+            if(iScopeMode == (int)CommonClass.ScopeMode.CAPILLARY) {
                 if ((iCapRuler & (int)CommonClass.RulerMask.BOTTOM) == 0) {
                     btnCapRulerTop.Checked = true;
                 } else {
@@ -56,7 +56,7 @@ namespace SybeVia
 
                 btnCapRulerDisable.Enabled = false; //cannot be disabled in capillary
             }
-            else if(iScopeMode == (int)CommonClass.ScopeMode.LABEL_COMPARE) {
+            else if(iScopeMode == (int)CommonClass.ScopeMode.SLAB) {
                 // DISABLE is tested first. The BOTTOM bit only matters when the ruler is enabled.
                 if ((iCapRuler & (int)CommonClass.RulerMask.DISABLE) != (int)CommonClass.RulerMask.DISABLE) {
                     if ((iCapRuler & (int)CommonClass.RulerMask.BOTTOM) == 0) {
@@ -250,8 +250,8 @@ namespace SybeVia
         private bool OnCheckCapillary()
         {
             // Orientation requires capillary mode. Ruler changes in OnCheckCapRuler also allow
-            // label compare.
-            if(TheForm.GetScopeMode() != (int)CommonClass.ScopeMode.CAP_TEMP_RANGE) {
+            // slab mode.
+            if(TheForm.GetScopeMode() != (int)CommonClass.ScopeMode.CAPILLARY) {
                 MessageBox.Show("The scope is not in capillary mode!", CommonClass.PROGRAM_TITLE, MessageBoxButtons.OK);
                 return false;
             }
@@ -261,8 +261,8 @@ namespace SybeVia
 
         private bool OnCheckCapRuler()
         {
-            if (TheForm.GetScopeMode() != (int)CommonClass.ScopeMode.CAP_TEMP_RANGE &&
-                TheForm.GetScopeMode() != (int)CommonClass.ScopeMode.LABEL_COMPARE) {
+            if (TheForm.GetScopeMode() != (int)CommonClass.ScopeMode.CAPILLARY &&
+                TheForm.GetScopeMode() != (int)CommonClass.ScopeMode.SLAB) {
                 MessageBox.Show("The scope is not in capillary mode!", CommonClass.PROGRAM_TITLE, MessageBoxButtons.OK);
                 return false;
             }
