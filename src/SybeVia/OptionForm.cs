@@ -232,7 +232,7 @@ namespace SybeVia
             cbEncoder.SelectedIndex = CommonClass.iRecEncoder;
             // The default bitrate is stored immediately, so it survives even if OK is never
             // pressed.
-            CommonClass.iRecBitrate = 2000;
+            CommonClass.iRecBitrate = CommonClass.DEF_REC_BITRATE;
             txtRecBitrate.Text = CommonClass.iRecBitrate.ToString();
             txtRecBitrate.Enabled = false;
             
