@@ -629,7 +629,7 @@ namespace CommonUtilsLib
 
             if (prefix == VIDEODIR_NAME)
             {
-                ext = ".png"; ;
+                ext = ".png";
             }
 
             fullName = dir + "\\"

@@ -141,8 +141,8 @@ namespace CommonUtilsLib
                 {
                     File.Delete(APP_LOG_PATH);
                     Thread.Sleep(100);
-                    using (StreamWriter text = File.CreateText(APP_LOG_PATH))
-                        text.WriteLine("# File: " + APP_LOG_PATH + "\r\n");
+                    using (StreamWriter writer = File.CreateText(APP_LOG_PATH))
+                        writer.WriteLine("# File: " + APP_LOG_PATH + "\r\n");
                 }
                 using (StreamWriter streamWriter = File.AppendText(APP_LOG_PATH))
                     Log(logMessage, streamWriter);
@@ -174,9 +174,9 @@ namespace CommonUtilsLib
             [CallerLineNumber] int lineNumber = 0,
             [CallerMemberName] string caller = null)
         {
-            string str = "> " + caller + "():" + lineNumber + ": " + message;
-            Console.WriteLine(str);
-            LogWriter(str);
+            string line = "> " + caller + "():" + lineNumber + ": " + message;
+            Console.WriteLine(line);
+            LogWriter(line);
         }
 
         public static void MessageShow(
