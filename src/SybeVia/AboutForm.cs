@@ -48,7 +48,7 @@ namespace SybeVia
             this.Text = "About " + CommonClass.PROGRAM_NAME;
 
             String szGraphics = "";
-            String szGraphics2 = "";
+            String szGpuName = "";
             String szMemory = "";
             int i32gpuCnt = 0;
 
@@ -96,9 +96,9 @@ namespace SybeVia
             CommonUtils.PrintLine(lbl_About_Board.Text);
 
 
-            ManagementObjectSearcher board_search2 = new ManagementObjectSearcher("SELECT * from Win32_VideoController");
+            ManagementObjectSearcher video_search = new ManagementObjectSearcher("SELECT * from Win32_VideoController");
             // Prefer the first adapter that reports an active display mode, and stop there.
-            foreach (ManagementObject mo in board_search2.Get())
+            foreach (ManagementObject mo in video_search.Get())
             {
                 if (mo["CurrentBitsPerPixel"] != null && mo["CurrentHorizontalResolution"] != null)
                 {
@@ -111,16 +111,16 @@ namespace SybeVia
             // skipping any whose name contains "Mirage".
             if (String.IsNullOrEmpty(szGraphics))
             {
-                ManagementObjectSearcher board_search3 = new ManagementObjectSearcher("SELECT Name from Win32_VideoController");
-                foreach (ManagementObject mo in board_search3.Get())
+                ManagementObjectSearcher video_name_search = new ManagementObjectSearcher("SELECT Name from Win32_VideoController");
+                foreach (ManagementObject mo in video_name_search.Get())
                 {
-                    szGraphics2 = mo["Name"].ToString();
-                    CommonUtils.PrintLine(szGraphics2);
-                    if (!szGraphics2.Contains("Mirage"))
+                    szGpuName = mo["Name"].ToString();
+                    CommonUtils.PrintLine(szGpuName);
+                    if (!szGpuName.Contains("Mirage"))
                     {
                         if (szGraphics.Length > 0)
                             szGraphics += ",";
-                        szGraphics += szGraphics2;
+                        szGraphics += szGpuName;
                         if (++i32gpuCnt >= 2)
                             break;	//최대 2개까지만 표시함
                     }
@@ -130,8 +130,8 @@ namespace SybeVia
             CommonUtils.PrintLine(lbl_About_Graphic.Text);
 
 
-            String version1 = "";
-            String reldate1 = "";
+            String szVersion = "";
+            String szDate = "";
             String SN = "";
 
             // Clears the designer placeholder text so no placeholder shows for any slot.
@@ -178,28 +178,28 @@ namespace SybeVia
                     {
                         // Version is packed as major in bits 24-31, minor in bits 16-23 and patch
                         // in the low 16 bits, e.g. 0x01030005 gives "V1.3.5".
-                        version1 = String.Format("V{0}.{1}.{2}", version >> 24 & 0xFF, version >> 16 & 0xFF, version & 0xFFFF);
+                        szVersion = String.Format("V{0}.{1}.{2}", version >> 24 & 0xFF, version >> 16 & 0xFF, version & 0xFFFF);
                         // Production date wins over release date when set. Both pack year in the
                         // high 16 bits, month in bits 8-15 and day in the low 8, e.g. 0x07E70C1F
                         // gives "2023/12/31".
                         if (proddate != 0)
-                            reldate1 = String.Format("{0}/{1:D2}/{2:D2}", proddate >> 16 & 0xFFFF, proddate >> 8 & 0xFF, proddate & 0xFF);
+                            szDate = String.Format("{0}/{1:D2}/{2:D2}", proddate >> 16 & 0xFFFF, proddate >> 8 & 0xFF, proddate & 0xFF);
                         else
-                            reldate1 = String.Format("{0}/{1:D2}/{2:D2}", reldate >> 16 & 0xFFFF, reldate >> 8 & 0xFF, reldate & 0xFF);
+                            szDate = String.Format("{0}/{1:D2}/{2:D2}", reldate >> 16 & 0xFFFF, reldate >> 8 & 0xFF, reldate & 0xFF);
                     } else
                     {
-                        version1 = firmware_version;
-                        reldate1 = release_date;
+                        szVersion = firmware_version;
+                        szDate = release_date;
                     }
 
                     // The serial is appended in brackets only when it is present.
                     if (!String.IsNullOrEmpty(SN))
-                        fwList[i].Text = version1 + " " + CommonClass.LensGroupName(lensDriver[i], lensGroup[i]) 
+                        fwList[i].Text = szVersion + " " + CommonClass.LensGroupName(lensDriver[i], lensGroup[i]) 
                                             + "   [" + SN + "]";
                     else
-                        fwList[i].Text = version1 + " " + CommonClass.LensGroupName(lensDriver[i], lensGroup[i]);
+                        fwList[i].Text = szVersion + " " + CommonClass.LensGroupName(lensDriver[i], lensGroup[i]);
 
-                    fwDateList[i].Text = reldate1;
+                    fwDateList[i].Text = szDate;
                     CommonUtils.PrintLine(fwList[i].Text);
                     CommonUtils.PrintLine(fwDateList[i].Text);
                 }
@@ -221,10 +221,9 @@ namespace SybeVia
 
         private void AboutForm_Paint(object sender, PaintEventArgs e)
         {
-            var graphics = e.Graphics;
             // A 3-pixel gray border, inset on left and top and outset on right and bottom, gives a
             // raised frame.
-            System.Windows.Forms.ControlPaint.DrawBorder(graphics, this.ClientRectangle,
+            System.Windows.Forms.ControlPaint.DrawBorder(e.Graphics, this.ClientRectangle,
                                                 System.Drawing.Color.Gray, 3, ButtonBorderStyle.Inset, //left
                                                 System.Drawing.Color.Gray, 3, ButtonBorderStyle.Inset,//top
                                                 System.Drawing.Color.Gray, 3, ButtonBorderStyle.Outset,//right
