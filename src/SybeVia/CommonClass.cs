@@ -61,10 +61,10 @@ namespace SybeVia
     /// <summary>
     /// Per-channel settings are sized to MAX_CHANNEL.
     /// </summary>
-    public static bool[] IsRotated = new bool[4];
-    public static Color[] rulerColor = new Color[4];
-    public static float[] rulerWidth = new float[4];
-    public static int[] rulerLength = new int[4];
+    public static bool[] IsRotated = new bool[CommonClass.MAX_CHANNEL];
+    public static Color[] rulerColor = new Color[CommonClass.MAX_CHANNEL];
+    public static float[] rulerWidth = new float[CommonClass.MAX_CHANNEL];
+    public static int[] rulerLength = new int[CommonClass.MAX_CHANNEL];
     public static string strDrawText_1 = "";
     public static string strDrawText_2 = "";
     public static string strDrawText_3 = "";
@@ -204,31 +204,31 @@ namespace SybeVia
         resolution = CommonClass.ResolutionAlias(width);
       switch (scopeMode)
       {
-        case 0:
+        case CommonClass.G_SCOPE_X40_MODE:
           name = "x40 / " + resolution;
           break;
-        case 1:
+        case CommonClass.G_SCOPE_X250_MODE:
           name = "x250 / " + resolution;
           break;
-        case 2:
+        case CommonClass.G_SCOPE_X180_MODE:
           name = "x180 / " + resolution;
           break;
-        case 4:
+        case CommonClass.G_SCOPE_X100_MODE:
           name = "x100 / " + resolution;
           break;
-        case 5:
+        case CommonClass.G_SCOPE_TEMP_MODE:
           name = "Temperature";
           break;
-        case 7:
+        case CommonClass.G_SCOPE_X100_E_MODE:
           name = "OtoScope: 100X";
           break;
-        case 8:
+        case CommonClass.G_SCOPE_X40_E_MODE:
           name = "OtoScope";
           break;
-        case 9:
+        case CommonClass.G_SCOPE_X40_EYE_E_MODE:
           name = "EyeScope";
           break;
-        case 10:
+        case CommonClass.G_SCOPE_X250_M_MODE:
           name = "Capillary";
           break;
         default:
@@ -247,19 +247,19 @@ namespace SybeVia
     public static int ScopeModeIndex(int scopeMode)
     {
       int index = 0;
-      if (scopeMode == 4)
+      if (scopeMode == CommonClass.G_SCOPE_X100_MODE)
         index = 3;
-      else if (scopeMode == 2)
+      else if (scopeMode == CommonClass.G_SCOPE_X180_MODE)
         index = 2;
-      else if (scopeMode == 1)
+      else if (scopeMode == CommonClass.G_SCOPE_X250_MODE)
         index = 1;
-      else if (scopeMode == 8)
+      else if (scopeMode == CommonClass.G_SCOPE_X40_E_MODE)
         index = 0;
-      else if (scopeMode == 9)
+      else if (scopeMode == CommonClass.G_SCOPE_X40_EYE_E_MODE)
         index = 0;
-      else if (scopeMode == 10)
+      else if (scopeMode == CommonClass.G_SCOPE_X250_M_MODE)
         index = 1;
-      else if (scopeMode == 7)
+      else if (scopeMode == CommonClass.G_SCOPE_X100_E_MODE)
         index = 3;
       return index;
     }
@@ -273,8 +273,7 @@ namespace SybeVia
     {
       if (driver >> 4 != 0)
         return driver >> 4 != 2 ? (driver >> 4 != 3 ? "S" + type.ToString() : "L" + type.ToString()) : "M" + type.ToString();
-      CommonClass.LensTypeInfo[] lensTypeTable = CommonClass.LensTypeTable;
-      foreach (CommonClass.LensTypeInfo lensTypeInfo in lensTypeTable)
+      foreach (CommonClass.LensTypeInfo lensTypeInfo in CommonClass.LensTypeTable)
       {
         if (lensTypeInfo.type == type)
           return lensTypeInfo.name;
@@ -336,10 +335,10 @@ namespace SybeVia
     {
       try
       {
-        Process processById = Process.GetProcessById(pid);
-        if (processById == null)
+        Process process = Process.GetProcessById(pid);
+        if (process == null)
           return;
-        processById.Kill();
+        process.Kill();
       }
       catch (Exception ex)
       {
@@ -349,14 +348,14 @@ namespace SybeVia
 
     public static bool IsProcessRunning(string strPro)
     {
-      bool flag = false;
+      bool isRunning = false;
       try
       {
         foreach (Process process in Process.GetProcesses())
         {
           if (process.ProcessName == strPro)
           {
-            flag = true;
+            isRunning = true;
             break;
           }
         }
@@ -365,7 +364,7 @@ namespace SybeVia
       {
         CommonClass.PrintLine(ex.Message);
       }
-      return flag;
+      return isRunning;
     }
 
     /// <summary>
@@ -375,10 +374,10 @@ namespace SybeVia
     /// </summary>
     public static void GetDeviceId(string sMonikerString, ref string sVid, ref string sPid)
     {
-      string[] strArray = sMonikerString.Split('#');
-      sVid = strArray[1].Substring(4, 4);
-      sPid = strArray[1].Substring(13, 4);
-      Trace.WriteLine(strArray[1] + "," + sVid + "," + sPid);
+      string[] parts = sMonikerString.Split('#');
+      sVid = parts[1].Substring(4, 4);
+      sPid = parts[1].Substring(13, 4);
+      Trace.WriteLine(parts[1] + "," + sVid + "," + sPid);
     }
 
     /// <summary>
@@ -409,17 +408,17 @@ namespace SybeVia
     /// every part parses as an int. An empty part between two dashes therefore fails, and because
     /// '-' is the separator, no part can be negative.
     /// </summary>
-    public static bool MediaNameValidate(string path, int minToken = 6)
+    public static bool MediaNameValidate(string path, int minToken = CommonClass.MEDIA_NAME_TOKEN_MIN)
     {
       if (string.IsNullOrEmpty(path))
         return false;
       string fileNameWithoutExtension = Path.GetFileNameWithoutExtension(path);
       if (string.IsNullOrEmpty(fileNameWithoutExtension))
         return false;
-      string[] strArray = fileNameWithoutExtension.Split('-');
-      if (strArray.Length < minToken)
+      string[] tokens = fileNameWithoutExtension.Split('-');
+      if (tokens.Length < minToken)
         return false;
-      foreach (string s in strArray)
+      foreach (string s in tokens)
       {
         int result = 0;
         if (!int.TryParse(s, out result))
@@ -675,28 +674,28 @@ namespace SybeVia
     public static CommonClass.DeviceStatus decodeCamInfoTag(string sMsg)
     {
       CommonClass.DeviceStatus deviceStatus = default(CommonClass.DeviceStatus);
-      string[] strArray = sMsg.Split('/');
-      for (int index = 0; index < strArray.Length; ++index)
+      string[] tokens = sMsg.Split('/');
+      for (int index = 0; index < tokens.Length; ++index)
       {
-        string str = strArray[index].Substring(0, 2);
-        if (str.Equals("SM"))
-          deviceStatus.scopeMode = Convert.ToInt32(strArray[index].Substring(3));
-        else if (str.Equals("LF"))
-          deviceStatus.lensFocus = Convert.ToInt32(strArray[index].Substring(3));
-        else if (str.Equals("OR"))
-          deviceStatus.outRange = Convert.ToInt32(strArray[index].Substring(3));
-        else if (str.Equals("DZ"))
-          deviceStatus.digiZoom = Convert.ToInt32(strArray[index].Substring(3));
-        else if (str.Equals("LD"))
-          deviceStatus.lensDriver = Convert.ToInt32(strArray[index].Substring(3));
-        else if (str.Equals("LT"))
-          deviceStatus.lensType = Convert.ToInt32(strArray[index].Substring(3));
-        else if (str.Equals("PD"))
-          deviceStatus.pixDist = Convert.ToSingle(strArray[index].Substring(3));
-        else if (str.Equals("PW"))
-          deviceStatus.pixWidth = Convert.ToInt32(strArray[index].Substring(3));
-        else if (str.Equals("PH"))
-          deviceStatus.pixHeight = Convert.ToInt32(strArray[index].Substring(3));
+        string code = tokens[index].Substring(0, 2);
+        if (code.Equals("SM"))
+          deviceStatus.scopeMode = Convert.ToInt32(tokens[index].Substring(3));
+        else if (code.Equals("LF"))
+          deviceStatus.lensFocus = Convert.ToInt32(tokens[index].Substring(3));
+        else if (code.Equals("OR"))
+          deviceStatus.outRange = Convert.ToInt32(tokens[index].Substring(3));
+        else if (code.Equals("DZ"))
+          deviceStatus.digiZoom = Convert.ToInt32(tokens[index].Substring(3));
+        else if (code.Equals("LD"))
+          deviceStatus.lensDriver = Convert.ToInt32(tokens[index].Substring(3));
+        else if (code.Equals("LT"))
+          deviceStatus.lensType = Convert.ToInt32(tokens[index].Substring(3));
+        else if (code.Equals("PD"))
+          deviceStatus.pixDist = Convert.ToSingle(tokens[index].Substring(3));
+        else if (code.Equals("PW"))
+          deviceStatus.pixWidth = Convert.ToInt32(tokens[index].Substring(3));
+        else if (code.Equals("PH"))
+          deviceStatus.pixHeight = Convert.ToInt32(tokens[index].Substring(3));
       }
       return deviceStatus;
     }
@@ -704,10 +703,9 @@ namespace SybeVia
     public static string FilePathToFileUrl(string filePath)
     {
       StringBuilder stringBuilder = new StringBuilder();
-      string str = filePath;
-      for (int index = 0; index < str.Length; ++index)
+      for (int index = 0; index < filePath.Length; ++index)
       {
-        char ch = str[index];
+        char ch = filePath[index];
         if (ch >= 'a' && ch <= 'z' || ch >= 'A' && ch <= 'Z' || ch >= '0' && ch <= '9' || ch == '+' || ch == '/' || ch == ':' || ch == '.' || ch == '-' || ch == '_' || ch == '~' || ch > 255)
         {
           stringBuilder.Append(ch);
