@@ -145,8 +145,8 @@ namespace CommonUtilsLib
         }
         public enum ScopeMode
         {
-            LABEL_COMPARE = 1,
-            CAP_TEMP_RANGE = 10
+            SLAB = 1,
+            CAPILLARY = 10
         }
         public enum RulerMask
         {
@@ -629,7 +629,7 @@ namespace CommonUtilsLib
 
             if (prefix == VIDEODIR_NAME)
             {
-                ext = ".png"; ;
+                ext = ".png";
             }
 
             fullName = dir + "\\"
