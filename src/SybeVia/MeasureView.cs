@@ -47,7 +47,7 @@ namespace SybeVia
         private bool IsStillCaptured;
         private uint frameCount = 0;
         public string strMeasureImage = "";
-        private const int FRAME_SLEEP_DEFAULT = (int)50;
+        private const int FRAME_SLEEP_DEFAULT = 50;
         /// <summary>
         /// Sleep after each displayed frame. It sets the maximum display rate.
         /// </summary>
@@ -63,9 +63,9 @@ namespace SybeVia
         private bool ImageFrameThreadRunning;
         private Image currentBackgroundImage;
 
-        private SybeVia.Model.Graphic[] graphList = new SybeVia.Model.Graphic[4];
-        public string[] deviceList = new string[4];
-        public int[] channelList = new int[4];
+        private SybeVia.Model.Graphic[] graphList = new SybeVia.Model.Graphic[CommonClass.MAX_CHANNEL];
+        public string[] deviceList = new string[CommonClass.MAX_CHANNEL];
+        public int[] channelList = new int[CommonClass.MAX_CHANNEL];
         BlockingQueue<Bitmap> imageFrameQueue = new BlockingQueue<Bitmap>();        
 
         private System.ComponentModel.IContainer components;
@@ -137,7 +137,7 @@ namespace SybeVia
             }
 
             SetToolBarButtonState("Select");
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < CommonClass.MAX_CHANNEL; i++)
             {
                 graphList[i] = new SybeVia.Model.Graphic();
             }
@@ -415,7 +415,7 @@ namespace SybeVia
             data[3] = 0;
 
             CommonClass.bNewDraw = false;
-            ExUnit.SendExUnit(iCurrentEID, 0x5, data, 4, true);
+            ExUnit.SendExUnit(iCurrentEID, ExUnit.EX_ISP_EFFECT_CONTROL, data, 4, true);
 
             return 0;
         }
@@ -534,7 +534,7 @@ namespace SybeVia
                             OnVideoPreviewInit();
                         }
                     }
-                    if (OnAutoFocus != null) OnAutoFocus((int)iWindowSelect, 0);
+                    if (OnAutoFocus != null) OnAutoFocus(iWindowSelect, 0);
                     break;
             }
             if (iSelect == DrawItem.NONE)
@@ -653,8 +653,7 @@ namespace SybeVia
         {
             using (Image image = Image.FromFile(path.Replace('\\', '/')))
             {
-                Bitmap bitmap = new Bitmap(image);
-                return bitmap;
+                return new Bitmap(image);
             }
         }
 
@@ -1358,7 +1357,7 @@ namespace SybeVia
             Thread.Sleep(FRAME_SLEEP_DEFAULT);
             if (OnCloseMeasurement != null)
             {
-                OnCloseMeasurement((int)iWindowSelect, Convert.ToInt32(IsStillCaptured));
+                OnCloseMeasurement(iWindowSelect, Convert.ToInt32(IsStillCaptured));
             }
         }
 
