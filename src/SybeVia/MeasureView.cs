@@ -167,9 +167,9 @@ namespace SybeVia
         }
 
 
-        #region MainView Event
+        #region MeasureView Event
 
-        private void MainView_Load(object sender, EventArgs e)
+        private void MeasureView_Load(object sender, EventArgs e)
         {
             toolTip1.SetToolTip(this.btn_Measurement_Toolbar_1, MeasureLang.MTitleToolLabel[0]);
             toolTip1.SetToolTip(this.btn_Measurement_Toolbar_2, MeasureLang.MTitleToolLabel[1]);
@@ -1301,7 +1301,7 @@ namespace SybeVia
         {
         }
 
-        private void MainView_FormClosed(object sender, FormClosedEventArgs e)
+        private void MeasureView_FormClosed(object sender, FormClosedEventArgs e)
         {
         }        
 
@@ -1341,7 +1341,7 @@ namespace SybeVia
             OnGraphListRestore(iWindowSelect);
         }
 
-        private void MainView_FormClosing(object sender, FormClosingEventArgs e)
+        private void MeasureView_FormClosing(object sender, FormClosingEventArgs e)
         {
             // bNewDraw is set first so HandleFrame stops queuing before the worker is stopped.
             CommonClass.bNewDraw = true;
@@ -2268,9 +2268,9 @@ namespace SybeVia
             this.Name = "MeasureView";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Measurement";
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.MainView_FormClosing);
-            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.MainView_FormClosed);
-            this.Load += new System.EventHandler(this.MainView_Load);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.MeasureView_FormClosing);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.MeasureView_FormClosed);
+            this.Load += new System.EventHandler(this.MeasureView_Load);
             this.pnl_Measurement_Title.ResumeLayout(false);
             this.pnl_Measurement_Title.PerformLayout();
             this.grp_Correction_Group.ResumeLayout(false);
