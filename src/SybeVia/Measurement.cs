@@ -37,15 +37,15 @@ private static void ShowArrayInfo(Array arr)
 
             double indPR = 1;
 
-            double n2, s;
-            double d2x;
-            double n1x;
+            double length, dx;
+            double dy;
+            double pixels;
 
-            s = Math.Abs(enx - stx);
-            d2x = Math.Abs(eny - sty);
-            n1x = Math.Sqrt((s * s + d2x * d2x));
-            n2 = (double)(indPR * n1x);
-            sR = ((int)n2).ToString();
+            dx = Math.Abs(enx - stx);
+            dy = Math.Abs(eny - sty);
+            pixels = Math.Sqrt((dx * dx + dy * dy));
+            length = indPR * pixels;
+            sR = ((int)length).ToString();
             return sR;
         }
 
@@ -55,17 +55,17 @@ private static void ShowArrayInfo(Array arr)
             // Refreshes the shared static from CommonClass on every call.
             measureUnitMm = CommonUtilsLib.CommonClass.MeasureUnitMm;
             indPR = measureUnitPx;
-            double d2x, n1y, n2y, sy;
-            d2x = Math.Abs(eny - sty);
-            sy = Math.Abs(enx - stx);
-            n1y = Math.Sqrt((sy * sy + d2x * d2x));
+            double dy, pixels, length, dx;
+            dy = Math.Abs(eny - sty);
+            dx = Math.Abs(enx - stx);
+            pixels = Math.Sqrt((dx * dx + dy * dy));
 
             // This is pixels × MeasureUnitMm × 1000 / measureUnitPx: the reference line of
             // measureUnitPx pixels measures MeasureUnitMm mm. For example, 100 px with a 200 px
             // reference of 2 mm gives 1000. A MeasureUnitMm of 0 makes the divisor infinite and
             // the result 0.
-            n2y = (float)(n1y / (indPR / (measureUnitMm * 1000)));
-            return n2y;
+            length = (float)(pixels / (indPR / (measureUnitMm * 1000)));
+            return length;
         }
 
         public static string fManualMeasurement(float stx, float sty, float enx, float eny, int noUnit)
@@ -116,15 +116,15 @@ private static void ShowArrayInfo(Array arr)
 
             float curOLEDScopDist = 0;
 
-            curScopeMode = (int)MeasureView.deviceStat.scopeMode;
-            curLensFocus = (int)MeasureView.deviceStat.lensFocus;
-            curLensGroup = (int)MeasureView.deviceStat.lensGroup;
-            curLensDriver = (int)MeasureView.deviceStat.lensDriver;
+            curScopeMode = MeasureView.deviceStat.scopeMode;
+            curLensFocus = MeasureView.deviceStat.lensFocus;
+            curLensGroup = MeasureView.deviceStat.lensGroup;
+            curLensDriver = MeasureView.deviceStat.lensDriver;
             curOLEDScopDist = MeasureView.deviceStat.pixDist;
 
             // In scope mode 10, a positive pixDist is used directly as the per-pixel factor, with
             // no /8 scaling.
-            if ((curScopeMode == 10) && (curOLEDScopDist > 0))
+            if ((curScopeMode == CommonUtilsLib.CommonClass.G_SCOPE_X250_M_MODE) && (curOLEDScopDist > 0))
             {
                 //20.06.25 : IS(is oled 카메라는 광학식..)
                 rulerVal = curOLEDScopDist;
@@ -138,18 +138,18 @@ private static void ShowArrayInfo(Array arr)
 
                 // For example, a ruler value of 80 gives 10 per pixel, so a 50 px line measures
                 // 500.
-                rulerVal = (double)(osrVal / 8);
+                rulerVal = osrVal / 8;
             }
-            double n2, s;
-            double d2x;
-            double n1x;
+            double length, dx;
+            double dy;
+            double pixels;
 
-            s = Math.Abs(enx - stx);
-            d2x = Math.Abs(eny - sty);
-            n1x = Math.Sqrt((s * s + d2x * d2x));
-            n2 = (rulerVal * n1x);
+            dx = Math.Abs(enx - stx);
+            dy = Math.Abs(eny - sty);
+            pixels = Math.Sqrt((dx * dx + dy * dy));
+            length = (rulerVal * pixels);
 
-            return n2;
+            return length;
         }
 
         public static string fAutoMeasurement(float stx, float sty, float enx, float eny, int noUnit)
@@ -163,10 +163,10 @@ private static void ShowArrayInfo(Array arr)
             int curLensDriver = 0;
             bool bOutRange = false;
 
-            curScopeMode = (int)MeasureView.deviceStat.scopeMode;
-            curLensFocus = (int)MeasureView.deviceStat.lensFocus;
-            curLensGroup = (int)MeasureView.deviceStat.lensGroup;
-            curLensDriver = (int)MeasureView.deviceStat.lensDriver;
+            curScopeMode = MeasureView.deviceStat.scopeMode;
+            curLensFocus = MeasureView.deviceStat.lensFocus;
+            curLensGroup = MeasureView.deviceStat.lensGroup;
+            curLensDriver = MeasureView.deviceStat.lensDriver;
 
             // When out of range, AutoMeasure is skipped and the label stays "N/A".
             if (CommonUtilsLib.CommonClass.RulerCheckRange(curScopeMode, curLensDriver, curLensFocus) == false)
