@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using CommonUtilsLib;
 
 namespace SybeVia
 {
@@ -30,19 +31,19 @@ namespace SybeVia
 
             // A width outside 1-10 keeps the default of 1; a length outside 1-50 keeps the default
             // of 2.
-            if ((width >= 1) && (width <= 10))
+            if ((width >= CommonClass.RULER_WIDTH_MIN) && (width <= CommonClass.RULER_WIDTH_MAX))
             {
                 rulerWidth = width;
             }
 
-            if ((length >= 1) && (length <= 50))
+            if ((length >= CommonClass.RULER_LENGTH_MIN) && (length <= CommonClass.RULER_LENGTH_MAX))
             {
                 rulerLength = length;
             }
 
             rulerColor = color;
 
-            for (int i = 1; i <= 10; i++)
+            for (int i = CommonClass.RULER_WIDTH_MIN; i <= CommonClass.RULER_WIDTH_MAX; i++)
             {
                 ComboRulerThickness.Items.Add(i.ToString());
             }
@@ -89,13 +90,13 @@ namespace SybeVia
         private void RulerPropertyView_FormClosing(object sender, FormClosingEventArgs e)
         {
             int rulerW;
-            if (int.TryParse(ComboRulerThickness.Text, out rulerW) && (rulerW >= 1) && (rulerW <= 10))
+            if (int.TryParse(ComboRulerThickness.Text, out rulerW) && (rulerW >= CommonClass.RULER_WIDTH_MIN) && (rulerW <= CommonClass.RULER_WIDTH_MAX))
             {
                 rulerWidth = rulerW;
             }
 
             int rulerL;
-            if (int.TryParse(txtRulerLength.Text, out rulerL) && (rulerL >= 1) && (rulerL <= 50))
+            if (int.TryParse(txtRulerLength.Text, out rulerL) && (rulerL >= CommonClass.RULER_LENGTH_MIN) && (rulerL <= CommonClass.RULER_LENGTH_MAX))
             {
                 rulerLength = rulerL;
             }
