@@ -93,8 +93,8 @@ namespace SybeVia.DrawObjects
                     {
                         Label = "r = " + Measurement.fAutoMeasurement(pointStart.X, pointStart.Y, pointEnd.X, pointEnd.Y, 0);
                         g.DrawString("r = " + Measurement.fAutoMeasurement(pointStart.X, pointStart.Y, pointEnd.X, pointEnd.Y, 0).ToString(), drawFont, drawBrush, pointString_1);
-                        g.DrawString("πr² = " + fCWidth(Measurement.fAutoMeasurement(pointStart.X, pointStart.Y, pointEnd.X, pointEnd.Y, 1)) + "²", drawFont, drawBrush, pointString_2);
-                        g.DrawString("2πr = " + fCWidth1(Measurement.fAutoMeasurement(pointStart.X, pointStart.Y, pointEnd.X, pointEnd.Y, 1)), drawFont, drawBrush, pointString_3);
+                        g.DrawString("πr² = " + fCircleArea(Measurement.fAutoMeasurement(pointStart.X, pointStart.Y, pointEnd.X, pointEnd.Y, 1)) + "²", drawFont, drawBrush, pointString_2);
+                        g.DrawString("2πr = " + fCircumference(Measurement.fAutoMeasurement(pointStart.X, pointStart.Y, pointEnd.X, pointEnd.Y, 1)), drawFont, drawBrush, pointString_3);
                     }
                 }
                 else
@@ -103,8 +103,8 @@ namespace SybeVia.DrawObjects
                     {
                         Label = "r = " + Measurement.fManualMeasurement(pointStart.X, pointStart.Y, pointEnd.X, pointEnd.Y, 0);
                         g.DrawString("r = " + Measurement.fManualMeasurement(pointStart.X, pointStart.Y, pointEnd.X, pointEnd.Y, 0).ToString(), drawFont, drawBrush, pointString_1);
-                        g.DrawString("πr² = " + fCWidth(Measurement.fManualMeasurement(pointStart.X, pointStart.Y, pointEnd.X, pointEnd.Y, 1)) + "²", drawFont, drawBrush, pointString_2);
-                        g.DrawString("2πr = " + fCWidth1(Measurement.fManualMeasurement(pointStart.X, pointStart.Y, pointEnd.X, pointEnd.Y, 1)), drawFont, drawBrush, pointString_3);
+                        g.DrawString("πr² = " + fCircleArea(Measurement.fManualMeasurement(pointStart.X, pointStart.Y, pointEnd.X, pointEnd.Y, 1)) + "²", drawFont, drawBrush, pointString_2);
+                        g.DrawString("2πr = " + fCircumference(Measurement.fManualMeasurement(pointStart.X, pointStart.Y, pointEnd.X, pointEnd.Y, 1)), drawFont, drawBrush, pointString_3);
                     }
                 }
             }
@@ -117,31 +117,29 @@ namespace SybeVia.DrawObjects
         /// the size of the square. Example: "2000" gives 4000000, in [1e6, 1e7), shown as "4.00
         /// πmm". "5000" gives 25000000, shown as "0.25 πcm". "N/A" passes through unchanged.
         /// </summary>
-        private string fCWidth(string s)
+        private string fCircleArea(string radius)
         {
-            string s1 = "";
-            double i = 0;
-            string s2 = "";
-            if (s == "N/A")
-                s2 = s;
+            double area = 0;
+            string result = "";
+            if (radius == "N/A")
+                result = radius;
             else
             {
-                s1 = s;
-                i = Convert.ToDouble(s1) * Convert.ToDouble(s1);
-                s2 = (Math.Truncate(i * 100) / 100).ToString();
-                if (Convert.ToDouble(s2) / 1000000 < 1)
+                area = Convert.ToDouble(radius) * Convert.ToDouble(radius);
+                result = (Math.Truncate(area * 100) / 100).ToString();
+                if (Convert.ToDouble(result) / 1000000 < 1)
                 {
-                    s2 = string.Format("{0:F2} πµm", Convert.ToDouble(s2));
+                    result = string.Format("{0:F2} πµm", Convert.ToDouble(result));
                 }
                 else
                 {
-                    if (Convert.ToDouble(s2) / 1000000 >= 1 && Convert.ToDouble(s2) / 1000000 < 10)
-                        s2 = string.Format("{0:F2} πmm", Convert.ToDouble(s2) / 1000000);
+                    if (Convert.ToDouble(result) / 1000000 >= 1 && Convert.ToDouble(result) / 1000000 < 10)
+                        result = string.Format("{0:F2} πmm", Convert.ToDouble(result) / 1000000);
                     else
-                        s2 = string.Format("{0:F2} πcm", Convert.ToDouble(s2) / 100000000);
+                        result = string.Format("{0:F2} πcm", Convert.ToDouble(result) / 100000000);
                 }
             }
-            return s2;
+            return result;
         }
 
         /// <summary>
@@ -149,31 +147,29 @@ namespace SybeVia.DrawObjects
         /// unit by the doubled value. Example: "2500" gives 5000, shown as "5.00 πmm". "6000" gives
         /// 12000, shown as "1.20 πcm". "N/A" passes through unchanged.
         /// </summary>
-        private string fCWidth1(string s)
+        private string fCircumference(string radius)
         {
-            string s1 = "";
-            double i = 0;
-            string s2 = "";
-            if (s == "N/A")
-                s2 = s;
+            double circumference = 0;
+            string result = "";
+            if (radius == "N/A")
+                result = radius;
             else
             {
-                s1 = s;
-                i = 2 * Convert.ToDouble(s1);
-                s2 = (Math.Truncate(i * 100) / 100).ToString();
-                if (Convert.ToDouble(s2) / 1000 < 1)
+                circumference = 2 * Convert.ToDouble(radius);
+                result = (Math.Truncate(circumference * 100) / 100).ToString();
+                if (Convert.ToDouble(result) / 1000 < 1)
                 {
-                    s2 = string.Format("{0:F2} πµm", Convert.ToDouble(s2));
+                    result = string.Format("{0:F2} πµm", Convert.ToDouble(result));
                 }
                 else
                 {
-                    if (Convert.ToDouble(s2) / 1000 >= 1 && Convert.ToDouble(s2) / 1000 < 10)
-                        s2 = string.Format("{0:F2} πmm", Convert.ToDouble(s2) / 1000);
+                    if (Convert.ToDouble(result) / 1000 >= 1 && Convert.ToDouble(result) / 1000 < 10)
+                        result = string.Format("{0:F2} πmm", Convert.ToDouble(result) / 1000);
                     else
-                        s2 = string.Format("{0:F2} πcm", Convert.ToDouble(s2) / 1000 / 10);
+                        result = string.Format("{0:F2} πcm", Convert.ToDouble(result) / 1000 / 10);
                 }
             }
-            return s2;
+            return result;
         }
     }
 }
