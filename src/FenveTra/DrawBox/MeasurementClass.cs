@@ -59,12 +59,12 @@ namespace FenveTra.DrawBox
                 length = Math.Sqrt(abs_x * abs_x + abs_y * abs_y);
 
 
-                float iResult5 = (float)(target_min_length * length);
+                float uncalibrated = (float)(target_min_length * length);
                 float strCorrection_LenthValue = float.Parse(strCorrection_Lenth, CultureInfo.InvariantCulture.NumberFormat);
-                // Example: with PX = 1000 and MM = 1, floatValue = 1000 / (1 * 1000) = 1. A 100 px
-                // line then gives iResult5 = 1250 and Compensation = 1250, shown as "1.25 mm".
-                float floatValue = (float)(cameraPXResolutionValue / (strCorrection_LenthValue * 1000));
-                float Compensation = iResult5 / floatValue;
+                // Example: with PX = 1000 and MM = 1, calibrationRatio = 1000 / (1 * 1000) = 1. A 100
+                // px line then gives uncalibrated = 1250 and Compensation = 1250, shown as "1.25 mm".
+                float calibrationRatio = cameraPXResolutionValue / (strCorrection_LenthValue * 1000);
+                float Compensation = uncalibrated / calibrationRatio;
 
                 if (id_1 == 0)
                 {
@@ -295,7 +295,7 @@ namespace FenveTra.DrawBox
             }
         }
 
-        // RULERS_VALUE_1..25 and FOCUS_VALUE now live in SybeVia.RulerTable (CommonUtilsLib).
+        // RULERS_VALUE_1..25 and FOCUS_VALUE are the tables of SybeVia.RulerTable (CommonUtilsLib).
         private static double[,] RULERS_VALUE = new double[5, 28];
 
 
