@@ -111,7 +111,7 @@ namespace FenveTra
             // The buffer holds 255 characters, so longer stored values come back truncated. When
             // the key or file is missing, the default is returned.
             StringBuilder s = new StringBuilder(255);
-            int i = GetPrivateProfileString(section, key, def, s, 255, fullPath);
+            GetPrivateProfileString(section, key, def, s, 255, fullPath);
             return s.ToString();
         }
 
