@@ -1,8 +1,8 @@
 namespace SybeVia
 {
     /// <summary>
-    /// The drawing tools as the measuring window's toolbar numbers them (ToolbarSelect compares
-    /// them with the literals 0 to 6).
+    /// The drawing tools as the measuring window's toolbar numbers them (ToolbarSelect highlights
+    /// a tool's button by its value).
     /// </summary>
     public enum DrawItem
     {

@@ -551,9 +551,8 @@ namespace SybeVia
                 ToolbarSelect((int)DrawItem.NONE);
                 return;
             }
-            // ToolbarSelect and the MouseLeave handler compare iDrawIndex with the literals 0 to
-            // 6. The DrawItem values used here must line up with those button slots: none, line,
-            // ellipse, rectangle, angle, text and pen.
+            // iDrawIndex keeps the active tool as its DrawItem value; ToolbarSelect and the
+            // MouseLeave handler highlight that tool's button by it.
             iDrawIndex = (int)iSelect;
 
             switch (iSelect)
@@ -666,7 +665,7 @@ namespace SybeVia
             Bitmap iconBitmap = null;
 
             iDrawIndex = iSelect;
-            if (iDrawIndex == 0)
+            if (iDrawIndex == (int)DrawItem.NONE)
             {
                 iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_4.bmp");
                 btn_Measurement_Toolbar_1.BackgroundImage = iconBitmap;
@@ -681,7 +680,7 @@ namespace SybeVia
                 iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_1.bmp");
                 btn_Measurement_Toolbar_9.BackgroundImage = iconBitmap;
             }
-            else if (iDrawIndex == 1)
+            else if (iDrawIndex == (int)DrawItem.LINE)
             {
                 iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_o_4.bmp");
                 btn_Measurement_Toolbar_1.BackgroundImage = iconBitmap;
@@ -696,7 +695,7 @@ namespace SybeVia
                 iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_1.bmp");
                 btn_Measurement_Toolbar_9.BackgroundImage = iconBitmap;
             }
-            else if (iDrawIndex == 2)
+            else if (iDrawIndex == (int)DrawItem.ELLIPSE)
             {
                 iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_4.bmp");
                 btn_Measurement_Toolbar_1.BackgroundImage = iconBitmap;
@@ -711,7 +710,7 @@ namespace SybeVia
                 iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_1.bmp");
                 btn_Measurement_Toolbar_9.BackgroundImage = iconBitmap;
             }
-            else if (iDrawIndex == 3)
+            else if (iDrawIndex == (int)DrawItem.RECTANGLE)
             {
                 iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_4.bmp");
                 btn_Measurement_Toolbar_1.BackgroundImage = iconBitmap;
@@ -726,7 +725,7 @@ namespace SybeVia
                 iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_1.bmp");
                 btn_Measurement_Toolbar_9.BackgroundImage = iconBitmap;
             }
-            else if (iDrawIndex == 4)
+            else if (iDrawIndex == (int)DrawItem.ANGLE)
             {
                 iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_4.bmp");
                 btn_Measurement_Toolbar_1.BackgroundImage = iconBitmap;
@@ -741,7 +740,7 @@ namespace SybeVia
                 iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_1.bmp");
                 btn_Measurement_Toolbar_9.BackgroundImage = iconBitmap;
             }
-            else if (iDrawIndex == 5)
+            else if (iDrawIndex == (int)DrawItem.TEXT)
             {
                 iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_4.bmp");
                 btn_Measurement_Toolbar_1.BackgroundImage = iconBitmap;
@@ -756,7 +755,7 @@ namespace SybeVia
                 iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_1.bmp");
                 btn_Measurement_Toolbar_9.BackgroundImage = iconBitmap;
             }
-            else if (iDrawIndex == 6)
+            else if (iDrawIndex == (int)DrawItem.PEN)
             {
                 iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_4.bmp");
                 btn_Measurement_Toolbar_1.BackgroundImage = iconBitmap;
@@ -854,7 +853,7 @@ namespace SybeVia
             switch (ButtonName)
             {
                 case "btn_Measurement_Toolbar_1":
-                    if (iDrawIndex != 1)
+                    if (iDrawIndex != (int)DrawItem.LINE)
                     {
                         iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_4.bmp");
                         btn_Measurement_Toolbar_1.BackgroundImage = iconBitmap;
@@ -862,7 +861,7 @@ namespace SybeVia
                     break;
 
                 case "btn_Measurement_Toolbar_2":
-                    if (iDrawIndex != 2)
+                    if (iDrawIndex != (int)DrawItem.ELLIPSE)
                     {
                         iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_5.bmp");
                         btn_Measurement_Toolbar_2.BackgroundImage = iconBitmap;
@@ -870,7 +869,7 @@ namespace SybeVia
                     break;
 
                 case "btn_Measurement_Toolbar_3":
-                    if (iDrawIndex != 3)
+                    if (iDrawIndex != (int)DrawItem.RECTANGLE)
                     {
                         iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_7.bmp");
                         btn_Measurement_Toolbar_3.BackgroundImage = iconBitmap;
@@ -878,7 +877,7 @@ namespace SybeVia
                     break;
 
                 case "btn_Measurement_Toolbar_4":
-                    if (iDrawIndex != 4)
+                    if (iDrawIndex != (int)DrawItem.ANGLE)
                     {
                         iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_8.bmp");
                         btn_Measurement_Toolbar_4.BackgroundImage = iconBitmap;
@@ -886,7 +885,7 @@ namespace SybeVia
                     break;
 
                 case "btn_Measurement_Toolbar_5":
-                    if (iDrawIndex != 5)
+                    if (iDrawIndex != (int)DrawItem.TEXT)
                     {
                         iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_9.bmp");
                         btn_Measurement_Toolbar_5.BackgroundImage = iconBitmap;
@@ -909,7 +908,7 @@ namespace SybeVia
                     break;
 
                 case "btn_Measurement_Toolbar_9":
-                    if (iDrawIndex != 6)
+                    if (iDrawIndex != (int)DrawItem.PEN)
                     {
                         iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_1.bmp");
                         btn_Measurement_Toolbar_9.BackgroundImage = iconBitmap;
