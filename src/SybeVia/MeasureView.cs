@@ -47,7 +47,7 @@ namespace SybeVia
         private bool IsStillCaptured;
         private uint frameCount = 0;
         public string strMeasureImage = "";
-        private const int FRAME_SLEEP_DEFAULT = (int)50;
+        private const int FRAME_SLEEP_DEFAULT = 50;
         /// <summary>
         /// Sleep after each displayed frame. It sets the maximum display rate.
         /// </summary>
@@ -63,9 +63,9 @@ namespace SybeVia
         private bool ImageFrameThreadRunning;
         private Image currentBackgroundImage;
 
-        private SybeVia.Model.Graphic[] graphList = new SybeVia.Model.Graphic[4];
-        public string[] deviceList = new string[4];
-        public int[] channelList = new int[4];
+        private SybeVia.Model.Graphic[] graphList = new SybeVia.Model.Graphic[CommonClass.MAX_CHANNEL];
+        public string[] deviceList = new string[CommonClass.MAX_CHANNEL];
+        public int[] channelList = new int[CommonClass.MAX_CHANNEL];
         BlockingQueue<Bitmap> imageFrameQueue = new BlockingQueue<Bitmap>();        
 
         private System.ComponentModel.IContainer components;
@@ -137,7 +137,7 @@ namespace SybeVia
             }
 
             SetToolBarButtonState("Select");
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < CommonClass.MAX_CHANNEL; i++)
             {
                 graphList[i] = new SybeVia.Model.Graphic();
             }
@@ -167,9 +167,9 @@ namespace SybeVia
         }
 
 
-        #region MainView Event
+        #region MeasureView Event
 
-        private void MainView_Load(object sender, EventArgs e)
+        private void MeasureView_Load(object sender, EventArgs e)
         {
             toolTip1.SetToolTip(this.btn_Measurement_Toolbar_1, MeasureLang.MTitleToolLabel[0]);
             toolTip1.SetToolTip(this.btn_Measurement_Toolbar_2, MeasureLang.MTitleToolLabel[1]);
@@ -415,7 +415,7 @@ namespace SybeVia
             data[3] = 0;
 
             CommonClass.bNewDraw = false;
-            ExUnit.SendExUnit(iCurrentEID, 0x5, data, 4, true);
+            ExUnit.SendExUnit(iCurrentEID, ExUnit.EX_ISP_EFFECT_CONTROL, data, 4, true);
 
             return 0;
         }
@@ -534,7 +534,7 @@ namespace SybeVia
                             OnVideoPreviewInit();
                         }
                     }
-                    if (OnAutoFocus != null) OnAutoFocus((int)iWindowSelect, 0);
+                    if (OnAutoFocus != null) OnAutoFocus(iWindowSelect, 0);
                     break;
             }
             if (iSelect == DrawItem.NONE)
@@ -551,9 +551,8 @@ namespace SybeVia
                 ToolbarSelect((int)DrawItem.NONE);
                 return;
             }
-            // ToolbarSelect and the MouseLeave handler compare iDrawIndex with the literals 0 to
-            // 6. The DrawItem values used here must line up with those button slots: none, line,
-            // ellipse, rectangle, angle, text and pen.
+            // iDrawIndex keeps the active tool as its DrawItem value; ToolbarSelect and the
+            // MouseLeave handler highlight that tool's button by it.
             iDrawIndex = (int)iSelect;
 
             switch (iSelect)
@@ -653,8 +652,7 @@ namespace SybeVia
         {
             using (Image image = Image.FromFile(path.Replace('\\', '/')))
             {
-                Bitmap bitmap = new Bitmap(image);
-                return bitmap;
+                return new Bitmap(image);
             }
         }
 
@@ -667,7 +665,7 @@ namespace SybeVia
             Bitmap iconBitmap = null;
 
             iDrawIndex = iSelect;
-            if (iDrawIndex == 0)
+            if (iDrawIndex == (int)DrawItem.NONE)
             {
                 iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_4.bmp");
                 btn_Measurement_Toolbar_1.BackgroundImage = iconBitmap;
@@ -682,7 +680,7 @@ namespace SybeVia
                 iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_1.bmp");
                 btn_Measurement_Toolbar_9.BackgroundImage = iconBitmap;
             }
-            else if (iDrawIndex == 1)
+            else if (iDrawIndex == (int)DrawItem.LINE)
             {
                 iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_o_4.bmp");
                 btn_Measurement_Toolbar_1.BackgroundImage = iconBitmap;
@@ -697,7 +695,7 @@ namespace SybeVia
                 iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_1.bmp");
                 btn_Measurement_Toolbar_9.BackgroundImage = iconBitmap;
             }
-            else if (iDrawIndex == 2)
+            else if (iDrawIndex == (int)DrawItem.ELLIPSE)
             {
                 iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_4.bmp");
                 btn_Measurement_Toolbar_1.BackgroundImage = iconBitmap;
@@ -712,7 +710,7 @@ namespace SybeVia
                 iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_1.bmp");
                 btn_Measurement_Toolbar_9.BackgroundImage = iconBitmap;
             }
-            else if (iDrawIndex == 3)
+            else if (iDrawIndex == (int)DrawItem.RECTANGLE)
             {
                 iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_4.bmp");
                 btn_Measurement_Toolbar_1.BackgroundImage = iconBitmap;
@@ -727,7 +725,7 @@ namespace SybeVia
                 iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_1.bmp");
                 btn_Measurement_Toolbar_9.BackgroundImage = iconBitmap;
             }
-            else if (iDrawIndex == 4)
+            else if (iDrawIndex == (int)DrawItem.ANGLE)
             {
                 iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_4.bmp");
                 btn_Measurement_Toolbar_1.BackgroundImage = iconBitmap;
@@ -742,7 +740,7 @@ namespace SybeVia
                 iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_1.bmp");
                 btn_Measurement_Toolbar_9.BackgroundImage = iconBitmap;
             }
-            else if (iDrawIndex == 5)
+            else if (iDrawIndex == (int)DrawItem.TEXT)
             {
                 iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_4.bmp");
                 btn_Measurement_Toolbar_1.BackgroundImage = iconBitmap;
@@ -757,7 +755,7 @@ namespace SybeVia
                 iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_1.bmp");
                 btn_Measurement_Toolbar_9.BackgroundImage = iconBitmap;
             }
-            else if (iDrawIndex == 6)
+            else if (iDrawIndex == (int)DrawItem.PEN)
             {
                 iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_4.bmp");
                 btn_Measurement_Toolbar_1.BackgroundImage = iconBitmap;
@@ -855,7 +853,7 @@ namespace SybeVia
             switch (ButtonName)
             {
                 case "btn_Measurement_Toolbar_1":
-                    if (iDrawIndex != 1)
+                    if (iDrawIndex != (int)DrawItem.LINE)
                     {
                         iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_4.bmp");
                         btn_Measurement_Toolbar_1.BackgroundImage = iconBitmap;
@@ -863,7 +861,7 @@ namespace SybeVia
                     break;
 
                 case "btn_Measurement_Toolbar_2":
-                    if (iDrawIndex != 2)
+                    if (iDrawIndex != (int)DrawItem.ELLIPSE)
                     {
                         iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_5.bmp");
                         btn_Measurement_Toolbar_2.BackgroundImage = iconBitmap;
@@ -871,7 +869,7 @@ namespace SybeVia
                     break;
 
                 case "btn_Measurement_Toolbar_3":
-                    if (iDrawIndex != 3)
+                    if (iDrawIndex != (int)DrawItem.RECTANGLE)
                     {
                         iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_7.bmp");
                         btn_Measurement_Toolbar_3.BackgroundImage = iconBitmap;
@@ -879,7 +877,7 @@ namespace SybeVia
                     break;
 
                 case "btn_Measurement_Toolbar_4":
-                    if (iDrawIndex != 4)
+                    if (iDrawIndex != (int)DrawItem.ANGLE)
                     {
                         iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_8.bmp");
                         btn_Measurement_Toolbar_4.BackgroundImage = iconBitmap;
@@ -887,7 +885,7 @@ namespace SybeVia
                     break;
 
                 case "btn_Measurement_Toolbar_5":
-                    if (iDrawIndex != 5)
+                    if (iDrawIndex != (int)DrawItem.TEXT)
                     {
                         iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_9.bmp");
                         btn_Measurement_Toolbar_5.BackgroundImage = iconBitmap;
@@ -910,7 +908,7 @@ namespace SybeVia
                     break;
 
                 case "btn_Measurement_Toolbar_9":
-                    if (iDrawIndex != 6)
+                    if (iDrawIndex != (int)DrawItem.PEN)
                     {
                         iconBitmap = new Bitmap(CommonClass.ResourceDirPath + "top/Btn_n_1.bmp");
                         btn_Measurement_Toolbar_9.BackgroundImage = iconBitmap;
@@ -1302,7 +1300,7 @@ namespace SybeVia
         {
         }
 
-        private void MainView_FormClosed(object sender, FormClosedEventArgs e)
+        private void MeasureView_FormClosed(object sender, FormClosedEventArgs e)
         {
         }        
 
@@ -1342,7 +1340,7 @@ namespace SybeVia
             OnGraphListRestore(iWindowSelect);
         }
 
-        private void MainView_FormClosing(object sender, FormClosingEventArgs e)
+        private void MeasureView_FormClosing(object sender, FormClosingEventArgs e)
         {
             // bNewDraw is set first so HandleFrame stops queuing before the worker is stopped.
             CommonClass.bNewDraw = true;
@@ -1358,7 +1356,7 @@ namespace SybeVia
             Thread.Sleep(FRAME_SLEEP_DEFAULT);
             if (OnCloseMeasurement != null)
             {
-                OnCloseMeasurement((int)iWindowSelect, Convert.ToInt32(IsStillCaptured));
+                OnCloseMeasurement(iWindowSelect, Convert.ToInt32(IsStillCaptured));
             }
         }
 
@@ -2269,9 +2267,9 @@ namespace SybeVia
             this.Name = "MeasureView";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Measurement";
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.MainView_FormClosing);
-            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.MainView_FormClosed);
-            this.Load += new System.EventHandler(this.MainView_Load);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.MeasureView_FormClosing);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.MeasureView_FormClosed);
+            this.Load += new System.EventHandler(this.MeasureView_Load);
             this.pnl_Measurement_Title.ResumeLayout(false);
             this.pnl_Measurement_Title.PerformLayout();
             this.grp_Correction_Group.ResumeLayout(false);
