@@ -447,7 +447,7 @@ namespace SybeVia
                 ffmpegEncoder.Stop();
             }
             OnSetRecIndicator(ActiveChannel);
-            SelectMonth(dateTimeA);
+            SelectMonth(calendarDate);
         }
 
         #endregion Recording
@@ -770,7 +770,7 @@ namespace SybeVia
                 return;
             }
             RemoteProcessID = 0;
-            SelectMonth(dateTimeA);
+            SelectMonth(calendarDate);
         }
 
         #endregion Recorder

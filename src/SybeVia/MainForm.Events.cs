@@ -241,7 +241,7 @@ namespace SybeVia
         {
             tmCapture.Enabled = false;
             btnMainToolbarCapture.Enabled = true;
-            SelectMonth(dateTimeA);
+            SelectMonth(calendarDate);
             IsCapturing = false;
             OnShowOsdPausedText(iCaptureSelect);
         }

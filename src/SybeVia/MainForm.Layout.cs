@@ -574,13 +574,13 @@ namespace SybeVia
         private void pnl_Calendar_Previous_Click(object sender, System.EventArgs e)
         {
             CalInitLabel();
-            SelectMonth(dateTimeA.AddMonths(-1));
+            SelectMonth(calendarDate.AddMonths(-1));
         }
 
         private void pnl_Calendar_Next_Click(object sender, System.EventArgs e)
         {
             CalInitLabel();
-            SelectMonth(dateTimeA.AddMonths(1));
+            SelectMonth(calendarDate.AddMonths(1));
         }
 
         /// <summary>

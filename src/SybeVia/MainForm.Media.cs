@@ -39,7 +39,7 @@ namespace SybeVia
 
         /// <summary>
         /// Redraws the 7x5 day grid for the month of dateTime and lists the media of the day listed
-        /// last. It sets dateTimeA, strYear and strMonth, which the click handler and fFileList
+        /// last. It sets calendarDate, strYear and strMonth, which the click handler and fFileList
         /// read later.
         /// </summary>
         private void SelectMonth(DateTime dateTime)
@@ -66,8 +66,8 @@ namespace SybeVia
             Font f = null;
 
             // Set before the loop, because the previous-month block below derives its month from
-            // dateTimeA.
-            dateTimeA = dateTime;
+            // calendarDate.
+            calendarDate = dateTime;
             lblCurrentMonth.Text = dateTime.Year.ToString() + ", " + String.Format("{0:00}", dateTime.Month);
 
             // fFileList builds its folder path from these two fields, so they must name the shown
@@ -125,7 +125,7 @@ namespace SybeVia
 
             // Slots at the start of the grid that the current month leaves free can show the last
             // day or days of the previous month.
-            var datetime = dateTimeA.AddMonths(-1);
+            var datetime = calendarDate.AddMonths(-1);
             var monthint = datetime.Month;
             Int32 currentMonthLastDayone = DateTime.DaysInMonth(datetime.Year, monthint);
 
@@ -179,7 +179,7 @@ namespace SybeVia
             {
                 // A 31-day previous month fills slot 1 when the shown month starts on a Monday,
                 // and fills slots 1 and 2 when it starts on a Tuesday.
-                DateTime currentMonthFirstDayOne = new DateTime(dateTimeA.Year, dateTimeA.Month, 1);
+                DateTime currentMonthFirstDayOne = new DateTime(calendarDate.Year, calendarDate.Month, 1);
                 Int32 currentMonthFirstDayOneInt = (Int32)currentMonthFirstDayOne.DayOfWeek;
 
                 if (currentMonthFirstDayOneInt == 1)
@@ -434,9 +434,9 @@ namespace SybeVia
 
             MediaFileDay = now.ToString("yyyy-MM-dd");
             if (fPreMonth() == true)
-                this.dateTimeA = now.AddMonths(1);
+                this.calendarDate = now.AddMonths(1);
             else
-                this.dateTimeA = now;
+                this.calendarDate = now;
         }
 
         /// <summary>
@@ -672,7 +672,7 @@ namespace SybeVia
                 CommonUtils.PrintLine(ex.ToString());
             }
             CalCleanupDayDirectory(Path.GetDirectoryName(media.path));
-            SelectMonth(dateTimeA);
+            SelectMonth(calendarDate);
         }
 
         /// <summary>
@@ -820,7 +820,7 @@ namespace SybeVia
                     CommonUtils.PrintLine(ex.ToString());
                 }
             }
-            SelectMonth(dateTimeA);
+            SelectMonth(calendarDate);
         }
 
         /// <summary>
@@ -906,7 +906,7 @@ namespace SybeVia
             }
             image.Dispose();
             MediaFileDay = Path.GetFileName(file).Substring(0, 10);
-            SelectMonth(dateTimeA);
+            SelectMonth(calendarDate);
             if (measureForm != null)
             {
                 measureForm.OnStillCaptureEnd();

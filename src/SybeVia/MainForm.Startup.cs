@@ -403,12 +403,12 @@ namespace SybeVia
             
             // 날짜정의
             if (fPreMonth() == true)
-                this.dateTimeA = System.DateTime.Now.AddMonths(1);
+                this.calendarDate = System.DateTime.Now.AddMonths(1);
             else
-                this.dateTimeA = System.DateTime.Now;
+                this.calendarDate = System.DateTime.Now;
 
             // 현재 날짜를 파라미터로 지정 -> lvThumbnail에 표출하기 위함
-            this.SelectMonth(this.dateTimeA);
+            this.SelectMonth(this.calendarDate);
 
             this.OnLoadBackground();
 
@@ -828,15 +828,15 @@ namespace SybeVia
             // first two characters are used as the day number, so they must be a zero-padded day.
             if (tmpLabel.Text.Length > 2)   // Prev Month 
             {
-                DateTime tmpTime = this.dateTimeA.AddMonths(-1);
+                DateTime tmpTime = this.calendarDate.AddMonths(-1);
                 sTime = tmpTime.Year.ToString() + "-" + string.Format("{0:00}", tmpTime.Month) + "-" + string.Format("{0:00}", Convert.ToInt16(tmpLabel.Text.Substring(0, 2)));
             }   // end if
             else
             {   
-                sTime = this.dateTimeA.Year.ToString() + "-" + string.Format("{0:00}", this.dateTimeA.Month) + "-" + string.Format("{0:00}", Convert.ToInt16(tmpLabel.Text));
-                // Only a current-month click moves dateTimeA to the chosen day. A previous-month
+                sTime = this.calendarDate.Year.ToString() + "-" + string.Format("{0:00}", this.calendarDate.Month) + "-" + string.Format("{0:00}", Convert.ToInt16(tmpLabel.Text));
+                // Only a current-month click moves calendarDate to the chosen day. A previous-month
                 // click loads that date's media without changing the reference month.
-                dateTimeA = new DateTime(this.dateTimeA.Year, this.dateTimeA.Month, Convert.ToInt32(tmpLabel.Text));
+                calendarDate = new DateTime(this.calendarDate.Year, this.calendarDate.Month, Convert.ToInt32(tmpLabel.Text));
             }   // end else
 
             MediaFileLoad(sTime);       // Media File Read

@@ -256,7 +256,7 @@ namespace SybeVia
         private Bitmap ImgUsbActive;
         private Bitmap ImgUsbConnected;
         private Bitmap ImgUsbDisconnected;
-        private DateTime dateTimeA;
+        private DateTime calendarDate;
         private bool IsCapturing;
 
         private bool bMaximize; // True if the window is to be maximized once menu is closed.
