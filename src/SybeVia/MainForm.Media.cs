@@ -125,16 +125,16 @@ namespace SybeVia
 
             // Slots at the start of the grid that the current month leaves free can show the last
             // day or days of the previous month.
-            var datetime = calendarDate.AddMonths(-1);
-            var monthint = datetime.Month;
-            Int32 currentMonthLastDayone = DateTime.DaysInMonth(datetime.Year, monthint);
+            var prevMonth = calendarDate.AddMonths(-1);
+            var monthint = prevMonth.Month;
+            Int32 prevMonthLastDay = DateTime.DaysInMonth(prevMonth.Year, monthint);
 
             // For a 30-day previous month, slot 1 is filled only when that month ended on a
             // Sunday. In that case the shown month starts on a Monday, so slot 1 is empty.
-            if (currentMonthLastDayone == 30)
+            if (prevMonthLastDay == 30)
             {
-                var priorMonthLastDayInt = new DateTime(datetime.Year, monthint, currentMonthLastDayone);
-                var lastdaytoint = (Int32)priorMonthLastDayInt.DayOfWeek;
+                var prevMonthLastDate = new DateTime(prevMonth.Year, monthint, prevMonthLastDay);
+                var lastdaytoint = (Int32)prevMonthLastDate.DayOfWeek;
 
                 if (lastdaytoint == 0)
                 {
@@ -146,16 +146,16 @@ namespace SybeVia
                         // fFileList looks in that month's folder. They keep these values after
                         // SelectMonth returns.
                         this.strMonth = String.Format("{0:00}", monthint);
-                        this.strYear = datetime.Year.ToString();
+                        this.strYear = prevMonth.Year.ToString();
 
-                        if (fFileList(currentMonthLastDayone.ToString()))
+                        if (fFileList(prevMonthLastDay.ToString()))
                         {
                             // The text has the form "day/month", such as "30/4". It is wider than
                             // a day number, so the label is widened and a 6-point font is used.
                             targetLabel1.Width = 33;
                             f = new Font(CALENDAR_FONT_FAMILY, 6, CALENDAR_FONT_STYLE | FontStyle.Underline);
 
-                            if (DateTime.Now.Day.ToString() == currentMonthLastDayone.ToString())
+                            if (DateTime.Now.Day.ToString() == prevMonthLastDay.ToString())
                                 targetLabel1.ForeColor = TODAY_COLOR;
                             else
                                 targetLabel1.ForeColor = DEVICE_COLOR;
@@ -171,11 +171,11 @@ namespace SybeVia
                         // The month here is not zero-padded. The click handler reads only the
                         // first two characters, so this works because these days are always 30 or
                         // 31.
-                        targetLabel1.Text = currentMonthLastDayone + "/" + monthint;
+                        targetLabel1.Text = prevMonthLastDay + "/" + monthint;
                     }
                 }
             }
-            else if (currentMonthLastDayone == 31)
+            else if (prevMonthLastDay == 31)
             {
                 // A 31-day previous month fills slot 1 when the shown month starts on a Monday,
                 // and fills slots 1 and 2 when it starts on a Tuesday.
@@ -189,14 +189,14 @@ namespace SybeVia
                     if (targetLabel1 != null)
                     {
                         this.strMonth = String.Format("{0:00}", monthint);
-                        this.strYear = datetime.Year.ToString();
+                        this.strYear = prevMonth.Year.ToString();
 
-                        if (fFileList(currentMonthLastDayone.ToString()))
+                        if (fFileList(prevMonthLastDay.ToString()))
                         {
                             targetLabel1.Width = 33;
                             f = new Font(CALENDAR_FONT_FAMILY, 6, CALENDAR_FONT_STYLE | FontStyle.Underline);
 
-                            if (DateTime.Now.Day.ToString() == currentMonthLastDayone.ToString())
+                            if (DateTime.Now.Day.ToString() == prevMonthLastDay.ToString())
                                 targetLabel1.ForeColor = TODAY_COLOR;
                             else
                                 targetLabel1.ForeColor = DEVICE_COLOR;
@@ -209,7 +209,7 @@ namespace SybeVia
                         }
 
                         targetLabel1.Font = f;
-                        targetLabel1.Text = currentMonthLastDayone + "/" + monthint;
+                        targetLabel1.Text = prevMonthLastDay + "/" + monthint;
                     }
                 }
                 else if (currentMonthFirstDayOneInt == 2)
@@ -219,16 +219,16 @@ namespace SybeVia
                     if (targetLabel1 != null)
                     {
                         this.strMonth = String.Format("{0:00}", monthint);
-                        this.strYear = datetime.Year.ToString();
+                        this.strYear = prevMonth.Year.ToString();
 
                         // On a Tuesday start, slot 1 gets the 30th and slot 2 gets the 31st of the
                         // previous month.
-                        if (fFileList((currentMonthLastDayone - 1).ToString()))
+                        if (fFileList((prevMonthLastDay - 1).ToString()))
                         {
                             targetLabel1.Width = 33;
                             f = new Font(CALENDAR_FONT_FAMILY, 6, CALENDAR_FONT_STYLE | FontStyle.Underline);
 
-                            if (DateTime.Now.Day.ToString() == (currentMonthLastDayone - 1).ToString())
+                            if (DateTime.Now.Day.ToString() == (prevMonthLastDay - 1).ToString())
                                 targetLabel1.ForeColor = TODAY_COLOR;
                             else
                                 targetLabel1.ForeColor = DEVICE_COLOR;
@@ -241,7 +241,7 @@ namespace SybeVia
                         }
 
                         targetLabel1.Font = f;
-                        targetLabel1.Text = (currentMonthLastDayone - 1) + "/" + monthint;
+                        targetLabel1.Text = (prevMonthLastDay - 1) + "/" + monthint;
                     }
 
                     targetLabel1 = getTargetLabel(2);
@@ -249,14 +249,14 @@ namespace SybeVia
                     if (targetLabel1 != null)
                     {
                         this.strMonth = String.Format("{0:00}", monthint);
-                        this.strYear = datetime.Year.ToString();
+                        this.strYear = prevMonth.Year.ToString();
 
-                        if (fFileList(currentMonthLastDayone.ToString()))
+                        if (fFileList(prevMonthLastDay.ToString()))
                         {
                             targetLabel1.Width = 33;
                             f = new Font(CALENDAR_FONT_FAMILY, 6, CALENDAR_FONT_STYLE | FontStyle.Underline);
 
-                            if (DateTime.Now.Day.ToString() == currentMonthLastDayone.ToString())
+                            if (DateTime.Now.Day.ToString() == prevMonthLastDay.ToString())
                                 targetLabel1.ForeColor = TODAY_COLOR;
                             else
                                 targetLabel1.ForeColor = DEVICE_COLOR;
@@ -269,7 +269,7 @@ namespace SybeVia
                         }
 
                         targetLabel1.Font = f;
-                        targetLabel1.Text = currentMonthLastDayone + "/" + monthint;
+                        targetLabel1.Text = prevMonthLastDay + "/" + monthint;
                     }
                 }
             }
@@ -288,14 +288,14 @@ namespace SybeVia
         {
             bool bResult = false;
 
-            var datetime = DateTime.Now.AddMonths(1);
+            var nextMonth = DateTime.Now.AddMonths(1);
             var datetimenow = DateTime.Now;
 
             Int32 currentMonthLastDay = DateTime.DaysInMonth(datetimenow.Year, datetimenow.Month);
 
             if (currentMonthLastDay == 30)
             {
-                DateTime startDay = new DateTime(datetime.Year, datetime.Month, 1);
+                DateTime startDay = new DateTime(nextMonth.Year, nextMonth.Month, 1);
                 Int32 startDayInt = (Int32)startDay.DayOfWeek;
 
                 if (startDayInt == 1)
@@ -306,7 +306,7 @@ namespace SybeVia
             }
             else if (currentMonthLastDay == 31)
             {
-                DateTime startDay = new DateTime(datetime.Year, datetime.Month, 1);
+                DateTime startDay = new DateTime(nextMonth.Year, nextMonth.Month, 1);
                 Int32 startDayInt = (Int32)startDay.DayOfWeek;
 
                 if (startDayInt == 1 || startDayInt == 2)
@@ -334,18 +334,18 @@ namespace SybeVia
             if (strDay.Length == 1)
                 strDay = "0" + strDay;
 
-            string startupdirctory = CommonClass.ImageDirPath + strYear + "\\" + strMonth + "\\" + String.Format("{0:00}", strDay);
+            string dayDirPath = CommonClass.ImageDirPath + strYear + "\\" + strMonth + "\\" + String.Format("{0:00}", strDay);
 
-            DirectoryInfo workingDir = new DirectoryInfo(startupdirctory);
+            DirectoryInfo workingDir = new DirectoryInfo(dayDirPath);
             if (!workingDir.Exists)
                 bReturn = false;
             else
             {
                 FileInfo[] imagefileinfos = workingDir.GetFiles("*.png");
 
-                int iCountOne = imagefileinfos.Length + workingDir.GetFiles("*.jpg").Length;
+                int iImageCount = imagefileinfos.Length + workingDir.GetFiles("*.jpg").Length;
 
-                if (iCountOne > 0)
+                if (iImageCount > 0)
                     bReturn = true;
                 else
                     bReturn = false;
@@ -355,18 +355,18 @@ namespace SybeVia
             // detected by its images alone.
             if (bReturn == false)
             {
-                startupdirctory = CommonClass.VideoDirPath + strYear + "\\" + strMonth + "\\" + String.Format("{0:00}", strDay);
+                dayDirPath = CommonClass.VideoDirPath + strYear + "\\" + strMonth + "\\" + String.Format("{0:00}", strDay);
 
-                workingDir = new DirectoryInfo(startupdirctory);
+                workingDir = new DirectoryInfo(dayDirPath);
                 if (!workingDir.Exists)
                     bReturn = false;
                 else
                 {
-                    FileInfo[] startupfileinfos = workingDir.GetFiles("*.mp4");
+                    FileInfo[] videofileinfos = workingDir.GetFiles("*.mp4");
 
-                    int iCountTwo = startupfileinfos.Length;
+                    int iVideoCount = videofileinfos.Length;
 
-                    if (iCountTwo > 0)
+                    if (iVideoCount > 0)
                         bReturn = true;
                     else
                         bReturn = false;
