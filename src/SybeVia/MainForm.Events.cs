@@ -616,7 +616,7 @@ namespace SybeVia
                 try
                 {
                     DirectShowLib.VideoProcAmpFlags Flags;
-                    int mid = 1;
+                    int stepDelta = 1;
                     int pVal = 0;
                     CommonUtilsLib.CommonUtils.PrintLine("Default value set: " + isDefaultSet.ToString() + " " + video.isEffectFromDevice.ToString());
                     // The device ranges and defaults are read only on the first load for a
@@ -624,7 +624,7 @@ namespace SybeVia
                     // first-load stored, which may belong to another channel.
                     if (!video.isEffectLoaded)
                     {
-                        video.Camera.ProcAmpGetRange((int)DirectShowLib.VideoProcAmpProperty.Brightness, out iMinBrightness, out iMaxBrightness, out mid, out iDefBrightness, out Flags);
+                        video.Camera.ProcAmpGetRange((int)DirectShowLib.VideoProcAmpProperty.Brightness, out iMinBrightness, out iMaxBrightness, out stepDelta, out iDefBrightness, out Flags);
                     }
                     video.Camera.ProcAmpGet((int)DirectShowLib.VideoProcAmpProperty.Brightness, out pVal, out Flags);
                     // The device value overwrites the stored value only when this load was asked
@@ -658,7 +658,7 @@ namespace SybeVia
                     }
                     if (!video.isEffectLoaded)
                     {
-                        video.Camera.ProcAmpGetRange((int)DirectShowLib.VideoProcAmpProperty.Contrast, out iMinContrast, out iMaxContrast, out mid, out iDefContrast, out Flags);
+                        video.Camera.ProcAmpGetRange((int)DirectShowLib.VideoProcAmpProperty.Contrast, out iMinContrast, out iMaxContrast, out stepDelta, out iDefContrast, out Flags);
                     }
                     video.Camera.ProcAmpGet((int)DirectShowLib.VideoProcAmpProperty.Contrast, out pVal, out Flags);
                     if (video.isEffectFromDevice || !CommonUtilsLib.CommonClass.IsUserEffectDefault)
@@ -680,7 +680,7 @@ namespace SybeVia
                     }
                     if (!video.isEffectLoaded)
                     {
-                        video.Camera.ProcAmpGetRange((int)DirectShowLib.VideoProcAmpProperty.Hue, out iMinHue, out iMaxHue, out mid, out iDefHue, out Flags);
+                        video.Camera.ProcAmpGetRange((int)DirectShowLib.VideoProcAmpProperty.Hue, out iMinHue, out iMaxHue, out stepDelta, out iDefHue, out Flags);
                     }
                     video.Camera.ProcAmpGet((int)DirectShowLib.VideoProcAmpProperty.Hue, out pVal, out Flags);
                     if (video.isEffectFromDevice || !CommonUtilsLib.CommonClass.IsUserEffectDefault)
@@ -702,7 +702,7 @@ namespace SybeVia
                     }
                     if (!video.isEffectLoaded)
                     {
-                        video.Camera.ProcAmpGetRange((int)DirectShowLib.VideoProcAmpProperty.Saturation, out iMinSaturation, out iMaxSaturation, out mid, out iDefSaturation, out Flags);
+                        video.Camera.ProcAmpGetRange((int)DirectShowLib.VideoProcAmpProperty.Saturation, out iMinSaturation, out iMaxSaturation, out stepDelta, out iDefSaturation, out Flags);
                     }
                     video.Camera.ProcAmpGet((int)DirectShowLib.VideoProcAmpProperty.Saturation, out pVal, out Flags);
                     if (video.isEffectFromDevice || !CommonUtilsLib.CommonClass.IsUserEffectDefault)
@@ -765,25 +765,25 @@ namespace SybeVia
                 try
                 {
                     DirectShowLib.VideoProcAmpFlags Flags;
-                    int mid = 1;
+                    int stepDelta = 1;
 
-                    video.Camera.ProcAmpGetRange((int)DirectShowLib.VideoProcAmpProperty.Brightness, out iMinBrightness, out iMaxBrightness, out mid, out video.iBrightness, out Flags);
+                    video.Camera.ProcAmpGetRange((int)DirectShowLib.VideoProcAmpProperty.Brightness, out iMinBrightness, out iMaxBrightness, out stepDelta, out video.iBrightness, out Flags);
                     CommonUtilsLib.CommonUtils.PrintLine("Brightness default: " + video.iBrightness.ToString());
                     wtb_Image_Brightness.Minimum = iMinBrightness;
                     wtb_Image_Brightness.Maximum = iMaxBrightness;
                     wtb_Image_Brightness.Value = video.iBrightness;
 
-                    video.Camera.ProcAmpGetRange((int)DirectShowLib.VideoProcAmpProperty.Contrast, out iMinContrast, out iMaxContrast, out mid, out video.iContrast, out Flags);
+                    video.Camera.ProcAmpGetRange((int)DirectShowLib.VideoProcAmpProperty.Contrast, out iMinContrast, out iMaxContrast, out stepDelta, out video.iContrast, out Flags);
                     wtb_Image_Contrast.Minimum = iMinContrast;
                     wtb_Image_Contrast.Maximum = iMaxContrast;
                     wtb_Image_Contrast.Value = video.iContrast;
 
-                    video.Camera.ProcAmpGetRange((int)DirectShowLib.VideoProcAmpProperty.Hue, out iMinHue, out iMaxHue, out mid, out video.iHue, out Flags);
+                    video.Camera.ProcAmpGetRange((int)DirectShowLib.VideoProcAmpProperty.Hue, out iMinHue, out iMaxHue, out stepDelta, out video.iHue, out Flags);
                     wtb_Image_Hue.Minimum = iMinHue;
                     wtb_Image_Hue.Maximum = iMaxHue;
                     wtb_Image_Hue.Value = video.iHue;
 
-                    video.Camera.ProcAmpGetRange((int)DirectShowLib.VideoProcAmpProperty.Saturation, out iMinSaturation, out iMaxSaturation, out mid, out video.iSaturation, out Flags);
+                    video.Camera.ProcAmpGetRange((int)DirectShowLib.VideoProcAmpProperty.Saturation, out iMinSaturation, out iMaxSaturation, out stepDelta, out video.iSaturation, out Flags);
                     wtb_Image_Saturation.Minimum = iMinSaturation;
                     wtb_Image_Saturation.Maximum = iMaxSaturation;
                     wtb_Image_Saturation.Value = video.iSaturation;
