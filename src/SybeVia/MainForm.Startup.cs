@@ -129,17 +129,17 @@ namespace SybeVia
             // Main Toolbar Buttons Adjust
             // Main Toolbar Button Move for 4-ch button removal
             // Save 4-ch button location
-            Point p1 = new Point();
+            Point fourChannelPos = new Point();
             // The hidden 4-channel button's left edge becomes the new position for Full Screen.
             // Every later button is shifted left by the same gap, closing the hole. For example,
             // with 4-ch at 400 and Full Screen at 450, startPt is 50 and each button moves 50 px
             // left.
-            p1.X = this.btnMainToolbarFourChannel.Left;
-            p1.Y = this.btnMainToolbarFourChannel.Top;
+            fourChannelPos.X = this.btnMainToolbarFourChannel.Left;
+            fourChannelPos.Y = this.btnMainToolbarFourChannel.Top;
             int left    = this.btnMainToolbarFullScreen.Left;
             int top     = this.btnMainToolbarFullScreen.Top;
-            int startPt = left - p1.X; 
-            int startY  = p1.Y;
+            int startPt = left - fourChannelPos.X; 
+            int startY  = fourChannelPos.Y;
 
             btnMainToolbarFourChannel.Visible = false;
             btnMainToolbarFullScreen.Left   = btnMainToolbarFullScreen.Left  - startPt;
@@ -812,12 +812,12 @@ namespace SybeVia
             for (int i = 1; i <= 35; i++)
             {
                 Label label = this.getTargetLabel(i);
-                label.Click += new EventHandler(this.lbl_Label_Click);
+                label.Click += new EventHandler(this.lblCalNum_Click);
                 label.Text = "";
             }
         }
 
-        private void lbl_Label_Click(object sender, EventArgs e)
+        private void lblCalNum_Click(object sender, EventArgs e)
         {
             Label tmpLabel = (Label)sender;
             string sTime = "";
@@ -862,15 +862,15 @@ namespace SybeVia
                     foreach (string yearPath in yearDirPaths)
                     {
                         if (string.IsNullOrEmpty(yearPath)) continue;
-                        FileAttributes atrdir = File.GetAttributes(yearPath);
-                        if (atrdir.HasFlag(FileAttributes.Directory) == false) continue;
+                        FileAttributes yearAttr = File.GetAttributes(yearPath);
+                        if (yearAttr.HasFlag(FileAttributes.Directory) == false) continue;
 
                         List<string> monthDirPaths = new List<string>(Directory.EnumerateDirectories(yearPath));
                         foreach (string monthPath in monthDirPaths)
                         {
                             if (string.IsNullOrEmpty(monthPath)) continue;
-                            FileAttributes atrdir2 = File.GetAttributes(monthPath);
-                            if (atrdir2.HasFlag(FileAttributes.Directory)==false) continue;
+                            FileAttributes monthAttr = File.GetAttributes(monthPath);
+                            if (monthAttr.HasFlag(FileAttributes.Directory)==false) continue;
 
                             List<string> checkDayDirPaths = new List<string>(Directory.EnumerateDirectories(monthPath));
                             if (checkDayDirPaths.Count <= 0) continue;
