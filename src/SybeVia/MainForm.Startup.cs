@@ -677,7 +677,7 @@ namespace SybeVia
             }   // end catch
             catch(Exception except)
             {
-                CommonUtils.PrintLine((string)except.ToString());
+                CommonUtils.PrintLine(except.ToString());
             }   // end catch
 
             // Job for cancelation
@@ -778,7 +778,7 @@ namespace SybeVia
             }
             catch (Exception e)
             {
-                CommonUtils.PrintLine((string)e.ToString());
+                CommonUtils.PrintLine(e.ToString());
             }
 
             DeviceStatusThreadCleanup();
