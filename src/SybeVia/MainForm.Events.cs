@@ -175,7 +175,7 @@ namespace SybeVia
 
         private void OnLoadBackground()
         {
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < MAXCHANNELS; i++)
             {
                 videoChannel[i].ImagePath = "";
                 if (!IsCaptureDeviceValid(i))
@@ -506,7 +506,7 @@ namespace SybeVia
             int i = 0;
             // If the sender is not one of the four previews, i ends at 4. OnSelectChannel then
             // returns early because no device or image matches.
-            for (i = 0; i < 4; i++)
+            for (i = 0; i < MAXCHANNELS; i++)
             {
                 if (pictureBox == this.previewMain[i])
                 {
@@ -801,7 +801,7 @@ namespace SybeVia
         /// </summary>
         public void VideoChannelNewFrame(object sender, System.EventArgs eventArgs)
         {
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < MAXCHANNELS; i++)
             {
                 if (sender == videoChannel[i].Camera)
                 {
@@ -866,7 +866,7 @@ namespace SybeVia
             {
                 return;
             }
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < MAXCHANNELS; i++)
             {
                 if (IsCaptureDeviceValid(i) && (videoChannel[i].eid != 0))
                 {
@@ -953,7 +953,7 @@ namespace SybeVia
         /// </summary>
         private void OnInitialize()
         {
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < MAXCHANNELS; i++)
             {
                 deviceName[i].Text = "";
                 deviceZoom[i].Text = "";
@@ -984,7 +984,7 @@ namespace SybeVia
         /// </summary>
         private void OnUpdateCaptureRequest(int channel)
         {
-            if ((channel < 0) || (channel >= 4))
+            if ((channel < 0) || (channel >= MAXCHANNELS))
             {
                 return;
             }
@@ -997,7 +997,7 @@ namespace SybeVia
 
         private void OnUpdateAutoFocusRequest(int channel)
         {
-            if ((channel < 0) || (channel >= 4))
+            if ((channel < 0) || (channel >= MAXCHANNELS))
             {
                 return;
             }

@@ -649,7 +649,7 @@ namespace SybeVia
             {
                 return;
             }
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < MAXCHANNELS; i++)
             {
                 if (videoChannel[i].IsImageView && !IsCaptureDeviceValid(i) && Path.GetFullPath(videoChannel[i].ImagePath) == media.path)
                 {
@@ -864,7 +864,7 @@ namespace SybeVia
             MeasureView view = new MeasureView();
             view.IsMeasureForImage = isImage;
             view.strMeasureImage = imagePath;
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < MAXCHANNELS; i++)
             {
                 view.deviceList[i] = IsCaptureDeviceValid(i) ? videoChannel[i].name : "";
                 // The measuring window takes the frames as bitmaps (VideoChannelNewFrame).
@@ -941,7 +941,7 @@ namespace SybeVia
         private int OnMeasureClose(int channel, int isStillCaptured)
         {
             List<object> frameLocks = new List<object>();
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < MAXCHANNELS; i++)
             {
                 if (IsCaptureDeviceValid(i))
                 {

@@ -33,17 +33,17 @@ namespace SybeVia
         /// <summary>
         /// To discard unnecessary actions from consecutive mouse click events, the high-resolution timer is measured during a double click.
         /// </summary>
-        private long[] mouse_click_elpased = new long[4];
+        private long[] mouse_click_elpased = new long[MAXCHANNELS];
         /// <summary>
         /// Class instance
         /// </summary>
-        private VideoChannel[] videoChannel = new VideoChannel[4];
-        private DisconnChannel[] disconnChannel = new DisconnChannel[4];
-        private PictureBox[] previewMain = new PictureBox[4];       // PictureBox controller for preview display
+        private VideoChannel[] videoChannel = new VideoChannel[MAXCHANNELS];
+        private DisconnChannel[] disconnChannel = new DisconnChannel[MAXCHANNELS];
+        private PictureBox[] previewMain = new PictureBox[MAXCHANNELS];       // PictureBox controller for preview display
         /// <summary>
         /// OCR Text check
         /// </summary>
-        private string[] imageViewPath = new string[4];
+        private string[] imageViewPath = new string[MAXCHANNELS];
         /// <summary>
         /// device state
         /// </summary>
@@ -198,7 +198,7 @@ namespace SybeVia
             this.deviceIcon     = new DoubleBufferControl.DoubleBufferPanel[] { this.pnlDeviceIcon_0, this.pnlDeviceIcon_1, this.pnlDeviceIcon_2, this.pnlDeviceIcon_3 };
 
             // Class instance
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < MAXCHANNELS; i++)
             {
                 this.videoChannel[i] = new VideoChannel();
                 this.videoChannel[i].PreviewCtrl = previewMain[i];
@@ -212,8 +212,8 @@ namespace SybeVia
                 this.imageViewPath[i] = "";
                 this.disconnChannel[i] = new DisconnChannel();
             }
-            this.sBorderStyle = new ButtonBorderStyle[4];
-            for (int i = 0; i < 4; i++) { this.sBorderStyle[i] = ButtonBorderStyle.None; }
+            this.sBorderStyle = new ButtonBorderStyle[MAXCHANNELS];
+            for (int i = 0; i < MAXCHANNELS; i++) { this.sBorderStyle[i] = ButtonBorderStyle.None; }
 
             // Initialize the array of Channel Selection Buttons
             this.mainToolbar    = new Button[] { this.btnMainToolbarCapture, this.btnMainToolbarRecord,
