@@ -920,7 +920,7 @@ namespace SybeVia
                                 DoBackgroundUvcWork(JobItemId.JOB_SET_DATE, videoChannel[i].eid, 0, 0);
                                 DoBackgroundUvcWork(JobItemId.JOB_SET_TIME, videoChannel[i].eid, 0, 0);
                             }
-                            if (videoChannel[i].scopeMode != 5)
+                            if (videoChannel[i].scopeMode != CommonUtilsLib.CommonClass.G_SCOPE_TEMP_MODE)
                             {
                                 // The OCR check runs once, and only when version or release date
                                 // is still zero after three passes and scopeMode is not 5. Its

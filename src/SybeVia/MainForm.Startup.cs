@@ -423,7 +423,7 @@ namespace SybeVia
             this.CapDevNotifyHandle = Dbt.RegisterNotification(this.Handle, new Guid("65E8773D-8F56-11D0-A3B9-00A0C9223196"));
             
             // Device Status Timer
-            this.tmDeviceStatus.Interval    = 1000;
+            this.tmDeviceStatus.Interval    = DEVICE_CHECK_PERIOD;
             this.tmDeviceStatus.Enabled     = false;
             this.DeviceStatusThreadStart();
 
@@ -760,7 +760,7 @@ namespace SybeVia
                 {
                     // Sleeps before the first check, so the first status update comes about one
                     // second after start.
-                    Thread.Sleep(1000);
+                    Thread.Sleep(DEVICE_CHECK_PERIOD);
                     // Invoke blocks until the UI thread runs the check. It throws if the form
                     // handle is gone, and the catch below then ends the loop.
                     this.Invoke((MethodInvoker)(() => {
