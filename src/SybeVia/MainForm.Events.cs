@@ -175,7 +175,7 @@ namespace SybeVia
 
         private void OnLoadBackground()
         {
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < MAXCHANNELS; i++)
             {
                 videoChannel[i].ImagePath = "";
                 if (!IsCaptureDeviceValid(i))
@@ -241,7 +241,7 @@ namespace SybeVia
         {
             tmCapture.Enabled = false;
             btnMainToolbarCapture.Enabled = true;
-            SelectMonth(dateTimeA);
+            SelectMonth(calendarDate);
             IsCapturing = false;
             OnShowOsdPausedText(iCaptureSelect);
         }
@@ -506,7 +506,7 @@ namespace SybeVia
             int i = 0;
             // If the sender is not one of the four previews, i ends at 4. OnSelectChannel then
             // returns early because no device or image matches.
-            for (i = 0; i < 4; i++)
+            for (i = 0; i < MAXCHANNELS; i++)
             {
                 if (pictureBox == this.previewMain[i])
                 {
@@ -616,7 +616,7 @@ namespace SybeVia
                 try
                 {
                     DirectShowLib.VideoProcAmpFlags Flags;
-                    int mid = 1;
+                    int stepDelta = 1;
                     int pVal = 0;
                     CommonUtilsLib.CommonUtils.PrintLine("Default value set: " + isDefaultSet.ToString() + " " + video.isEffectFromDevice.ToString());
                     // The device ranges and defaults are read only on the first load for a
@@ -624,7 +624,7 @@ namespace SybeVia
                     // first-load stored, which may belong to another channel.
                     if (!video.isEffectLoaded)
                     {
-                        video.Camera.ProcAmpGetRange((int)DirectShowLib.VideoProcAmpProperty.Brightness, out iMinBrightness, out iMaxBrightness, out mid, out iDefBrightness, out Flags);
+                        video.Camera.ProcAmpGetRange((int)DirectShowLib.VideoProcAmpProperty.Brightness, out iMinBrightness, out iMaxBrightness, out stepDelta, out iDefBrightness, out Flags);
                     }
                     video.Camera.ProcAmpGet((int)DirectShowLib.VideoProcAmpProperty.Brightness, out pVal, out Flags);
                     // The device value overwrites the stored value only when this load was asked
@@ -658,7 +658,7 @@ namespace SybeVia
                     }
                     if (!video.isEffectLoaded)
                     {
-                        video.Camera.ProcAmpGetRange((int)DirectShowLib.VideoProcAmpProperty.Contrast, out iMinContrast, out iMaxContrast, out mid, out iDefContrast, out Flags);
+                        video.Camera.ProcAmpGetRange((int)DirectShowLib.VideoProcAmpProperty.Contrast, out iMinContrast, out iMaxContrast, out stepDelta, out iDefContrast, out Flags);
                     }
                     video.Camera.ProcAmpGet((int)DirectShowLib.VideoProcAmpProperty.Contrast, out pVal, out Flags);
                     if (video.isEffectFromDevice || !CommonUtilsLib.CommonClass.IsUserEffectDefault)
@@ -680,7 +680,7 @@ namespace SybeVia
                     }
                     if (!video.isEffectLoaded)
                     {
-                        video.Camera.ProcAmpGetRange((int)DirectShowLib.VideoProcAmpProperty.Hue, out iMinHue, out iMaxHue, out mid, out iDefHue, out Flags);
+                        video.Camera.ProcAmpGetRange((int)DirectShowLib.VideoProcAmpProperty.Hue, out iMinHue, out iMaxHue, out stepDelta, out iDefHue, out Flags);
                     }
                     video.Camera.ProcAmpGet((int)DirectShowLib.VideoProcAmpProperty.Hue, out pVal, out Flags);
                     if (video.isEffectFromDevice || !CommonUtilsLib.CommonClass.IsUserEffectDefault)
@@ -702,7 +702,7 @@ namespace SybeVia
                     }
                     if (!video.isEffectLoaded)
                     {
-                        video.Camera.ProcAmpGetRange((int)DirectShowLib.VideoProcAmpProperty.Saturation, out iMinSaturation, out iMaxSaturation, out mid, out iDefSaturation, out Flags);
+                        video.Camera.ProcAmpGetRange((int)DirectShowLib.VideoProcAmpProperty.Saturation, out iMinSaturation, out iMaxSaturation, out stepDelta, out iDefSaturation, out Flags);
                     }
                     video.Camera.ProcAmpGet((int)DirectShowLib.VideoProcAmpProperty.Saturation, out pVal, out Flags);
                     if (video.isEffectFromDevice || !CommonUtilsLib.CommonClass.IsUserEffectDefault)
@@ -765,25 +765,25 @@ namespace SybeVia
                 try
                 {
                     DirectShowLib.VideoProcAmpFlags Flags;
-                    int mid = 1;
+                    int stepDelta = 1;
 
-                    video.Camera.ProcAmpGetRange((int)DirectShowLib.VideoProcAmpProperty.Brightness, out iMinBrightness, out iMaxBrightness, out mid, out video.iBrightness, out Flags);
+                    video.Camera.ProcAmpGetRange((int)DirectShowLib.VideoProcAmpProperty.Brightness, out iMinBrightness, out iMaxBrightness, out stepDelta, out video.iBrightness, out Flags);
                     CommonUtilsLib.CommonUtils.PrintLine("Brightness default: " + video.iBrightness.ToString());
                     wtb_Image_Brightness.Minimum = iMinBrightness;
                     wtb_Image_Brightness.Maximum = iMaxBrightness;
                     wtb_Image_Brightness.Value = video.iBrightness;
 
-                    video.Camera.ProcAmpGetRange((int)DirectShowLib.VideoProcAmpProperty.Contrast, out iMinContrast, out iMaxContrast, out mid, out video.iContrast, out Flags);
+                    video.Camera.ProcAmpGetRange((int)DirectShowLib.VideoProcAmpProperty.Contrast, out iMinContrast, out iMaxContrast, out stepDelta, out video.iContrast, out Flags);
                     wtb_Image_Contrast.Minimum = iMinContrast;
                     wtb_Image_Contrast.Maximum = iMaxContrast;
                     wtb_Image_Contrast.Value = video.iContrast;
 
-                    video.Camera.ProcAmpGetRange((int)DirectShowLib.VideoProcAmpProperty.Hue, out iMinHue, out iMaxHue, out mid, out video.iHue, out Flags);
+                    video.Camera.ProcAmpGetRange((int)DirectShowLib.VideoProcAmpProperty.Hue, out iMinHue, out iMaxHue, out stepDelta, out video.iHue, out Flags);
                     wtb_Image_Hue.Minimum = iMinHue;
                     wtb_Image_Hue.Maximum = iMaxHue;
                     wtb_Image_Hue.Value = video.iHue;
 
-                    video.Camera.ProcAmpGetRange((int)DirectShowLib.VideoProcAmpProperty.Saturation, out iMinSaturation, out iMaxSaturation, out mid, out video.iSaturation, out Flags);
+                    video.Camera.ProcAmpGetRange((int)DirectShowLib.VideoProcAmpProperty.Saturation, out iMinSaturation, out iMaxSaturation, out stepDelta, out video.iSaturation, out Flags);
                     wtb_Image_Saturation.Minimum = iMinSaturation;
                     wtb_Image_Saturation.Maximum = iMaxSaturation;
                     wtb_Image_Saturation.Value = video.iSaturation;
@@ -801,7 +801,7 @@ namespace SybeVia
         /// </summary>
         public void VideoChannelNewFrame(object sender, System.EventArgs eventArgs)
         {
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < MAXCHANNELS; i++)
             {
                 if (sender == videoChannel[i].Camera)
                 {
@@ -866,7 +866,7 @@ namespace SybeVia
             {
                 return;
             }
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < MAXCHANNELS; i++)
             {
                 if (IsCaptureDeviceValid(i) && (videoChannel[i].eid != 0))
                 {
@@ -920,7 +920,7 @@ namespace SybeVia
                                 DoBackgroundUvcWork(JobItemId.JOB_SET_DATE, videoChannel[i].eid, 0, 0);
                                 DoBackgroundUvcWork(JobItemId.JOB_SET_TIME, videoChannel[i].eid, 0, 0);
                             }
-                            if (videoChannel[i].scopeMode != 5)
+                            if (videoChannel[i].scopeMode != CommonUtilsLib.CommonClass.G_SCOPE_TEMP_MODE)
                             {
                                 // The OCR check runs once, and only when version or release date
                                 // is still zero after three passes and scopeMode is not 5. Its
@@ -953,7 +953,7 @@ namespace SybeVia
         /// </summary>
         private void OnInitialize()
         {
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < MAXCHANNELS; i++)
             {
                 deviceName[i].Text = "";
                 deviceZoom[i].Text = "";
@@ -984,7 +984,7 @@ namespace SybeVia
         /// </summary>
         private void OnUpdateCaptureRequest(int channel)
         {
-            if ((channel < 0) || (channel >= 4))
+            if ((channel < 0) || (channel >= MAXCHANNELS))
             {
                 return;
             }
@@ -997,7 +997,7 @@ namespace SybeVia
 
         private void OnUpdateAutoFocusRequest(int channel)
         {
-            if ((channel < 0) || (channel >= 4))
+            if ((channel < 0) || (channel >= MAXCHANNELS))
             {
                 return;
             }

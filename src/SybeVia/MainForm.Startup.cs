@@ -33,17 +33,17 @@ namespace SybeVia
         /// <summary>
         /// To discard unnecessary actions from consecutive mouse click events, the high-resolution timer is measured during a double click.
         /// </summary>
-        private long[] mouse_click_elpased = new long[4];
+        private long[] mouse_click_elpased = new long[MAXCHANNELS];
         /// <summary>
         /// Class instance
         /// </summary>
-        private VideoChannel[] videoChannel = new VideoChannel[4];
-        private DisconnChannel[] disconnChannel = new DisconnChannel[4];
-        private PictureBox[] previewMain = new PictureBox[4];       // PictureBox controller for preview display
+        private VideoChannel[] videoChannel = new VideoChannel[MAXCHANNELS];
+        private DisconnChannel[] disconnChannel = new DisconnChannel[MAXCHANNELS];
+        private PictureBox[] previewMain = new PictureBox[MAXCHANNELS];       // PictureBox controller for preview display
         /// <summary>
         /// OCR Text check
         /// </summary>
-        private string[] imageViewPath = new string[4];
+        private string[] imageViewPath = new string[MAXCHANNELS];
         /// <summary>
         /// device state
         /// </summary>
@@ -129,17 +129,17 @@ namespace SybeVia
             // Main Toolbar Buttons Adjust
             // Main Toolbar Button Move for 4-ch button removal
             // Save 4-ch button location
-            Point p1 = new Point();
+            Point fourChannelPos = new Point();
             // The hidden 4-channel button's left edge becomes the new position for Full Screen.
             // Every later button is shifted left by the same gap, closing the hole. For example,
             // with 4-ch at 400 and Full Screen at 450, startPt is 50 and each button moves 50 px
             // left.
-            p1.X = this.btnMainToolbarFourChannel.Left;
-            p1.Y = this.btnMainToolbarFourChannel.Top;
+            fourChannelPos.X = this.btnMainToolbarFourChannel.Left;
+            fourChannelPos.Y = this.btnMainToolbarFourChannel.Top;
             int left    = this.btnMainToolbarFullScreen.Left;
             int top     = this.btnMainToolbarFullScreen.Top;
-            int startPt = left - p1.X; 
-            int startY  = p1.Y;
+            int startPt = left - fourChannelPos.X; 
+            int startY  = fourChannelPos.Y;
 
             btnMainToolbarFourChannel.Visible = false;
             btnMainToolbarFullScreen.Left   = btnMainToolbarFullScreen.Left  - startPt;
@@ -198,7 +198,7 @@ namespace SybeVia
             this.deviceIcon     = new DoubleBufferControl.DoubleBufferPanel[] { this.pnlDeviceIcon_0, this.pnlDeviceIcon_1, this.pnlDeviceIcon_2, this.pnlDeviceIcon_3 };
 
             // Class instance
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < MAXCHANNELS; i++)
             {
                 this.videoChannel[i] = new VideoChannel();
                 this.videoChannel[i].PreviewCtrl = previewMain[i];
@@ -212,8 +212,8 @@ namespace SybeVia
                 this.imageViewPath[i] = "";
                 this.disconnChannel[i] = new DisconnChannel();
             }
-            this.sBorderStyle = new ButtonBorderStyle[4];
-            for (int i = 0; i < 4; i++) { this.sBorderStyle[i] = ButtonBorderStyle.None; }
+            this.sBorderStyle = new ButtonBorderStyle[MAXCHANNELS];
+            for (int i = 0; i < MAXCHANNELS; i++) { this.sBorderStyle[i] = ButtonBorderStyle.None; }
 
             // Initialize the array of Channel Selection Buttons
             this.mainToolbar    = new Button[] { this.btnMainToolbarCapture, this.btnMainToolbarRecord,
@@ -403,12 +403,12 @@ namespace SybeVia
             
             // 날짜정의
             if (fPreMonth() == true)
-                this.dateTimeA = System.DateTime.Now.AddMonths(1);
+                this.calendarDate = System.DateTime.Now.AddMonths(1);
             else
-                this.dateTimeA = System.DateTime.Now;
+                this.calendarDate = System.DateTime.Now;
 
             // 현재 날짜를 파라미터로 지정 -> lvThumbnail에 표출하기 위함
-            this.SelectMonth(this.dateTimeA);
+            this.SelectMonth(this.calendarDate);
 
             this.OnLoadBackground();
 
@@ -423,7 +423,7 @@ namespace SybeVia
             this.CapDevNotifyHandle = Dbt.RegisterNotification(this.Handle, new Guid("65E8773D-8F56-11D0-A3B9-00A0C9223196"));
             
             // Device Status Timer
-            this.tmDeviceStatus.Interval    = 1000;
+            this.tmDeviceStatus.Interval    = DEVICE_CHECK_PERIOD;
             this.tmDeviceStatus.Enabled     = false;
             this.DeviceStatusThreadStart();
 
@@ -677,7 +677,7 @@ namespace SybeVia
             }   // end catch
             catch(Exception except)
             {
-                CommonUtils.PrintLine((string)except.ToString());
+                CommonUtils.PrintLine(except.ToString());
             }   // end catch
 
             // Job for cancelation
@@ -760,7 +760,7 @@ namespace SybeVia
                 {
                     // Sleeps before the first check, so the first status update comes about one
                     // second after start.
-                    Thread.Sleep(1000);
+                    Thread.Sleep(DEVICE_CHECK_PERIOD);
                     // Invoke blocks until the UI thread runs the check. It throws if the form
                     // handle is gone, and the catch below then ends the loop.
                     this.Invoke((MethodInvoker)(() => {
@@ -778,7 +778,7 @@ namespace SybeVia
             }
             catch (Exception e)
             {
-                CommonUtils.PrintLine((string)e.ToString());
+                CommonUtils.PrintLine(e.ToString());
             }
 
             DeviceStatusThreadCleanup();
@@ -812,12 +812,12 @@ namespace SybeVia
             for (int i = 1; i <= 35; i++)
             {
                 Label label = this.getTargetLabel(i);
-                label.Click += new EventHandler(this.lbl_Label_Click);
+                label.Click += new EventHandler(this.lblCalNum_Click);
                 label.Text = "";
             }
         }
 
-        private void lbl_Label_Click(object sender, EventArgs e)
+        private void lblCalNum_Click(object sender, EventArgs e)
         {
             Label tmpLabel = (Label)sender;
             string sTime = "";
@@ -828,15 +828,15 @@ namespace SybeVia
             // first two characters are used as the day number, so they must be a zero-padded day.
             if (tmpLabel.Text.Length > 2)   // Prev Month 
             {
-                DateTime tmpTime = this.dateTimeA.AddMonths(-1);
+                DateTime tmpTime = this.calendarDate.AddMonths(-1);
                 sTime = tmpTime.Year.ToString() + "-" + string.Format("{0:00}", tmpTime.Month) + "-" + string.Format("{0:00}", Convert.ToInt16(tmpLabel.Text.Substring(0, 2)));
             }   // end if
             else
             {   
-                sTime = this.dateTimeA.Year.ToString() + "-" + string.Format("{0:00}", this.dateTimeA.Month) + "-" + string.Format("{0:00}", Convert.ToInt16(tmpLabel.Text));
-                // Only a current-month click moves dateTimeA to the chosen day. A previous-month
+                sTime = this.calendarDate.Year.ToString() + "-" + string.Format("{0:00}", this.calendarDate.Month) + "-" + string.Format("{0:00}", Convert.ToInt16(tmpLabel.Text));
+                // Only a current-month click moves calendarDate to the chosen day. A previous-month
                 // click loads that date's media without changing the reference month.
-                dateTimeA = new DateTime(this.dateTimeA.Year, this.dateTimeA.Month, Convert.ToInt32(tmpLabel.Text));
+                calendarDate = new DateTime(this.calendarDate.Year, this.calendarDate.Month, Convert.ToInt32(tmpLabel.Text));
             }   // end else
 
             MediaFileLoad(sTime);       // Media File Read
@@ -862,15 +862,15 @@ namespace SybeVia
                     foreach (string yearPath in yearDirPaths)
                     {
                         if (string.IsNullOrEmpty(yearPath)) continue;
-                        FileAttributes atrdir = File.GetAttributes(yearPath);
-                        if (atrdir.HasFlag(FileAttributes.Directory) == false) continue;
+                        FileAttributes yearAttr = File.GetAttributes(yearPath);
+                        if (yearAttr.HasFlag(FileAttributes.Directory) == false) continue;
 
                         List<string> monthDirPaths = new List<string>(Directory.EnumerateDirectories(yearPath));
                         foreach (string monthPath in monthDirPaths)
                         {
                             if (string.IsNullOrEmpty(monthPath)) continue;
-                            FileAttributes atrdir2 = File.GetAttributes(monthPath);
-                            if (atrdir2.HasFlag(FileAttributes.Directory)==false) continue;
+                            FileAttributes monthAttr = File.GetAttributes(monthPath);
+                            if (monthAttr.HasFlag(FileAttributes.Directory)==false) continue;
 
                             List<string> checkDayDirPaths = new List<string>(Directory.EnumerateDirectories(monthPath));
                             if (checkDayDirPaths.Count <= 0) continue;
