@@ -2,7 +2,7 @@ using System.Windows.Forms;
 
 namespace SybeVia
 {
-    public delegate void MouseMovedEvent();
+    public delegate void MouseDownEvent();
 
     public class GlobalMouseHandler : IMessageFilter
     {
@@ -10,7 +10,7 @@ namespace SybeVia
         private const int WM_LBUTTONDOWN = 0x0201;
         private const int WM_LBUTTONUP = 0x0202;
 
-        public event MouseMovedEvent TheMouseMoved;
+        public event MouseDownEvent TheMouseDown;
 
         /// <summary>
         /// Only left-button-down raises the event. Returning false lets every message still reach
@@ -18,9 +18,9 @@ namespace SybeVia
         /// </summary>
         public bool PreFilterMessage(ref Message m)
         {
-            if ((m.Msg == WM_LBUTTONDOWN) && (TheMouseMoved != null))
+            if ((m.Msg == WM_LBUTTONDOWN) && (TheMouseDown != null))
             {
-                TheMouseMoved();
+                TheMouseDown();
             }
             return false;
         }

@@ -106,7 +106,7 @@ namespace SybeVia
             // The mouse filter is registered before InitializeComponent, so application-wide mouse
             // messages reach MouseHookMouseDown from the start.
             GlobalMouseHandler gmh = new GlobalMouseHandler();
-            gmh.TheMouseMoved += new MouseMovedEvent(MouseHookMouseDown);
+            gmh.TheMouseDown += new MouseDownEvent(MouseHookMouseDown);
             Application.AddMessageFilter(gmh);
 
             // Initialized MainForm components
