@@ -13,7 +13,7 @@ namespace SybeVia
         public const int DBT_DEVICEARRIVAL = 0x8000;
         public const int DBT_DEVICEREMOVECOMPLETE = 0x8004;
 
-        private const int DBT_DEVTYP_DEVICEINTERFACE = 5;
+        public const int DBT_DEVTYP_DEVICEINTERFACE = 5;
         private const int DEVICE_NOTIFY_WINDOW_HANDLE = 0;
 
         [StructLayout(LayoutKind.Sequential)]

@@ -794,7 +794,7 @@ namespace SybeVia
                     {
                         // DEV_BROADCAST_DEVICEINTERFACE: size, type (5), reserved, class guid, name
                         string devicePath = "";
-                        if (m.LParam != IntPtr.Zero && Marshal.ReadInt32(m.LParam, 4) == 5)
+                        if (m.LParam != IntPtr.Zero && Marshal.ReadInt32(m.LParam, 4) == Dbt.DBT_DEVTYP_DEVICEINTERFACE)
                         {
                             devicePath = Marshal.PtrToStringAuto(IntPtr.Add(m.LParam, 28));
                         }
