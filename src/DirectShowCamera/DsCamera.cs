@@ -86,7 +86,7 @@ namespace DirectShowCamera
         public event EventHandler<FrameEventArgs> captureEventHandler;  // event handler caller
         public event EventHandler OutputVideoSizeChanged;
         /* window message for dshow* handling */
-        private int WM_GRAPHNOTIFY = Convert.ToInt32("0X8000", 16) + 1;
+        private int WM_GRAPHNOTIFY = 0x8000 + 1;
 
         /// <summary>
         /// Per-instance switches. SetMode and SetSampleMode set some of them, and
