@@ -2197,7 +2197,7 @@ namespace DirectShowCamera
                 this._CapGraphBuilder = (ICaptureGraphBuilder2)new CaptureGraphBuilder2();
 
                 // Set ourselves up with the GraphBuilder
-                int hr = _CapGraphBuilder.SetFiltergraph((IGraphBuilder)_GraphBuilder);
+                int hr = _CapGraphBuilder.SetFiltergraph(_GraphBuilder);
 
                 // Add source filter
                 CommonUtils.PrintLine("Adding source filters...");
@@ -2798,7 +2798,7 @@ namespace DirectShowCamera
             }
             else
             {
-                width = (float)_RulerWidth + 1;
+                width = _RulerWidth + 1;
                 len = _RulerLength + 1;
             }
 
@@ -2881,7 +2881,7 @@ namespace DirectShowCamera
             }
             else
             {
-                width = (float)_RulerWidth + 1;
+                width = _RulerWidth + 1;
                 len = _RulerLength + 1;
             }
 
@@ -2971,7 +2971,7 @@ namespace DirectShowCamera
             }
             else
             {
-                width = (float)_RulerWidth + 1;
+                width = _RulerWidth + 1;
                 len = _RulerLength + 1;
             }
 
@@ -4700,7 +4700,7 @@ namespace DirectShowCamera
 
             // Test if there are output pins
             ISpecifyPropertyPages pProp = null;
-            IPin pPin = DsFindPin.ByDirection(dev, PinDirection.Output, 0) as IPin;
+            IPin pPin = DsFindPin.ByDirection(dev, PinDirection.Output, 0);
             pProp = pPin as ISpecifyPropertyPages;
             if (pProp != null)
             {
@@ -4734,7 +4734,7 @@ namespace DirectShowCamera
             }
 
             // Create and display the OlePropertyFrame
-            object oDevice = (object)dev;
+            object oDevice = dev;
             // _Handle is set only in window mode, so in windowless mode the frame has no owner.
             // The frame is modal, so pElems can be freed once it returns.
             DsError.ThrowExceptionForHR(NativeWin32.OleCreatePropertyFrame(_Handle, 0, 0, filterInfo.achName, 1, ref oDevice, caGUID.cElems, caGUID.pElems, 0, 0, IntPtr.Zero));
