@@ -1114,8 +1114,7 @@ namespace DirectShowCamera
 
             DsUtils.FreeAMMediaType(media);
 
-            string str = string.Format("size = {0} x {1}", width, height);
-            CommonUtils.PrintLine( "Media Type: " + str);
+            CommonUtils.PrintLine( "Media Type: " + string.Format("size = {0} x {1}", width, height));
         }
         /// <summary>
         /// Returns Default whenever the routing cannot be read.
@@ -2647,10 +2646,7 @@ namespace DirectShowCamera
         }
         public void UpdateOverlayBitmap()
         {
-            Bitmap bitmap = null;
-            bitmap = GenerateColorKeyBitmap(false);
-
-            UpdateOverlayBitmap(bitmap);
+            UpdateOverlayBitmap(GenerateColorKeyBitmap(false));
         }
 
         public Bitmap GenerateColorKeyBitmap(bool useAntiAlias)
@@ -3817,8 +3813,7 @@ namespace DirectShowCamera
                     resol.SubType = media_type.subType;
                     // Compression is read low byte first, so its bytes come out as the FourCC
                     // characters in order. For example, 0x32595559 gives "YUY2".
-                    byte[] temp = BitConverter.GetBytes(vih.BmiHeader.Compression);
-                    string fourCC = Encoding.ASCII.GetString(temp);
+                    string fourCC = Encoding.ASCII.GetString(BitConverter.GetBytes(vih.BmiHeader.Compression));
                     resol.FourCC = fourCC;
                     if (list.FourCC != fourCC)
                     {
