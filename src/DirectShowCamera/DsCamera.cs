@@ -1814,7 +1814,7 @@ namespace DirectShowCamera
 
                 if (overX | overY)
                 {
-                    _bRotateEnabled = (_bRotateEnabled ? false : true);
+                    _bRotateEnabled = !_bRotateEnabled;
                     // The grabber helper is told too, so frames it converts match the displayed
                     // orientation flag.
                     if (_pSampleGrabberHelper != null)
@@ -1916,7 +1916,7 @@ namespace DirectShowCamera
             // code is returned.
             for (int type = startOrDef; type < 2; type++)
             {
-                bool wndMode = (type == 0) ? false : true;
+                bool wndMode = type != 0;
 
                 hr = 0;
                 lock (dshowObject)
@@ -2292,7 +2292,7 @@ namespace DirectShowCamera
                 CommonUtils.PrintLine("Connecting pins...");
                 // USE_MANUAL_CONNECT selects the Smart Tee wiring, which needs the Smart Tee added
                 // above.
-                hr = VideoConnectPins((USE_MANUAL_CONNECT ? false : true));
+                hr = VideoConnectPins(!USE_MANUAL_CONNECT);
                 if (hr < 0)
                 {
                     CloseInterface();
