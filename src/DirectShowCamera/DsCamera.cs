@@ -2549,8 +2549,8 @@ namespace DirectShowCamera
         public int GetFreq()
         {
             IBaseFilter theDevice = this._CaptureFilter;
-            IntPtr r1 = IntPtr.Zero;
-            IntPtr r2 = IntPtr.Zero;
+            IntPtr pInstanceData = IntPtr.Zero;
+            IntPtr pPropertyData = IntPtr.Zero;
 
             IKsPropertySet cap = (IKsPropertySet)theDevice;
             KSPROPERTY_VIDEOPROCAMP_S PropData = new KSPROPERTY_VIDEOPROCAMP_S();
@@ -2564,30 +2564,30 @@ namespace DirectShowCamera
 
             try
             {
-                r1 = AllocAndZeroMemory(cbPropSize);
-                r2 = AllocAndZeroMemory(cbBytesReturned + 4);
+                pInstanceData = AllocAndZeroMemory(cbPropSize);
+                pPropertyData = AllocAndZeroMemory(cbBytesReturned + 4);
 
                 DsError.ThrowExceptionForHR(cap.Get(typeof(IAMVideoProcAmp).GUID,             // Set
                     KSPROPERTY_VIDEOPROCAMP_POWERLINE_FREQUENCY,   // Id
-                    r1,                           // InstanceData
+                    pInstanceData,                           // InstanceData
                     cbPropSize,                     // InstanceLength
-                    r2,                           // PropertyData
+                    pPropertyData,                           // PropertyData
                     cbBytesReturned + 4,                      // PropertyLength
                     out cbBytesReturned));
 
                 // Only Value is used from the returned property data. A failing HRESULT throws
                 // above, and the finally still frees both buffers.
-                Marshal.PtrToStructure(r2, PropData);
+                Marshal.PtrToStructure(pPropertyData, PropData);
             }
             finally
             {
-                if (r1 != IntPtr.Zero)
+                if (pInstanceData != IntPtr.Zero)
                 {
-                    Marshal.FreeCoTaskMem(r1);
+                    Marshal.FreeCoTaskMem(pInstanceData);
                 }
-                if (r2 != IntPtr.Zero)
+                if (pPropertyData != IntPtr.Zero)
                 {
-                    Marshal.FreeCoTaskMem(r2);
+                    Marshal.FreeCoTaskMem(pPropertyData);
                 }
             }
 
@@ -2597,41 +2597,41 @@ namespace DirectShowCamera
         public void SetFreq(int Freq)
         {
             IBaseFilter theDevice = this._CaptureFilter;
-            IntPtr r1 = IntPtr.Zero;
-            IntPtr r2 = IntPtr.Zero;
+            IntPtr pInstanceData = IntPtr.Zero;
+            IntPtr pPropertyData = IntPtr.Zero;
 
             IKsPropertySet cap = (IKsPropertySet)theDevice;
             KSPROPERTY_VIDEOPROCAMP_S PropData = new KSPROPERTY_VIDEOPROCAMP_S();
 
             int cbPropSize;
-            int cbInstanceSize;
+            int cbDataSize;
 
             cbPropSize = Marshal.SizeOf(typeof(KsProperty));
-            cbInstanceSize = Marshal.SizeOf(typeof(KSPROPERTY_VIDEOPROCAMP_S));
+            cbDataSize = Marshal.SizeOf(typeof(KSPROPERTY_VIDEOPROCAMP_S));
             try
             {
-                r1 = AllocAndZeroMemory(cbPropSize);
-                r2 = AllocAndZeroMemory(cbInstanceSize + 4);
+                pInstanceData = AllocAndZeroMemory(cbPropSize);
+                pPropertyData = AllocAndZeroMemory(cbDataSize + 4);
                 PropData.Value = Freq;
-                // fDeleteOld is false because r2 is freshly zeroed memory, not an earlier
+                // fDeleteOld is false because pPropertyData is freshly zeroed memory, not an earlier
                 // structure owning pointers.
-                Marshal.StructureToPtr(PropData, r2, false);
+                Marshal.StructureToPtr(PropData, pPropertyData, false);
                 DsError.ThrowExceptionForHR(cap.Set(typeof(IAMVideoProcAmp).GUID,             // Set
                      KSPROPERTY_VIDEOPROCAMP_POWERLINE_FREQUENCY,   // Id
-                     r1,                           // InstanceData
+                     pInstanceData,                           // InstanceData
                      cbPropSize,                     // InstanceLength
-                     r2,                           // PropertyData
-                     cbInstanceSize + 4));
+                     pPropertyData,                           // PropertyData
+                     cbDataSize + 4));
             }
             finally
             {
-                if (r1 != IntPtr.Zero)
+                if (pInstanceData != IntPtr.Zero)
                 {
-                    Marshal.FreeCoTaskMem(r1);
+                    Marshal.FreeCoTaskMem(pInstanceData);
                 }
-                if (r2 != IntPtr.Zero)
+                if (pPropertyData != IntPtr.Zero)
                 {
-                    Marshal.FreeCoTaskMem(r2);
+                    Marshal.FreeCoTaskMem(pPropertyData);
                 }
             }
         }
