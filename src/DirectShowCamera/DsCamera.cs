@@ -1782,34 +1782,34 @@ namespace DirectShowCamera
                     NormalizedRect outr;
                     outr = new NormalizedRect();
                     pMix.GetOutputRect(0, out outr);
-                    NormalizedRect srcr;
-                    srcr = new NormalizedRect();
+                    NormalizedRect flipped;
+                    flipped = new NormalizedRect();
 
                     if (overX == true)
                     {
                         // Swapping left/right (or top/bottom) of the mixer output rectangle makes
                         // the mixer draw the stream mirrored on that axis. The current rectangle
                         // is read first, so an active zoom is mirrored rather than reset.
-                        srcr.left = outr.right;
-                        srcr.right = outr.left;
+                        flipped.left = outr.right;
+                        flipped.right = outr.left;
                     }
                     else
                     {
-                        srcr.left = outr.left;
-                        srcr.right = outr.right;
+                        flipped.left = outr.left;
+                        flipped.right = outr.right;
                     }
 
                     if (overY == true)
                     {
-                        srcr.top = outr.bottom;
-                        srcr.bottom = outr.top;
+                        flipped.top = outr.bottom;
+                        flipped.bottom = outr.top;
                     }
                     else
                     {
-                        srcr.top = outr.top;
-                        srcr.bottom = outr.bottom;
+                        flipped.top = outr.top;
+                        flipped.bottom = outr.bottom;
                     }
-                    pMix.SetOutputRect(0, ref srcr);
+                    pMix.SetOutputRect(0, ref flipped);
                 }
 
                 if (overX | overY)
@@ -1909,12 +1909,12 @@ namespace DirectShowCamera
         {
             int hr = 0;
 
-            int startOrDef = (USE_VIDEO_WINDOW) ? 1 : 0;
+            int firstType = (USE_VIDEO_WINDOW) ? 1 : 0;
             // type 0 builds a windowless VMR9 graph and type 1 a window-mode graph. With
             // USE_VIDEO_WINDOW only type 1 is tried. Otherwise a failed windowless build or run
             // falls through to window mode. Success breaks out, and if both fail the last failure
             // code is returned.
-            for (int type = startOrDef; type < 2; type++)
+            for (int type = firstType; type < 2; type++)
             {
                 bool wndMode = type != 0;
 
@@ -3220,9 +3220,9 @@ namespace DirectShowCamera
             // with a negative stride. Example: width 640 gives stride 1920, and the pointer is
             // Source + Size - 1920. Rows are taken as exactly 3*width bytes with no padding.
             int stride = 3 * width;
-            int scan0 = -stride;
+            int negativeStride = -stride;
             IntPtr pointer = new IntPtr(Source.ToInt64() + Size - stride);
-            Bitmap b = new Bitmap(width, height, scan0, PixelFormat.Format24bppRgb, pointer);
+            Bitmap b = new Bitmap(width, height, negativeStride, PixelFormat.Format24bppRgb, pointer);
             b.Save("test.jpg", ImageFormat.Jpeg); // NOTE : overwrites the image
             b.Dispose();
             Trace.WriteLine("JPEG saved");
@@ -3949,9 +3949,9 @@ namespace DirectShowCamera
             {
                 return 0.0f;
             }
-            int number = (FrameNotDroppedCount() + FrameNotDroppedCount()) / 2;
+            int frames = (FrameNotDroppedCount() + FrameNotDroppedCount()) / 2;
             float expectedFPS = this._Resolution.AvgFps; // frames per seconds
-            float realFPS_average = (float)number / sec; // average frames per second
+            float realFPS_average = (float)frames / sec; // average frames per second
             if (sec <= 10) // First 10 seconds
             {
                 // For the first 10 seconds the measured rate is blended with the expected one.
@@ -3997,14 +3997,14 @@ namespace DirectShowCamera
             if (resol.SubType != Guid.Empty)
             {
                 int cc = 0;
-                byte[] s = resol.SubType.ToByteArray();
+                byte[] subTypeBytes = resol.SubType.ToByteArray();
                 // Bytes 0..3 of Guid.ToByteArray are Data1 in little-endian order, so cc rebuilds
                 // Data1. For FourCC-based subtypes Data1 is the FourCC, which is what
                 // biCompression holds.
-                cc = s[0];
-                cc |= s[1] << 8;
-                cc |= s[2] << 16;
-                cc |= s[3] << 24;
+                cc = subTypeBytes[0];
+                cc |= subTypeBytes[1] << 8;
+                cc |= subTypeBytes[2] << 16;
+                cc |= subTypeBytes[3] << 24;
                 videoinfo.BmiHeader.Compression = cc;
 
                 mediaType.subType = resol.SubType;
@@ -4098,11 +4098,11 @@ namespace DirectShowCamera
             if (resol.SubType != Guid.Empty)
             {
                 int cc = 0;
-                byte[] s = resol.SubType.ToByteArray();
-                cc = s[0];
-                cc |= s[1] << 8;
-                cc |= s[2] << 16;
-                cc |= s[3] << 24;
+                byte[] subTypeBytes = resol.SubType.ToByteArray();
+                cc = subTypeBytes[0];
+                cc |= subTypeBytes[1] << 8;
+                cc |= subTypeBytes[2] << 16;
+                cc |= subTypeBytes[3] << 24;
                 videoinfo.BmiHeader.Compression = cc;
                 media_type.subType = resol.SubType;
             }
@@ -4649,12 +4649,12 @@ namespace DirectShowCamera
                             pInfo.filter.QueryFilterInfo(out filterInfo);
                             Trace.WriteLine("****PIN Name: " + pInfo.name + "/ " + filterInfo.achName);
                             Trace.WriteLine("****PIN DIrection: " + pInfo.dir);
-                            IPin Temp;
-                            pin[0].ConnectedTo(out Temp);
+                            IPin connectedPin;
+                            pin[0].ConnectedTo(out connectedPin);
 
-                            if (Temp != null)
+                            if (connectedPin != null)
                             {
-                                Temp.QueryPinInfo(out pInfo);
+                                connectedPin.QueryPinInfo(out pInfo);
 
                                 pInfo.filter.QueryFilterInfo(out filterInfo);
                                 Trace.WriteLine("=======>Connect To Pin Name: " + pInfo.name + "/ " + filterInfo.achName);
