@@ -2798,7 +2798,7 @@ namespace DirectShowCamera
                 len = _RulerLength + 1;
             }
 
-            Pen pe = new Pen(_RulerColor, width);
+            Pen pen = new Pen(_RulerColor, width);
             // Draws the ruler
             for (int i = 0; i <= len_max; i++)
             {
@@ -2814,15 +2814,15 @@ namespace DirectShowCamera
                 }
                 else if (i % 5 == half_5s)
                 {
-                    g.DrawLine(pe, pos, output_height / 2 - len * 2, pos, output_height / 2 + len * 2);
+                    g.DrawLine(pen, pos, output_height / 2 - len * 2, pos, output_height / 2 + len * 2);
                 }
                 else
                 {
-                    g.DrawLine(pe, pos, output_height / 2 - len, pos, output_height / 2 + len);
+                    g.DrawLine(pen, pos, output_height / 2 - len, pos, output_height / 2 + len);
                 }
             }
 
-            pe.Dispose();
+            pen.Dispose();
         }
 
         public void DrawRulerVertical(Graphics g)
@@ -2881,7 +2881,7 @@ namespace DirectShowCamera
                 len = _RulerLength + 1;
             }
 
-            Pen p = new Pen(this._RulerColor, width);
+            Pen pen = new Pen(this._RulerColor, width);
             // Draws the ruler
             for (int i = 0; i <= len_max; i++)
             {
@@ -2891,17 +2891,17 @@ namespace DirectShowCamera
                 {
                     if (i % 5 == half_5s)
                     {
-                        g.DrawLine(p, output_width / 2 - len * 2, pos, output_width / 2 + len * 2, pos);
+                        g.DrawLine(pen, output_width / 2 - len * 2, pos, output_width / 2 + len * 2, pos);
                     }
                     else
                     {
-                        g.DrawLine(p, output_width / 2 - len, pos, output_width / 2 + len, pos);
+                        g.DrawLine(pen, output_width / 2 - len, pos, output_width / 2 + len, pos);
 
                     }
                 }
             }
 
-            p.Dispose();
+            pen.Dispose();
         }
         public void DrawRuler(Graphics g)
         {
