@@ -86,7 +86,7 @@ namespace DirectShowCamera
         public event EventHandler<FrameEventArgs> captureEventHandler;  // event handler caller
         public event EventHandler OutputVideoSizeChanged;
         /* window message for dshow* handling */
-        private int WM_GRAPHNOTIFY = Convert.ToInt32("0X8000", 16) + 1;
+        private int WM_GRAPHNOTIFY = 0x8000 + 1;
 
         /// <summary>
         /// Per-instance switches. SetMode and SetSampleMode set some of them, and
@@ -1114,8 +1114,7 @@ namespace DirectShowCamera
 
             DsUtils.FreeAMMediaType(media);
 
-            string str = string.Format("size = {0} x {1}", width, height);
-            CommonUtils.PrintLine( "Media Type: " + str);
+            CommonUtils.PrintLine( "Media Type: " + string.Format("size = {0} x {1}", width, height));
         }
         /// <summary>
         /// Returns Default whenever the routing cannot be read.
@@ -1783,39 +1782,39 @@ namespace DirectShowCamera
                     NormalizedRect outr;
                     outr = new NormalizedRect();
                     pMix.GetOutputRect(0, out outr);
-                    NormalizedRect srcr;
-                    srcr = new NormalizedRect();
+                    NormalizedRect flipped;
+                    flipped = new NormalizedRect();
 
                     if (overX == true)
                     {
                         // Swapping left/right (or top/bottom) of the mixer output rectangle makes
                         // the mixer draw the stream mirrored on that axis. The current rectangle
                         // is read first, so an active zoom is mirrored rather than reset.
-                        srcr.left = outr.right;
-                        srcr.right = outr.left;
+                        flipped.left = outr.right;
+                        flipped.right = outr.left;
                     }
                     else
                     {
-                        srcr.left = outr.left;
-                        srcr.right = outr.right;
+                        flipped.left = outr.left;
+                        flipped.right = outr.right;
                     }
 
                     if (overY == true)
                     {
-                        srcr.top = outr.bottom;
-                        srcr.bottom = outr.top;
+                        flipped.top = outr.bottom;
+                        flipped.bottom = outr.top;
                     }
                     else
                     {
-                        srcr.top = outr.top;
-                        srcr.bottom = outr.bottom;
+                        flipped.top = outr.top;
+                        flipped.bottom = outr.bottom;
                     }
-                    pMix.SetOutputRect(0, ref srcr);
+                    pMix.SetOutputRect(0, ref flipped);
                 }
 
                 if (overX | overY)
                 {
-                    _bRotateEnabled = (_bRotateEnabled ? false : true);
+                    _bRotateEnabled = !_bRotateEnabled;
                     // The grabber helper is told too, so frames it converts match the displayed
                     // orientation flag.
                     if (_pSampleGrabberHelper != null)
@@ -1910,14 +1909,14 @@ namespace DirectShowCamera
         {
             int hr = 0;
 
-            int startOrDef = (USE_VIDEO_WINDOW) ? 1 : 0;
+            int firstType = (USE_VIDEO_WINDOW) ? 1 : 0;
             // type 0 builds a windowless VMR9 graph and type 1 a window-mode graph. With
             // USE_VIDEO_WINDOW only type 1 is tried. Otherwise a failed windowless build or run
             // falls through to window mode. Success breaks out, and if both fail the last failure
             // code is returned.
-            for (int type = startOrDef; type < 2; type++)
+            for (int type = firstType; type < 2; type++)
             {
-                bool wndMode = (type == 0) ? false : true;
+                bool wndMode = type != 0;
 
                 hr = 0;
                 lock (dshowObject)
@@ -2197,7 +2196,7 @@ namespace DirectShowCamera
                 this._CapGraphBuilder = (ICaptureGraphBuilder2)new CaptureGraphBuilder2();
 
                 // Set ourselves up with the GraphBuilder
-                int hr = _CapGraphBuilder.SetFiltergraph((IGraphBuilder)_GraphBuilder);
+                int hr = _CapGraphBuilder.SetFiltergraph(_GraphBuilder);
 
                 // Add source filter
                 CommonUtils.PrintLine("Adding source filters...");
@@ -2293,7 +2292,7 @@ namespace DirectShowCamera
                 CommonUtils.PrintLine("Connecting pins...");
                 // USE_MANUAL_CONNECT selects the Smart Tee wiring, which needs the Smart Tee added
                 // above.
-                hr = VideoConnectPins((USE_MANUAL_CONNECT ? false : true));
+                hr = VideoConnectPins(!USE_MANUAL_CONNECT);
                 if (hr < 0)
                 {
                     CloseInterface();
@@ -2550,8 +2549,8 @@ namespace DirectShowCamera
         public int GetFreq()
         {
             IBaseFilter theDevice = this._CaptureFilter;
-            IntPtr r1 = IntPtr.Zero;
-            IntPtr r2 = IntPtr.Zero;
+            IntPtr pInstanceData = IntPtr.Zero;
+            IntPtr pPropertyData = IntPtr.Zero;
 
             IKsPropertySet cap = (IKsPropertySet)theDevice;
             KSPROPERTY_VIDEOPROCAMP_S PropData = new KSPROPERTY_VIDEOPROCAMP_S();
@@ -2565,30 +2564,30 @@ namespace DirectShowCamera
 
             try
             {
-                r1 = AllocAndZeroMemory(cbPropSize);
-                r2 = AllocAndZeroMemory(cbBytesReturned + 4);
+                pInstanceData = AllocAndZeroMemory(cbPropSize);
+                pPropertyData = AllocAndZeroMemory(cbBytesReturned + 4);
 
                 DsError.ThrowExceptionForHR(cap.Get(typeof(IAMVideoProcAmp).GUID,             // Set
                     KSPROPERTY_VIDEOPROCAMP_POWERLINE_FREQUENCY,   // Id
-                    r1,                           // InstanceData
+                    pInstanceData,                           // InstanceData
                     cbPropSize,                     // InstanceLength
-                    r2,                           // PropertyData
+                    pPropertyData,                           // PropertyData
                     cbBytesReturned + 4,                      // PropertyLength
                     out cbBytesReturned));
 
                 // Only Value is used from the returned property data. A failing HRESULT throws
                 // above, and the finally still frees both buffers.
-                Marshal.PtrToStructure(r2, PropData);
+                Marshal.PtrToStructure(pPropertyData, PropData);
             }
             finally
             {
-                if (r1 != IntPtr.Zero)
+                if (pInstanceData != IntPtr.Zero)
                 {
-                    Marshal.FreeCoTaskMem(r1);
+                    Marshal.FreeCoTaskMem(pInstanceData);
                 }
-                if (r2 != IntPtr.Zero)
+                if (pPropertyData != IntPtr.Zero)
                 {
-                    Marshal.FreeCoTaskMem(r2);
+                    Marshal.FreeCoTaskMem(pPropertyData);
                 }
             }
 
@@ -2598,41 +2597,41 @@ namespace DirectShowCamera
         public void SetFreq(int Freq)
         {
             IBaseFilter theDevice = this._CaptureFilter;
-            IntPtr r1 = IntPtr.Zero;
-            IntPtr r2 = IntPtr.Zero;
+            IntPtr pInstanceData = IntPtr.Zero;
+            IntPtr pPropertyData = IntPtr.Zero;
 
             IKsPropertySet cap = (IKsPropertySet)theDevice;
             KSPROPERTY_VIDEOPROCAMP_S PropData = new KSPROPERTY_VIDEOPROCAMP_S();
 
             int cbPropSize;
-            int cbInstanceSize;
+            int cbDataSize;
 
             cbPropSize = Marshal.SizeOf(typeof(KsProperty));
-            cbInstanceSize = Marshal.SizeOf(typeof(KSPROPERTY_VIDEOPROCAMP_S));
+            cbDataSize = Marshal.SizeOf(typeof(KSPROPERTY_VIDEOPROCAMP_S));
             try
             {
-                r1 = AllocAndZeroMemory(cbPropSize);
-                r2 = AllocAndZeroMemory(cbInstanceSize + 4);
+                pInstanceData = AllocAndZeroMemory(cbPropSize);
+                pPropertyData = AllocAndZeroMemory(cbDataSize + 4);
                 PropData.Value = Freq;
-                // fDeleteOld is false because r2 is freshly zeroed memory, not an earlier
+                // fDeleteOld is false because pPropertyData is freshly zeroed memory, not an earlier
                 // structure owning pointers.
-                Marshal.StructureToPtr(PropData, r2, false);
+                Marshal.StructureToPtr(PropData, pPropertyData, false);
                 DsError.ThrowExceptionForHR(cap.Set(typeof(IAMVideoProcAmp).GUID,             // Set
                      KSPROPERTY_VIDEOPROCAMP_POWERLINE_FREQUENCY,   // Id
-                     r1,                           // InstanceData
+                     pInstanceData,                           // InstanceData
                      cbPropSize,                     // InstanceLength
-                     r2,                           // PropertyData
-                     cbInstanceSize + 4));
+                     pPropertyData,                           // PropertyData
+                     cbDataSize + 4));
             }
             finally
             {
-                if (r1 != IntPtr.Zero)
+                if (pInstanceData != IntPtr.Zero)
                 {
-                    Marshal.FreeCoTaskMem(r1);
+                    Marshal.FreeCoTaskMem(pInstanceData);
                 }
-                if (r2 != IntPtr.Zero)
+                if (pPropertyData != IntPtr.Zero)
                 {
-                    Marshal.FreeCoTaskMem(r2);
+                    Marshal.FreeCoTaskMem(pPropertyData);
                 }
             }
         }
@@ -2647,10 +2646,7 @@ namespace DirectShowCamera
         }
         public void UpdateOverlayBitmap()
         {
-            Bitmap bitmap = null;
-            bitmap = GenerateColorKeyBitmap(false);
-
-            UpdateOverlayBitmap(bitmap);
+            UpdateOverlayBitmap(GenerateColorKeyBitmap(false));
         }
 
         public Bitmap GenerateColorKeyBitmap(bool useAntiAlias)
@@ -2798,11 +2794,11 @@ namespace DirectShowCamera
             }
             else
             {
-                width = (float)_RulerWidth + 1;
+                width = _RulerWidth + 1;
                 len = _RulerLength + 1;
             }
 
-            Pen pe = new Pen(_RulerColor, width);
+            Pen pen = new Pen(_RulerColor, width);
             // Draws the ruler
             for (int i = 0; i <= len_max; i++)
             {
@@ -2818,15 +2814,15 @@ namespace DirectShowCamera
                 }
                 else if (i % 5 == half_5s)
                 {
-                    g.DrawLine(pe, pos, output_height / 2 - len * 2, pos, output_height / 2 + len * 2);
+                    g.DrawLine(pen, pos, output_height / 2 - len * 2, pos, output_height / 2 + len * 2);
                 }
                 else
                 {
-                    g.DrawLine(pe, pos, output_height / 2 - len, pos, output_height / 2 + len);
+                    g.DrawLine(pen, pos, output_height / 2 - len, pos, output_height / 2 + len);
                 }
             }
 
-            pe.Dispose();
+            pen.Dispose();
         }
 
         public void DrawRulerVertical(Graphics g)
@@ -2881,11 +2877,11 @@ namespace DirectShowCamera
             }
             else
             {
-                width = (float)_RulerWidth + 1;
+                width = _RulerWidth + 1;
                 len = _RulerLength + 1;
             }
 
-            Pen p = new Pen(this._RulerColor, width);
+            Pen pen = new Pen(this._RulerColor, width);
             // Draws the ruler
             for (int i = 0; i <= len_max; i++)
             {
@@ -2895,17 +2891,17 @@ namespace DirectShowCamera
                 {
                     if (i % 5 == half_5s)
                     {
-                        g.DrawLine(p, output_width / 2 - len * 2, pos, output_width / 2 + len * 2, pos);
+                        g.DrawLine(pen, output_width / 2 - len * 2, pos, output_width / 2 + len * 2, pos);
                     }
                     else
                     {
-                        g.DrawLine(p, output_width / 2 - len, pos, output_width / 2 + len, pos);
+                        g.DrawLine(pen, output_width / 2 - len, pos, output_width / 2 + len, pos);
 
                     }
                 }
             }
 
-            p.Dispose();
+            pen.Dispose();
         }
         public void DrawRuler(Graphics g)
         {
@@ -2971,7 +2967,7 @@ namespace DirectShowCamera
             }
             else
             {
-                width = (float)_RulerWidth + 1;
+                width = _RulerWidth + 1;
                 len = _RulerLength + 1;
             }
 
@@ -3224,9 +3220,9 @@ namespace DirectShowCamera
             // with a negative stride. Example: width 640 gives stride 1920, and the pointer is
             // Source + Size - 1920. Rows are taken as exactly 3*width bytes with no padding.
             int stride = 3 * width;
-            int scan0 = -stride;
+            int negativeStride = -stride;
             IntPtr pointer = new IntPtr(Source.ToInt64() + Size - stride);
-            Bitmap b = new Bitmap(width, height, scan0, PixelFormat.Format24bppRgb, pointer);
+            Bitmap b = new Bitmap(width, height, negativeStride, PixelFormat.Format24bppRgb, pointer);
             b.Save("test.jpg", ImageFormat.Jpeg); // NOTE : overwrites the image
             b.Dispose();
             Trace.WriteLine("JPEG saved");
@@ -3817,8 +3813,7 @@ namespace DirectShowCamera
                     resol.SubType = media_type.subType;
                     // Compression is read low byte first, so its bytes come out as the FourCC
                     // characters in order. For example, 0x32595559 gives "YUY2".
-                    byte[] temp = BitConverter.GetBytes(vih.BmiHeader.Compression);
-                    string fourCC = Encoding.ASCII.GetString(temp);
+                    string fourCC = Encoding.ASCII.GetString(BitConverter.GetBytes(vih.BmiHeader.Compression));
                     resol.FourCC = fourCC;
                     if (list.FourCC != fourCC)
                     {
@@ -3954,9 +3949,9 @@ namespace DirectShowCamera
             {
                 return 0.0f;
             }
-            int number = (FrameNotDroppedCount() + FrameNotDroppedCount()) / 2;
+            int frames = (FrameNotDroppedCount() + FrameNotDroppedCount()) / 2;
             float expectedFPS = this._Resolution.AvgFps; // frames per seconds
-            float realFPS_average = (float)number / sec; // average frames per second
+            float realFPS_average = (float)frames / sec; // average frames per second
             if (sec <= 10) // First 10 seconds
             {
                 // For the first 10 seconds the measured rate is blended with the expected one.
@@ -4002,14 +3997,14 @@ namespace DirectShowCamera
             if (resol.SubType != Guid.Empty)
             {
                 int cc = 0;
-                byte[] s = resol.SubType.ToByteArray();
+                byte[] subTypeBytes = resol.SubType.ToByteArray();
                 // Bytes 0..3 of Guid.ToByteArray are Data1 in little-endian order, so cc rebuilds
                 // Data1. For FourCC-based subtypes Data1 is the FourCC, which is what
                 // biCompression holds.
-                cc = s[0];
-                cc |= s[1] << 8;
-                cc |= s[2] << 16;
-                cc |= s[3] << 24;
+                cc = subTypeBytes[0];
+                cc |= subTypeBytes[1] << 8;
+                cc |= subTypeBytes[2] << 16;
+                cc |= subTypeBytes[3] << 24;
                 videoinfo.BmiHeader.Compression = cc;
 
                 mediaType.subType = resol.SubType;
@@ -4103,11 +4098,11 @@ namespace DirectShowCamera
             if (resol.SubType != Guid.Empty)
             {
                 int cc = 0;
-                byte[] s = resol.SubType.ToByteArray();
-                cc = s[0];
-                cc |= s[1] << 8;
-                cc |= s[2] << 16;
-                cc |= s[3] << 24;
+                byte[] subTypeBytes = resol.SubType.ToByteArray();
+                cc = subTypeBytes[0];
+                cc |= subTypeBytes[1] << 8;
+                cc |= subTypeBytes[2] << 16;
+                cc |= subTypeBytes[3] << 24;
                 videoinfo.BmiHeader.Compression = cc;
                 media_type.subType = resol.SubType;
             }
@@ -4654,12 +4649,12 @@ namespace DirectShowCamera
                             pInfo.filter.QueryFilterInfo(out filterInfo);
                             Trace.WriteLine("****PIN Name: " + pInfo.name + "/ " + filterInfo.achName);
                             Trace.WriteLine("****PIN DIrection: " + pInfo.dir);
-                            IPin Temp;
-                            pin[0].ConnectedTo(out Temp);
+                            IPin connectedPin;
+                            pin[0].ConnectedTo(out connectedPin);
 
-                            if (Temp != null)
+                            if (connectedPin != null)
                             {
-                                Temp.QueryPinInfo(out pInfo);
+                                connectedPin.QueryPinInfo(out pInfo);
 
                                 pInfo.filter.QueryFilterInfo(out filterInfo);
                                 Trace.WriteLine("=======>Connect To Pin Name: " + pInfo.name + "/ " + filterInfo.achName);
@@ -4700,7 +4695,7 @@ namespace DirectShowCamera
 
             // Test if there are output pins
             ISpecifyPropertyPages pProp = null;
-            IPin pPin = DsFindPin.ByDirection(dev, PinDirection.Output, 0) as IPin;
+            IPin pPin = DsFindPin.ByDirection(dev, PinDirection.Output, 0);
             pProp = pPin as ISpecifyPropertyPages;
             if (pProp != null)
             {
@@ -4734,7 +4729,7 @@ namespace DirectShowCamera
             }
 
             // Create and display the OlePropertyFrame
-            object oDevice = (object)dev;
+            object oDevice = dev;
             // _Handle is set only in window mode, so in windowless mode the frame has no owner.
             // The frame is modal, so pElems can be freed once it returns.
             DsError.ThrowExceptionForHR(NativeWin32.OleCreatePropertyFrame(_Handle, 0, 0, filterInfo.achName, 1, ref oDevice, caGUID.cElems, caGUID.pElems, 0, 0, IntPtr.Zero));
