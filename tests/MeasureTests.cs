@@ -370,6 +370,9 @@ namespace Valmelin.Tests
             length.Text = "0";
             Assert.Equal("Fail", MessageOf(() => apply.PerformClick()));
             Assert.False(CommonClass.IsManualUnitApplied);
+            // As in the running window, a frame re-arms the line tool before Apply.
+            Frame(0, Color.Blue);
+            Pump(() => MainController.Instance.DrawObjectType == DrawObjectType.Line);
 
             length.Text = "2";
             Assert.Equal("Starts manual measurement", MessageOf(() => apply.PerformClick()));

@@ -1371,7 +1371,8 @@ namespace SybeVia
                 if (MainController.Instance.GraphicModel.GrapList.Count > 0)
                 {
                     // Once applied, the unit is fixed and the drawing tools unlock. The reference
-                    // drawing is cleared before measuring starts.
+                    // drawing is cleared before measuring starts, and the toolbar returns to no
+                    // tool with the drawing tool.
                     CommonClass.MeasureUnitMm = length;
                     CommonClass.IsManualUnitApplied = true;
 
@@ -1379,6 +1380,7 @@ namespace SybeVia
 
                     Text = MeasureLang.CLabel[2];
                     SybeVia.Controller.MainController.Instance.ClearGraphs();
+                    ToolbarSelect((int)DrawItem.NONE);
 
                     btn_Correction_Apply.Enabled = false;
                     CommonClass.bNewDraw = false;
